@@ -1,0 +1,10 @@
+namespace AppFrameWork
+{
+    public enum ToastNotificationType
+    {
+        Success,
+        Error,
+        Warning,
+        Information
+    }
+}

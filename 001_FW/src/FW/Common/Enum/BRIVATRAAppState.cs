@@ -1,0 +1,8 @@
+namespace AppFrameWork
+{
+    public enum BRIVATRAAppState
+    {
+        REMOTE,
+        LOCAL
+    }
+}

@@ -1,0 +1,9 @@
+namespace AppFrameWork
+{
+    public enum BRIVATRAWfmType
+    {
+        AdcWaveForm,
+        ScopeWaveForm,
+        QDWaveForm
+    }
+}

@@ -1,0 +1,9 @@
+namespace AppFrameWork
+{
+    public enum MethodCategory
+    {
+        Configure,
+        Validate,
+        Others
+    }
+}

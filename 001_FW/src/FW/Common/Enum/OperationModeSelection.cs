@@ -1,0 +1,9 @@
+namespace AppFrameWork
+{
+    public enum OperationModeSelection
+    {
+        Sink,
+        Source,
+        CableTesting
+    }
+}

@@ -1,0 +1,9 @@
+namespace AppFrameWork
+{
+    public enum OptionsPanel
+    {
+        FivePort,
+        IR_Drop_Calibration,
+        ConfigController
+    }
+}

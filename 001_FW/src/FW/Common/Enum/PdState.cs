@@ -1,0 +1,9 @@
+namespace AppFrameWork
+{
+    public enum PdState
+    {
+        DPMode = 0,
+
+        PDMode = 1
+    }
+}

@@ -1,0 +1,14 @@
+namespace AppFrameWork
+{
+    public enum ProtocolName
+    {
+        None = 0,
+        HDMI
+        ,
+        PD
+        ,
+        DPAltModeTypeC
+        ,
+        DPLegacy
+    }
+}

@@ -1,0 +1,9 @@
+namespace AppFrameWork
+{
+    public enum TestExecutionState
+    {
+        Active = 0,
+        ReConnect = 1,
+        NotSet = 2
+    }
+}

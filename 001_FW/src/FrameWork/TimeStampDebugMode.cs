@@ -1,0 +1,8 @@
+namespace AppFrameWork
+{
+    public enum TimeStampDebugMode
+    {
+        CreateFile = 0,
+        WriteDataInFile = 1
+    }
+}

@@ -1,0 +1,4 @@
+namespace AppFrameWork
+{
+    public delegate void UpdateStatus(StatusObject statusObj);
+}

@@ -1,0 +1,8 @@
+namespace AppFrameWork
+{
+    public enum VifValueSource
+    {
+        VifFileInput = 0,
+        DeviceReturnedInput = 1
+    }
+}

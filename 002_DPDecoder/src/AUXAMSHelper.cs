@@ -1,0 +1,10 @@
+namespace DPAuxDecoder.Decoder
+{
+    internal class AUXAMSHelper
+    {
+        public AUXAMSHelper()
+        {
+
+        }
+    }
+}

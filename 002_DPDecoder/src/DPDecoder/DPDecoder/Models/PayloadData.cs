@@ -1,0 +1,6 @@
+namespace DPAuxDecoder.Decoder
+{
+    public class PayloadData
+    {
+    }
+}

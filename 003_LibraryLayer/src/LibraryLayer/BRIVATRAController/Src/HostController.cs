@@ -1,0 +1,11 @@
+delegate int notifyUIDecodedVal(bool val);
+
+namespace Brivatra.AppController
+{
+    class HostController
+    {
+        public HostController()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace NorveVo.AMS_validation
+{
+    class AMSValidationModel
+    {
+        public AMSValidationModel() { }
+    }
+
+}

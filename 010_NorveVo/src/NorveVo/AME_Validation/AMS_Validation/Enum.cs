@@ -1,0 +1,9 @@
+using System;
+namespace NorveVo.AMS_validation
+{
+    internal class Enum 
+    {
+        public Enum() { }
+
+    }
+}

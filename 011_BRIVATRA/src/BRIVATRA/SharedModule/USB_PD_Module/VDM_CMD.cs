@@ -1,0 +1,57 @@
+namespace SelvaDex
+{
+    [System.Serializable]
+    public enum VDM_CMD
+    {
+        Reserved = 0,
+        Discover_ID = 1,
+        Discover_SVID = 2,
+        Discover_Mode = 3,
+        Enter_Mode = 4,
+        Exit_Mode = 5,
+        Attention = 6,
+        Unknown = 7,
+        DP_StatusUpdate = 16,
+        DP_Configure = 17,
+
+        SVID_Specific_18 = 18,
+        SVID_Specific_19 = 19,
+        SVID_Specific_20 = 20,
+        SVID_Specific_21 = 21,
+        SVID_Specific_22 = 22,
+        SVID_Specific_23 = 23,
+        SVID_Specific_24 = 24,
+        SVID_Specific_25 = 25,
+        SVID_Specific_26 = 26,
+        SVID_Specific_27 = 27,
+        SVID_Specific_28 = 28,
+        SVID_Specific_29 = 29,
+        SVID_Specific_30 = 30,
+        SVID_Specific_31 = 31,
+        SVID_Cable = 32,
+
+        Discover_Modes_SVID2 = 33,
+
+        Discover_Modes_SVID3 = 34,
+
+        Discover_Modes_SVID4 = 35,
+
+        Discover_Modes_SVID5 = 36,
+
+        Discover_Modes_SVID6 = 37,
+
+        Discover_Modes_SVID7 = 38,
+
+        Discover_Modes_SVID8 = 39,
+
+        Discover_Modes_SVID9 = 40,
+
+        Discover_Modes_SVID10 = 41,
+
+        Discover_Modes_SVID11 = 42,
+
+        Discover_Modes_SVID12 = 43,
+
+        Unstructured_VDM = 44
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelvaDex.DPEnum.Enums
+{
+    public enum AUXMessageType : byte
+    {
+        None,
+        Req,
+        Res,
+    }
+}

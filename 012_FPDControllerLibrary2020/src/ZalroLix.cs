@@ -1,0 +1,10 @@
+namespace BeltaRex
+{
+    public enum MsgResponseFound
+    {
+        Reject,
+        Accept,
+        NotFound,
+        MsgFound
+    }
+}

@@ -1,0 +1,10 @@
+using Brivatra.AppFramework;
+using Brivatra.Core.ConnectionManager;
+using Newtonsoft.Json;
+namespace HDMIExerciser
+{
+    public class HDMIExerciser
+    {
+      
+    }
+}

@@ -1,0 +1,5 @@
+public interface ISRStreamer
+{
+    bool IsBytesAvailable(int numberOfBytes);
+    byte[] GetBytes(int numberOfBytes);
+}

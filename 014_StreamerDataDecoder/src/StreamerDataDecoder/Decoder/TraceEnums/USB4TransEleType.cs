@@ -1,0 +1,13 @@
+namespace HDMIProtocolDecode
+{
+    public enum USB4TransEleType
+    {
+        TimeStamp,
+        TransIndex,
+        TransType,
+        TransDescription,
+        TransCount,
+        Error,
+        Unknown
+    }
+}

@@ -1,0 +1,73 @@
+using LanriNex.BRIVATRA_API_Lib;
+using NorveVo;
+using SelvaDex;
+using System;
+using System.Linq;
+using System.Threading;
+using Brivatra.Core.APIController;
+using LanriNex;
+using DPAuxDecoder.Enums;
+using DPAuxDecoder;
+using AppFrameWork;
+using Brivatra.HelpersModule;
+
+namespace SBAPIScripts
+{
+    /// <summary>
+    /// Script Implementation For Sink SCDCS Handling
+    /// Demonstration Of Samples Using Sink SCDCS Read And Write
+    /// </summary>
+    internal class SinkSCDCSReadWrite
+    {
+        GRLEMAPI objController = null;
+        public void RunScript()
+        {
+            objController = new GRLEMAPI();
+            bool connectstate = objController.ConnectStatusChanged("192.168.255.1");
+            if (connectstate)
+            {
+                objController.SetHDMIMode(OperationModeSelection.SinkMode);
+                objController.ReadCompleteSCDCS();
+
+                Thread.Sleep(10000);
+                byte cb = objController.ReadSCDCSByte(0x20);
+				Console.WriteLine("Original value of byte 20  is : " + cb);
+                byte[] gg = objController.ReadSCDCSBlock(0, 256);
+                string hexData = "0x" + BitConverter.ToString(gg.ToArray(), 0, gg.Length).Replace("-", " 0x");
+                byte[] filScdcsData = new byte[] { 0xAA, 0xBB, 0xCC, 0xDD, 0xEE };
+                objController.WriteSCDCSBlock(1, filScdcsData);
+                objController.WriteSCDCSByte(5, 0xFE);
+                objController.Set_FLT_Ready(true);
+
+                objController.WriteSCDCSToTester();
+                bool retvalue = objController.Get_FLT_Ready();
+
+
+
+
+
+                objController.ReadCompleteSCDCS();
+                byte[] dataArray = objController.ReadSCDCSBlock(0, 20);
+				Console.WriteLine("SCDCS Register Data from 0 to 20 Count");
+                foreach (byte singlebyte in dataArray)
+                {
+
+                    Console.Write("0x" + singlebyte.ToString("X").PadLeft(2, '0') + " ");
+                }
+                Console.WriteLine("\n");
+                byte reply = objController.ReadSCDCSByte(0x40);
+                Console.WriteLine("FLT READY : " + reply.ToString("X").PadLeft(2, '0'));
+                byte lnStatus = objController.ReadSCDCSByte(0x10);
+				Console.WriteLine("SCDCS Register Data from 0 to 20 Count");
+                Console.WriteLine("Lane Status : " + lnStatus.ToString("X").PadLeft(2, '0'));
+                
+
+                System.Threading.Thread.Sleep(500);
+                objController.SetHDMIMode(OperationModeSelection.Inactive);
+
+
+            }
+
+        }
+    }
+}

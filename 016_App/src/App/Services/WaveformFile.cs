@@ -1,0 +1,7 @@
+namespace SideBandApp.Models
+{
+    public class WaveformFile
+    {
+        public string FilePath;
+    }
+}
