@@ -26,7 +26,7 @@ namespace DPAuxDecoder.Models
         public byte NatCmdByte{ get; set; }
         public byte I2CCmdByte { get; set; }
         public byte MOT { get; private set; }
-        public object FieldInfo { get; private set; }
+        public dynamic FieldInfo { get; private set; }
         public int DataBitIndex { get; private set; }
         public string Data32bDesc { get; set; }
         public int DataLengthBy { get; private set; }

@@ -105,7 +105,7 @@ namespace PelvoTec
                 }
                 if (Directory.Exists(folderName))
                 {
-                    string fileToBeSaved = folderName + "\\" + toBeSavedFileName;
+                    string fileToBeSaved = Path.Combine(folderName, toBeSavedFileName);
                     if (Path.GetExtension(fileToBeSaved) != ".grltrace")
                     {
                         fileToBeSaved += ".grltrace";
@@ -117,10 +117,10 @@ namespace PelvoTec
                     using (zArchive = ZipFile.Open(fileToBeSaved, ZipArchiveMode.Create))
                     {
                         string CClinePktDataPath = FWAppObj.FWHost.AppDataFolder + "SignalFiles\\mdata.gdat";
-                        zArchive.CreateEntryFromFile(CClinePktDataPath, Path.GetFileName(CClinePktDataPath));
+                        zArchive.CreateEntryFromFile(CClinePktDataPath, "mdata.gdat");
                         File.Delete(CClinePktDataPath);
                         CClinePktDataPath = FWAppObj.FWHost.AppDataFolder + "SignalFiles\\pktdata.gpkt";
-                        zArchive.CreateEntryFromFile(CClinePktDataPath, Path.GetFileName(CClinePktDataPath));
+                        zArchive.CreateEntryFromFile(CClinePktDataPath, "pktdata.gpkt");
                         File.Delete(CClinePktDataPath);
 
                         foreach (int channel in _chData.Keys)
@@ -145,7 +145,7 @@ namespace PelvoTec
                                 fssrb.Write(bytes.ToArray(), 0, bytes.Count);
                             }
                             currentData.m_Buffer3.ClearDataBuffer();
-                            string fileName = folderName + "\\" + channel.ToString() + "_DS.bin";
+                            string fileName = Path.Combine(folderName, channel.ToString() + "_DS.bin");
                             JSONSerializer.SerializeData(currentData, fileName);
                             string bufferfile = currentData.RawFileName;
                             try
@@ -523,7 +523,7 @@ namespace PelvoTec
                         FWAppObj.FWHost.IsEPRMode = false;
 
                     }
-                    string strFilePath = folderName + "\\CClineData.bin";
+                    string strFilePath = Path.Combine(folderName, "CClineData.bin");
                     IFormatter formatter = new BinaryFormatter();
                     if (File.Exists(strFilePath))
                     {
@@ -550,8 +550,8 @@ namespace PelvoTec
                     else
                     {
                         PacketData.Clear();
-                        string CClinePktDatapath = folderName + "\\mdata.gdat";
-                        string CClinePktDatapath2 = folderName + "\\pktdata.gpkt";
+                        string CClinePktDatapath = Path.Combine(folderName, "mdata.gdat");
+                        string CClinePktDatapath2 = Path.Combine(folderName, "pktdata.gpkt");
 
                         string CClinePktDatapath1 = FWAppObj.FWHost.AppDataFolder + "SignalFiles\\mdata.gdat";
                         string CClinePktDatapath11 = FWAppObj.FWHost.AppDataFolder + "SignalFiles\\pktdata.gpkt";

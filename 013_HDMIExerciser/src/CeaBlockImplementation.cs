@@ -1,4 +1,3 @@
-using Brivatra.AppFramework;
 using Brivatra.Core.ConnectionManager;
 using Newtonsoft.Json;
 using System;
@@ -634,5 +633,11 @@ namespace HDMIExerciser
         public object Multipliers { get; set; }
         public Dictionary<byte, string> ComboBoxEntries { get; set; }
         public Dictionary<int,bool> CheckBoxEntries { get; set; }
+        public class SubFieldTypes : DataTypes { }
+    }
+    /// <summary>FieldType codes of the metadata editors: 1 = TextBox (also plain labels), 2 = ComboBox, 3 = CheckBox.</summary>
+    public class DataTypes
+    {
+        public const int Label = 1, TextBox = 1, ComboBox = 2, CheckBox = 3;
     }
 }

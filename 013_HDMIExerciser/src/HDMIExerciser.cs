@@ -1,4 +1,3 @@
-using Brivatra.AppFramework;
 using Brivatra.Core.ConnectionManager;
 using Newtonsoft.Json;
 namespace HDMIExerciser

@@ -185,6 +185,8 @@ namespace AppFrameWork
                             {
                                 if (module.AppDisplayName == moduleAppDisplayName)
                                 {
+                                    if (!module.Initiaize(m_Host) || !module.CheckLicense())
+                                        return false;
                                     ActiveModule = module;
                                     for (int i = 0; i < m_Host.ModuleManager.m_Modules.Count; i++)
                                     {

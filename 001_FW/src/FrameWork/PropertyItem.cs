@@ -97,6 +97,16 @@ namespace AppFrameWork
         HSADC_OFFSET_POS,
         HSADC_OFFSET_NEG,
         GRD_CAL_METHOD,
+        IPAddress = CS_C2IpAddress,
+        RecentIPs = CS_IPAddressHistory,
+        ManufacturerName = RG_Manufacturer,
+        ModelNumber = RG_Model_Number,
+        SerialNumber = RG_Serial_Number,
+        TestLab = RG_Test_Lab,
+        TestEngineer = RG_Test_Engineer,
+        Remarks = RG_Remarks,
+        ReportFolderPath = RG_ReportPath,
+        SpyBufferSize = ETHERNET_BUFFER_SIZE,
 
     }
 }

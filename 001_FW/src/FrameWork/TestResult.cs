@@ -13,5 +13,6 @@ namespace AppFrameWork
         NOT_EXECUTED = 8,
         ABORTED = 9,
         UNKNOWN = 11,
+        NotRun = NOT_EXECUTED,
     }
 }

@@ -23,5 +23,7 @@ namespace AppFrameWork
 
         [Description("Not Set")]
         Not_Set = 6,
+
+        C2DP14_NA = BRIVATRA_SPL_CABLE_2, // last of the test cables that carry the current channels
     }
 }

@@ -85,11 +85,16 @@ namespace Brivatra.Core.CC.Decode
             return BitValue.ToString();
         }
     }
+}
+// One built copy of the DP-AUX enums, in 002's namespace, where 002, 014 and PDMessage see it
+namespace DPAuxDecoder.Enums
+{
     public enum AUXMessageType : byte
     {
         None,
         Req,
-        Res
+        Res,
+        FW_Assert
     }
     public enum AuxCommandType : byte
     {
@@ -103,8 +108,20 @@ namespace Brivatra.Core.CC.Decode
         ACK_I,
         NAK_I,
         DEF_I,
-        Reserved
+        DecodeError,
+        Reserved,
+        HPD_Asserted,
+        HPD_Removed,
+        TestStart,
+        TestRunning,
+        TestStop,
+        SourceRemoved,
+        SourceDetect,
+        TestProc
     }
+}
+namespace Brivatra.Core.CC.Decode
+{
     public enum BIST_TYPE
     {
         BIST_Receive_Mode,
@@ -858,12 +875,18 @@ namespace Brivatra.Core.CC.Decode
         [Description("Unknown Revision")]
         NONE = 3,
     }
+}
+namespace DPAuxDecoder.Enums
+{
     public enum TransactionType : sbyte
     {
         None = 0,
         Nat = 1,
         I2C = 2
     }
+}
+namespace Brivatra.Core.CC.Decode
+{
     [Serializable]
     public enum VDM_CMD
     {

@@ -44,7 +44,9 @@ namespace Brivatra.Core.Connection
 
         public override int Read(ref byte[] readBuffer, string sApiAction, bool Dmastarted)
         {
-            int retvalue = -1;
+            byte[] rxBuffer = new byte[BufferSize];
+            int retvalue = Read(readBuffer, ref rxBuffer);
+            readBuffer = rxBuffer;
             return retvalue;
         }
 

@@ -150,7 +150,7 @@ namespace Brivatra.Core.Connection
             try
             {
                 _port = port;
-                _address = IPAddress.Parse(ipAddress);
+                _address = IPAddress.Parse(Environment.GetEnvironmentVariable("TESTER_IP") ?? ipAddress);
                 _hwConnection = new Socket(socketType, protocolType);
                 _hwConnection.NoDelay = true;
             }

@@ -7,7 +7,12 @@ namespace Brivatra.Core.Connection
     public enum FirmwareAdapterType
     {
         DMA = 0,
-        Ethernet = 1
+        Ethernet = 1,
+        EthernetAdapter = Ethernet,
+        ENET = Ethernet,
+        HDMI = Ethernet,
+        USB = DMA,
+        FTDI = DMA
     }
 
     public class FirmwareAdapterEngine

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Timers;
 using AppFrameWork;
 using Brivatra.Core.APIController;
-using Brivatra.Core.APIStore;
 using Brivatra.Core.Connection;
 using Brivatra.Helper;
 using SelvaDex;
@@ -616,7 +615,7 @@ namespace EthernetRead
                     if (isSrc)
                         _ = DataHandle.Instance.DPAUXDataSrc.AddDataToDPSinkRegisterEDID(0, (uint)dataToBeWritten.Length, dataToBeWritten.ToList(), true);
                     else
-                        _ = DataHandle.Instance.DPAUXDataSnk.AddDataToDPSinkRegisterEDID(0, (uint)dataToBeWritten.Length, dataToBeWritten.ToList());
+                        _ = DataHandle.Instance.DPAUXDataSnk.AddDataToDPSinkRegisterEDID(0, (uint)dataToBeWritten.Length, dataToBeWritten.ToList(), true);
                     defaultFilePath = defaultFilePath + "SCDCS_Reg_Data_" + CommonHelper.GetTimestampDetails() + ".gpkt";
                     CommonHelper.CreateNewFile(dataToBeWritten.ToList(), defaultFilePath);
 

@@ -84,7 +84,7 @@ namespace PelvoTec
         {
 
             if(dir!=null)  m_FileDirectory = dir;
-            string fullPath = m_FileDirectory + "\\" + fileName;
+            string fullPath = Path.Combine(m_FileDirectory, fileName);
             m_name = fileName;
             m_L0SIZE = l0Size;
             m_L1SIZE = l1Size;

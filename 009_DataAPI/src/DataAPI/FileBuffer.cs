@@ -355,7 +355,7 @@ namespace PelvoTec
                 int index = GetIndexFromTime(time);
                 if (index < 0)
                     index = 0;
-                if (index > m_FileDataLength)
+                if (index >= m_FileDataLength)
                 {
                     int length = index - m_FileDataLength;
 

@@ -1,18 +1,12 @@
 using AppFrameWork;
-using DPDecoder.UtilFunctions;
 using System;
 using System.Collections.Generic;
-using static BRIVATRABoardIF.BRIVATRABrdProtocolDec;
-using static SelvaDex.BRIVATRAExposedFunctions;
 
 namespace NorveVo.DP_Aux_Decode
 {
     public static partial class DP_ConfigRegMapping
     {
 
-        public static List<BitsDiscription> m_PayloadDetailsList = new List<BitsDiscription>();
-        public static Host m_Host = new Host();
-        public static byte m_RegValues = (byte)0x00;
 
         public static void GET_PAYLOAD_TABLE_UPDATE_STATUS_REG_DETAILS()
         {
@@ -87,7 +81,7 @@ namespace NorveVo.DP_Aux_Decode
 
 
 
-        public static void GET_FAUX_BACK_CHANNEL_DRIVE_SET_REG_DETAILS()
+        public static void GET_FAUX_BACK_CHANNEL_DRIVER_SET_REG_DETAILS()
         {
             try
             {

@@ -704,6 +704,7 @@ namespace NorveVo
                     {
                         m_PdMsg.AdditionalBits.Add(bitList[it1].BitValue);
                     }
+                    retVal = true;
                 }
                 pdMsg = m_PdMsg;
             }
@@ -1143,7 +1144,7 @@ namespace NorveVo
 
                     m_PdMsg.iDataObjCnt = (Int32)objNumDataObj.ParamValue;
 
-                    m_PdMsg.msgType = UsbPDHelper.GetPD_MsgType(objmsgType.ParamValue, objNumDataObj.ParamValue, objDataRole.ParamValue, objExtended.ParamValue);
+                    m_PdMsg.msgType = UsbPDHelper.GetPD_MsgType(objmsgType.ParamValue, objNumDataObj.ParamValue, objData.GetPDOElement(PDOEnum.SpecRevision, "").ParamValue, objExtended != null ? objExtended.ParamValue : 0);
                     PDOElement objMsgID = objData.GetPDOElement(PDOEnum.MessageID, "");
                     PDOElement objPort_Power_Role = objData.GetPDOElement(PDOEnum.PortPowerRole, "");
                     PDOElement objCablePlug = objData.GetPDOElement(PDOEnum.CablePlug, "");
@@ -1156,7 +1157,7 @@ namespace NorveVo
                         if (objPort_Power_Role.ParamValue == 0) m_PdMsg.msgPwrRole = Port_Power_Role.SINK;
                         else m_PdMsg.msgPwrRole = Port_Power_Role.SOURCE;
 
-                        if (objCablePlug.ParamValue == 0) m_PdMsg.msgDataRole = PD_PORT_Type.UFP;
+                        if (objDataRole.ParamValue == 0) m_PdMsg.msgDataRole = PD_PORT_Type.UFP;
                         else m_PdMsg.msgDataRole = PD_PORT_Type.DFP;
                     }
                     else
@@ -1419,7 +1420,7 @@ namespace NorveVo
 
                 CalculateCRC obj = new CalculateCRC();
                 List<uint> msgList = new List<uint>();
-                if (msg.PdoList.Count > 0)
+                if (msg.PdoByteList.Count > 0)
                 {
                     for (int i = 0; i < msg.PdoByteList.Count; i++)
                     {

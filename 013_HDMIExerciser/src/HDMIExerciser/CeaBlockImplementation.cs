@@ -1,5 +1,4 @@
 using AppFrameWork;
-using Brivatra.AppConfig.AppFrameWork;
 using Brivatra.Core.ConnectionManager;
 using Newtonsoft.Json;
 using System.ComponentModel;

@@ -5,10 +5,6 @@ using Newtonsoft.Json;
 using AppFrameWork;
 using System.Reflection;
 using Brivatra.Core.CC.Decode;
-using Brivatra.Core.LT.Decode;
-using Brivatra.Core.LT;
-using Brivatra.Core.LT.Qdata;
-using BRIVATRACommonModule;
 using DPDecoder;
 using DPAuxDecoder.Enums;
 
@@ -132,7 +128,7 @@ namespace HDMIProtocolDecode
                 res.AuxTransTy = pkt.TransactType;
                 res.MsgDesc = pkt.AsrtDesc;
                 res.MsgDesc+= $" {res.AuxTransTy }: {res.AuxMsgTy}: {res.AuxCmd}";
-                if(pkt.MsgType == AUXMessageType.REQUEST)
+                if(pkt.MsgType == AUXMessageType.Req)
                 {
                     res.MsgDesc += $"Addr: {pkt.Address.ToString("X").PadLeft(5, '0')} Len: {pkt.DataLengthBy}";
                     if (pkt.TransactType == TransactionType.I2C)
@@ -170,7 +166,7 @@ namespace HDMIProtocolDecode
                 decodedviaticpdoele = "";
             }
 
-            cclinepkt = new CClinePktData((long)pkt.PlotIndex, (long)pkt.StartTickIndex, (long)pkt.StopTickIndex, 0, pkt.IsTesterMsg, "", pkt.MsgDesc, "", decodedval, "", "", hexandbinvalue != null ? hexandbinvalue : "");
+            cclinepkt = new CClinePktData(pkt.PlotIndex, (long)pkt.StartTickIndex, (long)pkt.StopTickIndex, 0, pkt.IsTesterMsg, "", pkt.MsgDesc, "", decodedval, "", "", hexandbinvalue != null ? hexandbinvalue : "");
         }
 
         private void convertDPAuxPDMsgPktToCcLine(PDMessage pkt, out CClinePktData cclinepkt)
@@ -195,7 +191,7 @@ namespace HDMIProtocolDecode
                     {
                         for (int k = 0; k < DPCDPldInfo.MainElements.Count; k++)
                         {
-                            List<DPAuxDecoder.Models.DPCDPldSubEle> DPCDPldSubEleInfo = pkt.AUXPldInfo.MainElements[k].PldSubElements;
+                            List<DPAuxDecoder.Models.DPCDPldSubEle> DPCDPldSubEleInfo = DPCDPldInfo.MainElements[k].PldSubElements;
                             decodedviaticpdoele += $";{DPCDPldInfo.MainElements[k].MainFldName};0x{DPCDPldInfo.MainElements[k].Value:X};{DPCDPldInfo.MainElements[k].Desc}$";
 
                             decodedviaticpdoele += "Bits ; Field-Type ; Spec-Value ; Decoded-Value; Description $";
@@ -217,7 +213,7 @@ namespace HDMIProtocolDecode
                         DPAuxDecoder.Models.EDIDPayload EDIDPldInfo = pkt.AUXPldInfo as DPAuxDecoder.Models.EDIDPayload;
                         if (EDIDPldInfo != null)
                         {
-                            if ((int)EDIDPldInfo.FldName == 226)
+                            if (EDIDPldInfo.FldName == I2CFieldId.None)
                             {
                                 List<DPAuxDecoder.Models.EDIDPayload> EDIDPldSubEleInfo = EDIDPldInfo.SubFlds;
                                 foreach (DPAuxDecoder.Models.EDIDPayload dcEdidTab in EDIDPldSubEleInfo)
@@ -242,7 +238,7 @@ namespace HDMIProtocolDecode
 
                 
             }
-            cclinepkt = new CClinePktData((long)pkt.PlotIndex, (long)pkt.StartTickIndex, (long)pkt.StopTickIndex, 0, pkt.IsTesterMsg, "", pkt.MsgDesc, "", decodedval, "", "", hexandbinvalue != null ? hexandbinvalue : "");
+            cclinepkt = new CClinePktData(pkt.PlotIndex, (long)pkt.StartTickIndex, (long)pkt.StopTickIndex, 0, pkt.IsTesterMsg, "", pkt.MsgDesc, "", decodedval, "", "", hexandbinvalue != null ? hexandbinvalue : "");
         }
 
         //Fetching The Packet Info for Packet Info Window

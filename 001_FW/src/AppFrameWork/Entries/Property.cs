@@ -7,7 +7,7 @@ namespace AppFrameWork;
 public class Property
 {
     public dynamic DefaultValue;
-    public PropertyItem? PropertyType;
+    public PropertyItem PropertyType;
     public dynamic? PropertyValue;
     public Type ValueDataType;
 

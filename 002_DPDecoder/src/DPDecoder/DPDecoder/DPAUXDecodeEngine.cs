@@ -409,7 +409,7 @@ namespace DPAuxDecoder.Decoder
                     HelperObj.UpdateManipFieldsMeta(ele);
                     HelperObj.UpdateDPCDMetaDetails(ele);
                     fileName = FilePathConfig.EDIDMetaData;
-                    ele = ReadJsonData(fileName, ele);
+                    ele = ReadJsonData(fileName, null);
                     if (ele != null)
                     {
                         HelperObj.UpdateManipFieldsMeta(ele);
@@ -418,7 +418,7 @@ namespace DPAuxDecoder.Decoder
                     fileName = FilePathConfig.EDIDCEAMetaData;
                     if (File.Exists(fileName))
                     {
-                        ele = ReadJsonData(fileName, ele);
+                        ele = ReadJsonData(fileName, null);
                         if (ele != null)
                         {
                             HelperObj.UpdateManipFieldsMeta(ele);
@@ -426,7 +426,7 @@ namespace DPAuxDecoder.Decoder
                         }
                     }
                     fileName = FilePathConfig.SCDCSMetaData;
-                    ele = ReadJsonData(fileName, ele);
+                    ele = ReadJsonData(fileName, null);
                     if (ele != null)
                     {
                         HelperObj.UpdateManipFieldsMeta(ele);

@@ -1,12 +1,9 @@
 using AppFrameWork;
-using DPAuxDecoder.Constants;
 using DPAuxDecoder.Enums;
 using DPAuxDecoder.Models;
-using IsoUtil;
 using System;
 using System.Reflection;
 using System.Text;
-using static DPAuxDecoder.Decoder.DecodeDPCD;
 
 namespace DPAuxDecoder.Decoder
 {
@@ -33,9 +30,9 @@ namespace DPAuxDecoder.Decoder
                 if (auxPacket.DataChunk32b.Count > 0)
                 {
                     // WITH ADR, CMD, LEN
-                    int len = Constants.Constants.COMMBITCOUNT;
+                    int len = Constants.COMMBITCOUNT;
                     if (auxPacket.MsgType == AUXMessageType.Req)
-                        len += Constants.Constants.ADDRESSBITCOUNT + Constants.Constants.LENGTHBITCOUNT;
+                        len += Constants.ADDRESSBITCOUNT + Constants.LENGTHBITCOUNT;
                     else
                         len += 4; // Response carries CMD and ACK/NAK bits
 

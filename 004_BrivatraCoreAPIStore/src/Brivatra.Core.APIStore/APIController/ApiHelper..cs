@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using AppFrameWork;
-using Brivatra.Core.Connection;
 
 namespace Brivatra.Core.APIController
 {

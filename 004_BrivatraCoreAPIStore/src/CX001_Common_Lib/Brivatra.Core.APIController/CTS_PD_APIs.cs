@@ -19,6 +19,8 @@ namespace Brivatra.Core.APIController
     {
         DETACH = 0,
         ATTACH = 1,
+        Stop = DETACH,
+        Start = ATTACH,
     }
 
     public enum OperationMode
@@ -37,7 +39,12 @@ namespace Brivatra.Core.APIController
     public enum  OperationRolePD
     {
         Sink_DFP = 0x00,
-        Source_DFP = 0x03
+        Source_DFP = 0x03,
+        Sink = Sink_DFP,
+        Source = Source_DFP,
+        SourceInv = Source_DFP,
+        E_PORT_SINK = Sink_DFP,
+        E_PORT_SOURCE = Source_DFP
     }
 
     public enum RaSelection
@@ -66,7 +73,10 @@ namespace Brivatra.Core.APIController
     {
         HPDPulse = 0x01,
         ON = 0x02,
-        OFF = 0x03
+        OFF = 0x03,
+        START = HPDPulse,
+        Hot_Plug_On_HDMI = ON,
+        Hot_Plug_Off_HDMI = OFF
     }
 
     public enum TestCaseList
@@ -110,13 +120,20 @@ namespace Brivatra.Core.APIController
 
         HDMI_DDC = 0x0F,
         Enable_HDMI_DDC = 0x0C,
-        Disable_HDMI_DDC = 0x13
+        Disable_HDMI_DDC = 0x13,
+
+        AUXConfReadDisableER = 0x20,
+        HDMI_OP_SetConfig = 0x21,
+        Read_HDMI_ADC = 0x22
     }
 
     public enum EDID_ENUM_VAR_TYPE
     {
         Constant = 0,
         Variable,
+        STATIC = Constant,
+        DYNAMIC = Variable,
+        VARIABLE_DATA = Variable,
     }
 
 
@@ -125,6 +142,8 @@ namespace Brivatra.Core.APIController
         NoError = 0,
         ReadError,
         RawDataMismatch,
+        NO_ERROR = NoError,
+        DATA_ERROR = RawDataMismatch,
     }
 
     public enum Configuration
@@ -141,6 +160,8 @@ namespace Brivatra.Core.APIController
         DUT_SELECT = 0x01,
         /** For HDMI Compliance Testing For E-HDMI Extension Block **/
         E_HDMI_SELECT = 0x02,
+        Normal = EMULATOR_SELECT,
+        Override = DUT_SELECT,
     }
 
     public enum VersionCheck
@@ -154,14 +175,23 @@ namespace Brivatra.Core.APIController
         HDMI = 0x01,
         PD = 0x02,
         DP = 0x04,
-        DPALtMode = 0x06
+        DPALtMode = 0x06,
+        PDSNK = 0x03,
+        DPLegacy = 0x05
     }
 
     public enum HPDControl
     {
         OFF = 0x00,
         ON,
-        HPDPulse
+        HPDPulse,
+        HPD_OFF = OFF,
+        HPD_LOW = OFF,
+        HPD_ON = ON,
+        HPD_HIGH = ON,
+        HPD_PULSE = HPDPulse,
+        HPDPulseWidth = HPDPulse,
+        InitPulse = HPDPulse
     }
 
     public enum GetSet
@@ -205,6 +235,8 @@ namespace Brivatra.Core.APIController
     {
         Access_SD_Card = 0x01,
         Disable_SD_Card,
+        Mount = Access_SD_Card,
+        UnMount = Disable_SD_Card,
     }
 
 
@@ -232,7 +264,10 @@ namespace Brivatra.Core.APIController
         DMA_0 = 0,
         DMA_1 = 1,
         DMA_2 = 2,
-        DMA_3 = 3
+        DMA_3 = 3,
+        CC_DMA = DMA_0,
+        LSADC_DMA = DMA_1,
+        PerpherialDMAWrite = DMA_2
     }
 
     public enum BufferSize
@@ -241,7 +276,9 @@ namespace Brivatra.Core.APIController
         _8k = 2,
         _16k = 3,
         _32k = 4,
-        _64k = 5
+        _64k = 5,
+        Buffer4 = _32k,
+        _33554432 = _32k
 
     }
     public enum AXI
@@ -256,6 +293,14 @@ namespace Brivatra.Core.APIController
         RESET_AND_ENABLE,
         DISABLE,
         RESET,
+        AUXSBUConfig,
+        HDMIStreamer,
+        HDMIADC,
+        TYPE_S2MM,
+        TYPE_MM2S,
+        Enable = RESET_AND_ENABLE,
+        Disable = DISABLE,
+        Reset = RESET,
     }
 
     public enum VOLTAGE_SWING_PRE_EMPHASIS
@@ -308,12 +353,20 @@ namespace Brivatra.Core.APIController
     {
         DISABLE = 0x00,
         ENABLE = 0x01,
-        RESET = 0x02
+        RESET = 0x02,
+        E_DISABLE = DISABLE,
+        E_ENABLE = ENABLE,
+        E_RESET = RESET,
+        reset = RESET,
+        WRITE = ENABLE
     }
 
     public enum SetOperation 
     {
         Enable = 0x00,
-        Disable
+        Disable,
+        Insert,
+        Reset,
+        Write = Enable
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Brivatra.Core.CC.Decode;
+using DPAuxDecoder.Enums;
 
 namespace Brivatra.Core.CC.Decode
 {

@@ -571,7 +571,7 @@ public partial class DecodePayload
          pd = new PDOData("");
 
          // Byte1
-         uint OutVoltage = pdoList[0];
+         uint OutVoltage = (uint)((pdoList[1] << 8) | pdoList[0]);
          double OutVoltageVal = (double)OutVoltage * 0.02;
          string OutVoltageStr = "";
          if (OutVoltage == 0xffff)
@@ -583,7 +583,7 @@ public partial class DecodePayload
          pd.ElementList.Add(outVoltage);
 
          // Byte2
-         uint OutCurrent = pdoList[1];
+         uint OutCurrent = pdoList[2];
          double OutCurrentVal = (double)OutCurrent * 0.05;
 
          string OutCurrentStr = "";

@@ -1,5 +1,4 @@
 #nullable disable warnings
-using Brivatra.Core.PD.Comm.Decode;
 using System.Collections.Generic;
 using System;
 

@@ -859,7 +859,7 @@ namespace Brivatra.Core.CC.Decode
                     CalculateCRC calcCrc = new CalculateCRC();
                     List<uint> iByteString = new List<uint>();
 
-                    if (msg.PdoList.Count > 0)
+                    if (msg.PdoByteList.Count > 0)
                     {
                         for (int ind = 0; ind < msg.PdoByteList.Count; ind++)
                         {

@@ -9,11 +9,8 @@ namespace NorveVo.DP_Aux_Decode
 
         #region Parameters
 
-        public static List<BitsDiscription> m_PayloadDetailsList;
 
-        public static Host m_Host;
 
-        public static byte m_RegValues;
         #endregion
 
         #region Methods
@@ -217,7 +214,7 @@ namespace NorveVo.DP_Aux_Decode
 
         }
 
-        public static void GET_FAUX_FORWARD_CHANNEL_DRIVE_SET_REG_DETAILS()
+        public static void GET_FAUX_FORWARD_CHANNEL_DRIVER_SET_REG_DETAILS()
         {
             try
             {

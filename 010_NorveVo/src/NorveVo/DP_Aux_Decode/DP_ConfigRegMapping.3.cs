@@ -5,10 +5,6 @@ namespace NorveVo.DP_Aux_Decode
 {
     public static partial class DP_ConfigRegMapping
     {
-        public static List<BitsDiscription>? m_PayloadDetailsList;
-        public static Host? m_Host;
-        static int m_RegisterAddress;
-        public static byte m_RegValues;
         static void GetMethod(string methodName, Type objType)
         {
             try

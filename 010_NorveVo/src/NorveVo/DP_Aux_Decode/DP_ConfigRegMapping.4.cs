@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PelvoTec;
-using LG_Crosspoint;
-using Decoder;
 using SelvaDex;
 using NorveVo.DP_Aux_Decode;
 
@@ -11,9 +9,6 @@ namespace NorveVo.DP_Aux_Decode
 {
     public static partial class DP_ConfigRegMapping
     {
-        public static List<BitsDiscription> m_PayloadDetailsList;
-        public static AppFrameWork.Host m_Host;
-        public static byte m_RegValues;
         
         #region "TEST_AUDIO_PERIOD_CH_3 Register"
         public static void GET_TEST_AUDIO_PERIOD_CH_3_REG_DETAILS()

@@ -9,9 +9,7 @@ namespace NorveVo.DP_Aux_Decode
     {
         private static bool m_eDPFlag = false;
         public static List<byte> m_PayloadList = new List<byte>();
-        public static List<BitsDiscription> m_PayloadDetailsList;
         public static int m_RegisterStartCount = 0;
-        public static byte m_RegValues;
         private static double m_DPCDVersion = 0;
         private static bool m_DETAILED_CAP_INFO_AVAILABLE = false;
         

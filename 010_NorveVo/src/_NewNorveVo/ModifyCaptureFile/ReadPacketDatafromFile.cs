@@ -4,7 +4,6 @@ using System.Linq;
 using SelvaDex;
 using System.IO;
 using AppFrameWork;
-using BRIVATRADatSetSvcConsumerHWMsgCns;
 
 
 namespace NorveVo.ModifyCaptureFile

@@ -4,7 +4,6 @@ using System.Linq;
 using SelvaDex;
 using System.IO;
 using AppFrameWork;
-using BRIVATRADatSetSvcConsumerHWMsgCns;
 
 namespace NorveVo.ModifyCaptureFile
 {
@@ -59,8 +58,8 @@ namespace NorveVo.ModifyCaptureFile
         public WritePacketDatatoFile_UT()
         {
             prevPktCount = 0;
-            strmetaDataFileloc = AppFrameWork.FWAppObj.FWHost.AppDataFolder + @"SignalFiles\Temp\mdata.gdat";
-            strpktDataFileloc = AppFrameWork.FWAppObj.FWHost.AppDataFolder + @"SignalFiles\Temp\pktdata.gpkt";
+            strmetaDataFileloc = AppFrameWork.FWAppObj.FWHost.AppDataFolder + @"SignalFiles\mdata.gdat";
+            strpktDataFileloc = AppFrameWork.FWAppObj.FWHost.AppDataFolder + @"SignalFiles\pktdata.gpkt";
             DeletFilesifExits();
             CClinedatalst = new CClinerawdata<PDMessageStSpCwInd>();
             m_metadata = new List<byte>();

@@ -1,5 +1,4 @@
 using AppFrameWork;
-using AppFrameWork.DefaultDictionary;
 using AppFrameWork.WebAppModels;
 using Microsoft.AspNetCore.Http;
 

@@ -669,7 +669,7 @@ namespace SelvaDex
             return desc;
         }
 
-        public string DecValuetoString(double devVal, string Desc)
+        public string DecValuetoString(double devVal, string Desc = "")
         {
             string desc = devVal.ToString() + Desc;
             return desc;

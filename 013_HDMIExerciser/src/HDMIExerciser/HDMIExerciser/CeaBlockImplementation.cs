@@ -1,4 +1,3 @@
-using HdmiExerciser.Logging;
 using static HDMIExerciser.CeaBlockImplementation;
 using System;
 using System.Collections.Generic;

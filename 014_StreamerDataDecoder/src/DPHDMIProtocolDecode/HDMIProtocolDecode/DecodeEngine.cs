@@ -1,4 +1,5 @@
 using AppFrameWork;
+using HDMIProtocolDecode.StreamerDataDecoder.SRDataModels;
 using Brivatra.Helper;
 using Microsoft.CSharp.RuntimeBinder;
 using System;
@@ -62,6 +63,53 @@ namespace HDMIProtocolDecode
             objJsonmapSB = new JsonDataMapper(FilePathConfig.SBPacket_Json_FilePath);
 
             SRDecoderHelper.UpdateSBRegSpaceDict(objJsonmapSB.MetaData);
+        }
+
+        /// <summary>
+        /// Decodes the sideband transaction carried by a streamer SBU packet into a PacketInfo with its fields.
+        /// </summary>
+        public PacketInfo DecodeSBPacket(SRPacket srPacket, int pktIndex)
+        {
+            PacketInfo pktInfo = new PacketInfo();
+            try
+            {
+                pktInfo.TimeStamp = srPacket.StartTime;
+                pktInfo.PktDuration = srPacket.Duration;
+                pktInfo.packetType = PacketType.SB;
+                pktInfo.PacketByteCount = srPacket.Message.Length.ToString();
+                pktInfo.PktInd = new Brivatra.Core.CC.Decode.PacketIndexInfo(pktIndex, pktIndex);
+
+                List<byte> rawData = GetValid8rawBytes(srPacket.Message.ToList(), pktInfo);
+                pktInfo.TransType = sBPTrasactionDetails.DetectTransType(rawData);
+                pktInfo.TransSubType = sBPTrasactionDetails.DetectTransSubType(rawData, pktInfo.TransType);
+                TransMetaData = sBPTrasactionDetails.GetTransTypeSpecificJsonNode(objJsonmapSB.MetaData, pktInfo.TransType);
+                DecodeSubFields(TransMetaData.SubFields, rawData, pktInfo.FieldsList);
+                pktInfo.UpdatePacketDescription();
+            }
+            catch (Exception ex)
+            {
+                FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.ERR, "DecodeSBPacket()-->", ex);
+            }
+            return pktInfo;
+        }
+
+        private void DecodeSubFields(List<SubField> subFields, List<byte> rawData, List<HDMIMsg> fieldsList)
+        {
+            foreach (SubField sField in subFields)
+            {
+                uint value = 0;
+                foreach (IndexInf iInfo in CleanIndexField(sField.DataIndex).IndexDet)
+                {
+                    if (iInfo.itype == IndexType.Byte)
+                        value = ExtractSpecificByte(rawData, iInfo).Select((b, i) => (uint)(byte)b << (8 * i)).Aggregate(0u, (x, y) => x | y);
+                    else if (iInfo.itype == IndexType.Bit)
+                        value = (uint)ExtractSpecificBits(value, iInfo);
+                }
+                string desc = sField.FieldType == 2 ? SRDecoderHelper.GetSBComboBoxDesc(sField, value) :
+                              sField.SubFldNameManip == "REG" ? SRDecoderHelper.GetDescriptionForRegisterEnum((int)value) : sField.Description;
+                fieldsList.Add(new HDMIMsg() { DatarAdd = (byte)value, MsgDesc = $"{sField.SubFieldName}: 0x{value:X} {desc}".Trim() });
+                DecodeSubFields(sField.SubFields, rawData, fieldsList);
+            }
         }
 
         #endregion Public Methods

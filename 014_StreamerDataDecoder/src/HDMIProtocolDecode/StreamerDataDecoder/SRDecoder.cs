@@ -9,7 +9,6 @@ using System.IO;
 using System.Linq;
 using DPAuxDecoder;
 using static HDMIProtocolDecode.StreamerDataDecoder.StreamerDataDecoderPreference;
-using EthernetRead.DTL;
 using System.Timers;
 using System.Diagnostics;
 using AppFrameWork;
@@ -57,7 +56,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
             DecodePerc = 0;
             objDecodepackets = new DecodeEngine();
             objAmsGenSB = new SB_AMS_Generator();
-            IsOfflineMode = isOffline;
+            SRDecoderHelper.IsOfflineMode = IsOfflineMode = isOffline;
             this.inputStream = inputStream;
             SRTransactionsQueue = new ConcurrentQueue<SRTransaction>();
             StartFetchDataTimer();
@@ -71,7 +70,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
             DataFetchTimer.Interval = 100;// 100 milliseconds
             DataFetchTimer.Elapsed += OnFetchDataTimerTick;
             DataFetchTimer.AutoReset = true;
-            DataFetchTimer.Enabled = false;
+            DataFetchTimer.Enabled = true;
         }
 
         int NoPktCnt = 0;
@@ -93,6 +92,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
                     {
                         byte[] bytes = inputStream.GetBytes(0); // Reads all the bytes
                         CaptureFileLen = bytes.Length;
+                        TempBuffer.AddRange(bytes);
                     }
                     if (TempBuffer.Count == 0)
                     {
@@ -131,6 +131,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
                     }
 
                 }
+                DecodeTransactions();
             }
             catch (Exception ex)
             {
@@ -262,7 +263,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
 
         public bool CheckTransactionValid(SRTransaction tansDetails)
         {
-            if ((tansDetails.ValidByteCount * 4) == tansDetails.TransactionPayload.Count)
+            if (tansDetails.ValidByteCount == tansDetails.TransactionPayload.Count)
                 return true;
 
             return false;
@@ -276,8 +277,8 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
 
             if (patternStart >= 0)
             {
-                srTransaction.PacketCount = srTransaction.GetByteCount(eachTransaction, patternStart + localTransStartIndex + 5, 2);
-                srTransaction.ValidByteCount = srTransaction.GetPacketCount(eachTransaction, patternStart + localTransStartIndex + 3, 2);
+                srTransaction.ValidByteCount = srTransaction.GetByteCount(eachTransaction, patternStart + localTransStartIndex + 3, 2);
+                srTransaction.PacketCount = srTransaction.GetPacketCount(eachTransaction, patternStart + localTransStartIndex + 5, 2);
 
                 var remainingBytesStart = (patternStart + localTransStartIndex) + 7;
 
@@ -286,6 +287,46 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
             }
             else
                 return null;
+        }
+
+        /// <summary>
+        /// Cuts the buffered stream into transactions (the first code word byte after the preamble names the
+        /// packet type: 0 = SIMPLE, else the USB4PacketType of the ENHANCED packets) and decodes their packets.
+        /// </summary>
+        private void DecodeTransactions()
+        {
+            while (TempBuffer.Count > 0)
+            {
+                SRTransaction srTransaction = new SRTransaction();
+                int patternStart = srTransaction.GetPatternIndex(TempBuffer, 0, out int preambleCnt);
+                if (patternStart >= 0)
+                    srTransaction.PacketType = (int)(srTransaction.GetCodeWord(TempBuffer, patternStart + preambleCnt, 3) & 0xFF);
+                if (srTransaction.DecodeTrans_Opt(TempBuffer, out iTransCnt, CurrTransCnt) != TransDecodeStatusEnum.PatFound_ExpBytes)
+                {
+                    if (SRDecoderHelper.IsOfflineMode && iTransCnt > 0)
+                    {
+                        TempBuffer.RemoveRange(0, iTransCnt);
+                        continue;
+                    }
+                    if (SRDecoderHelper.IsOfflineMode)
+                        TempBuffer.Clear();
+                    break;
+                }
+                TempBuffer.RemoveRange(0, iTransCnt);
+                CurrTransCnt++;
+                SRDecoderHelper.TransactionCnt++;
+                SRTransactionsQueue.Enqueue(srTransaction);
+                foreach (SRPacket srPacket in srTransaction.SRPackets)
+                {
+                    if (srTransaction.PacketType == (int)USB4PacketType.SBU)
+                        SRDecoderHelper.PktDataMang.AddPkts(objDecodepackets.DecodeSBPacket(srPacket, SRDecoderHelper.SBUPacketCnt++), 1);
+                    else if (srTransaction.PacketType == (int)USB4PacketType.CC)
+                        SRDecoderHelper.CCPacketCnt++;
+                    else if (srTransaction.PacketType == (int)USB4PacketType.AUX)
+                        SRDecoderHelper.AUXPacketCnt++;
+                }
+            }
+            ConstructProtocolAMSData();
         }
 
         private int transactionIndex = 1;

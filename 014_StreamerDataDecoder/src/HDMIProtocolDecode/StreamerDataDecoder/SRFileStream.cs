@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using static HDMIProtocolDecode.StreamerDataDecoder.StreamerDataDecoderPreference;
 using Brivatra.Core.ConnectionManager;
-using Brivatra.Core.CC.Stream;
 
 namespace HDMIProtocolDecode.StreamerDataDecoder
 {

@@ -4,6 +4,8 @@ namespace AppFrameWork
     {
         AdcWaveForm,
         ScopeWaveForm,
-        QDWaveForm
+        QDWaveForm,
+        GRLWFMSpectra = AdcWaveForm,
+        GRLWFMU16 = QDWaveForm
     }
 }

@@ -37,7 +37,31 @@ namespace AppFrameWork
         [Description("VBUS_RIPPLE_VOLTAGE_AC")]
         VBUS_RIPPLE_VOLTAGE_AC = 14,
         VBUS_RIPPLE_VOLTAGE_DC = 13,
-        NONE = 14
+        NONE = 14,
+        PPVCONN = 15,
+        VCC5V = 16,
+        VCC15V = 17,
+        CC1 = CC1_VOLTAGE,
+        CC2 = CC2_VOLTAGE,
+        SBU1 = HS_ADC_SBU1,
+        SBU2 = HS_ADC_SBU2,
+        VBUS = VBUS_DC_VOLTAGE,
+        Channel_0_CC2_OR_SBU1_RAW = 0,
+        Channel_3 = 3,
+        Channel_4_VCONN2_CURR = 4,
+        Channel_5 = 5,
+        Channel_14 = 14,
+        // Sideband calibration channels: same number as SideBandCalibrationChannels
+        LSADC_PD1_CC1_VOLTAGE_MONI = 0,
+        LSADC_PD1_CC2_VOLTAGE_MONI = 1,
+        LSADC_PD1_DAT_VOLTAGE_MONI = 2,
+        LSADC_PD2_CC1_VOLTAGE_MONI = 3,
+        LSADC_PD2_CC2_VOLTAGE_MONI = 4,
+        LSADC_PD2_DAT_VOLTAGE_MONI = 5,
+        LSADC_PWR_IN_VOLTAGE_MONITOR_PD1 = 6,
+        LSADC_PWR_IN_VOLTAGE_MONITOR_PD2 = 7,
+        LSADC_PD2_DPDM_LOOPBACK_DP = 10,
+        LSADC_PD2_DPDM_LOOPBACK_DM = 11
 
     }
 }

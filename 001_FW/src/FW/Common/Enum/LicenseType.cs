@@ -20,6 +20,9 @@ namespace AppFrameWork
         [Description("Developer Permanent")]
         PERM_DEVELOPER = 5,
         [Description("Unlicensed")]
-        UNLICENSED = 6
+        UNLICENSED = 6,
+        Regular_License = PERM,
+        Eval_License = EVAL,
+        Not_Valid = UNLICENSED
     }
 }

@@ -16,6 +16,9 @@ namespace AppFrameWork
         SWVersion = 2,
         [Description("System.UInt32")]
         TraceFileVersion = 3,
-        None = 4
+        None = 4,
+        [Description("System.Boolean")]
+        IsC1orC2 = 5,
+        IsEpr = IsEPRTestCase
     }
 }

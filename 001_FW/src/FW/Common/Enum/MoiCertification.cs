@@ -29,6 +29,14 @@ namespace AppFrameWork
         DP_1_4 = 6,
 
         [Description("All Supported Certifications")]
-        All_Cert = 7
+        All_Cert = 7,
+        UNKNOWN = 8,
+        COMMON = 9,
+        ISTQB_TYPE_A_MOI_SET = 10,
+        ISTQB_TYPE_B_MOI_SET = 11,
+        ISTQB_TYPE_E_MOI_SET = 12,
+        ISTQB_TYPE_G_MOI_SET = 13,
+        ISTQB_TYPE_H_MOI_SET = 14,
+        C2_MOI_SET = 15
     }
 }

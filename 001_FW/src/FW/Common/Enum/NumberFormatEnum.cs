@@ -27,6 +27,7 @@ namespace AppFrameWork
         /// <summary>
         /// Ascii Format
         /// </summary>
-        ASCII
+        ASCII,
+        Hex = HEX
     }
 }

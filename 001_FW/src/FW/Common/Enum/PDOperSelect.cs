@@ -3,6 +3,9 @@ namespace AppFrameWork
     public enum PDOperSelect
     {
         Sink,
-        Source
+        Source,
+        PDSink = Sink,
+        PDSource = Source,
+        PD_DP_SOURCE = Source
     }
 }

@@ -4,6 +4,8 @@ namespace AppFrameWork
     {
         DPMode = 0,
 
-        PDMode = 1
+        PDMode = 1,
+
+        Disconnected = 2
     }
 }

@@ -226,6 +226,7 @@ namespace AppFrameWork
             if (ResetSniffer != null) ResetSniffer();
 
             m_StrSignalPlotFolderLoc = strAppDataFolder + @"SignalFiles\";
+            SaveHSADCInFile = fileName => m_DictBrivatraWmfSignalData[(int)LSADC_Channel.HSADC_CCLine].CloseWriteFile();
 
 
             HSADCReadCnt = 0;
@@ -3069,6 +3070,10 @@ namespace AppFrameWork
         {
             try
             {
+                // Uncalibrated default: 12-bit code over the 2.5 V ADC reference, no offset
+                m_CalibrationData = new Dictionary<LSADCChannel, CalibrationData>();
+                foreach (LSADCChannel channel in Enum.GetValues(typeof(LSADCChannel)))
+                    m_CalibrationData[channel] = new CalibrationData(channel, 0, 4096 / 2.5);
             }
             catch (Exception ex)
             {

@@ -108,7 +108,7 @@ namespace AppFrameWork
                 RawChunkData.Clear();
                 bool IscurrentMeas = IsCurrentmultiplicationFactor(out CurrentMultiplicationFactor);
                 
-                for (int index = 0; index < data.Length - 3; index += 3)
+                for (int index = 0; index <= data.Length - 3; index += 3)
                 {
                     int Val1 = (((data[index + 2] & 0x0f) << 8) | data[index]);
                     int Val2 = (((data[index + 2] & 0xF0) << 4) | data[index + 1]);

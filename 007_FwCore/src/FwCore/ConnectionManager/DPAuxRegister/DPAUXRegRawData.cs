@@ -84,7 +84,7 @@ namespace Brivatra.Core.ConnectionManager.Extracted
         /// <param name="Length">Length of the data to be added.</param>
         /// <param name="data">Byte array of the data to be added.</param>
         /// <param name="isSCDCS">True if To be added registry data is SCDCS registry data, False if EDID registry data</param>
-        public void AddDataToDPSinkRegisterEDID(uint stAddress, uint Length, List<byte> data, bool isSCDCS)
+        public uint AddDataToDPSinkRegisterEDID(uint stAddress, uint Length, List<byte> data, bool isSCDCS = false)
         {
             Dictionary<uint, byte> TempData = RawDataSCDCS;
             int TempCount = RawDataSCDCS.Count;
@@ -94,7 +94,7 @@ namespace Brivatra.Core.ConnectionManager.Extracted
                 TempCount = RawDataEDID.Count;
             }
 
-            stAddress = AddDataToDict(stAddress, Length, data, TempData, TempCount, isSCDCS ? RawDataSCDCS : RawDataEDID);
+            return AddDataToDict(stAddress, Length, data, TempData, TempCount, isSCDCS ? RawDataSCDCS : RawDataEDID);
         }
 
         private uint AddDataToDict(uint stAddress, uint Length, List<byte> data, Dictionary<uint, byte> TempData, int tempcount, Dictionary<uint, byte> RawData)

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using static Brivatra.Core.ConnectionManager.Extracted.dpconstants;
 
 namespace EthernetRead
 {
@@ -79,7 +78,7 @@ namespace EthernetRead
 
                         if (packetData.Count >= (dataLengt + 16))
                         {
-                            DataHandle.Instance.RawDataMod.AddRawData(data);
+                            DataHandle.Instance.RawDataMod.AddRawData(packetData.GetRange(0, 16 + dataLengt));
                             List<byte> completeData = new List<byte>(packetData);
                             strlogdata = $"FW Read(Hex format): Valid byte count :  {data.Count} : Iteration {Iteration} :";
                             string strlogSPL = "0x" + BitConverter.ToString(completeData.ToArray(), 0, completeData.Count).Replace("-", "0x");

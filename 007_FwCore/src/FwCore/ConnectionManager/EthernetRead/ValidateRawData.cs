@@ -4,7 +4,6 @@ using System;
 using System.Text;
 using System.Threading;
 using System.Collections.Generic;
-using static Brivatra.Core.ConnectionManager.Extracted.dpconstants;
 using System.Runtime.CompilerServices;
 using System.Linq;
 

@@ -11,7 +11,7 @@ namespace EthernetRead
         /// <summary>
         /// Gets or sets the starting byte of each chunk
         /// </summary>
-        public int ChunkStart { get; set; } = 0;
+        public int ChunkStart { get; set; } = 16;
 
         /// <summary>
         /// Gets the total frame count

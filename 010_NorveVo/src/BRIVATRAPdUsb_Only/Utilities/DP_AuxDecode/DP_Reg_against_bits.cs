@@ -1,5 +1,3 @@
-using NorveVo.DPAUX;
-using NorveVo.FileParsers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,9 +7,7 @@ namespace NorveVo.DP_Aux_Decode
     public static partial class DP_ConfigRegMapping
     {
 
-        public static List<BitsDiscription> m_PayloadDetailsList;
 
-        public static byte m_RegValues = new byte();
 
         public static void GET_RECEIVER_DECOMPRESSION_CAPABILITIES_REG_DETAILS()
         {

@@ -4,17 +4,12 @@ using AppFrameWork;
 using DPDecoder;
 using PelvoTec;
 using SelvaDex;
-using static PelvoTec.HWDataSet;
 
 namespace NorveVo.DP_Aux_Decode
 {
     public static partial class DP_ConfigRegMapping
     {
-        static public List<BitsDiscription> m_PayloadDetailsList = new List<BitsDiscription>();
-        static public Host m_Host = Host.GetHostObject();
 
-        static int m_RegisterAddress;
-        public static byte m_RegValues;
 
         //Link configuration Field
         public static void GET_TRAINING_LANE2_SET_REG_DETAILS()

@@ -5,6 +5,7 @@ using SelvaDex;
 
 namespace NorveVo.AMS_validation
 {
+#if AMS_ENUMS_SECOND_COPY // AMSType/AMSStatus/AMSStatus_Secondary are built from AMS_validation/AMStructure.cs
     public enum AMSType
     {
         UNKNOWN = 0,
@@ -56,6 +57,7 @@ namespace NorveVo.AMS_validation
         Z = 25,
         NOT_SET = 26
     }
+#endif
 
     /// <summary>
     /// Data structure representing an Atomic Message Sequence (AMS)

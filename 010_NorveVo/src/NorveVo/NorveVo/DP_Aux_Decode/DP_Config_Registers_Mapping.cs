@@ -11,17 +11,14 @@ namespace NorveVo.DP_Aux_Decode
         /// <summary>
         /// Payload details List
         /// </summary>
-        public static List<BitsDiscription> m_PayloadDetailsList = new List<BitsDiscription>();
 
         /// <summary>
         /// Host Object
         /// </summary>
-        public static Host m_Host;
 
         /// <summary>
         /// DP CONFIG reg value
         /// </summary>
-        public static byte m_RegValues;
         #endregion DECLARATION
 
         #region CLASS

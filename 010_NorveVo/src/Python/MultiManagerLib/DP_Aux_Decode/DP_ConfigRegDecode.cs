@@ -7,9 +7,6 @@ namespace NorveVo.DP_Aux_Decode
 {
 	public static partial class DP_ConfigRegMapping
 	{
-		public static List<BitsDiscription> m_PayloadDetailsList;
-		public static Host m_Host;
-		public static byte m_RegValues;
 
 		public static void GET_NUMBER_OF_AUDIO_ENDPOINTS_REG_DETAILS()
 		{

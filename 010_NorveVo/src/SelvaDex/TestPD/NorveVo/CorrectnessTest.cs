@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 namespace NorveVo
 {
+#if DPCDF_MODELS_SECOND_COPY // DpCdf*Model are built from 011_BRIVATRA/src/BRIVATRAPlugin_COPPER/NorveVo/USB_PD_R2_0/Messages/DpCdfModels.cs
    public class DpCdfSimpleModel
     {
         public UInt32 Value;
@@ -49,6 +50,7 @@ namespace NorveVo
             dpCdfComplexList = new List<DpCdfComplexModel>();
         }
     }
+#endif
 
     public class PDMessageFieldModel
     {

@@ -5,14 +5,34 @@ namespace SelvaDex
     {
         Reserved = 0,
         Discover_ID = 1,
+        CMD_DISCOVER_IDENT = Discover_ID,
+        Discover_Identity = Discover_ID,
+        DISCOVER_IDENTITY = Discover_ID,
+        DisoverIdentity = Discover_ID,
         Discover_SVID = 2,
+        Discover_SVIDs = Discover_SVID,
+        Discover_SVIDS = Discover_SVID,
+        DISCOVER_SVIDS = Discover_SVID,
+        DisoverSVIDs = Discover_SVID,
         Discover_Mode = 3,
+        Discover_Modes = Discover_Mode,
+        Discover_MODES = Discover_Mode,
+        DISCOVERMODE = Discover_Mode,
+        DisoverModes = Discover_Mode,
         Enter_Mode = 4,
+        ENTER_MODE = Enter_Mode,
         Exit_Mode = 5,
         Attention = 6,
         Unknown = 7,
+        NONE = Unknown,
+        VDM_CMD_NONE = Unknown,
+        NoAction = Unknown,
         DP_StatusUpdate = 16,
+        DisplayPort_Status = DP_StatusUpdate,
+        DisplayPort_Status_Update = DP_StatusUpdate,
         DP_Configure = 17,
+        DisplayPort_Configuration = DP_Configure,
+        DisplayPort_Configure = DP_Configure,
 
         SVID_Specific_18 = 18,
         SVID_Specific_19 = 19,
@@ -52,6 +72,7 @@ namespace SelvaDex
 
         Discover_Modes_SVID12 = 43,
 
-        Unstructured_VDM = 44
+        Unstructured_VDM = 44,
+        UVDM = Unstructured_VDM,
     }
 }

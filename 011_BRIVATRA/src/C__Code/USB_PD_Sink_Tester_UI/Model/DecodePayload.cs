@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using static AppFrameWork.FWEnum;
-using static BRIVATRAShared.BRIVATRAColorConstants;
 
 namespace SelvaDex
 {

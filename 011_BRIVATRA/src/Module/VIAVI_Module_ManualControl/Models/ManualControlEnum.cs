@@ -17,6 +17,7 @@ namespace SelvaDex
         V,
         A,
         NOT_SET,
+        NA = NOT_SET,
     }
 
     [Serializable()]                // define this type is serializable when you need to pass instances of this type between a client and Remote Class Host service
@@ -43,7 +44,8 @@ namespace SelvaDex
         PORTB_CC1_VOLTAGE,
         PORTA_VBUS_VOLTAGE_CUST = 18,    // no difference compared with PORTA_VBUS_VOLTAGE
         PORTA_HSADC_CCLine = 40,
-        END = 29
+        END = 29,
+        NONE,
     }
 
     // DataOject
@@ -53,82 +55,142 @@ namespace SelvaDex
         GoodCRC,
         GotoMin,
         Accept,
+        Accept_i = Accept,
         Reject,
+        Reject_i = Reject,
         [Description("Interruptible")]
         Ping,
+        Ping_i = Ping,
         PS_RDY,
+        PSReady = PS_RDY,
+        PS_RDY_i = PS_RDY,
         [Description("Non-Interruptible")]
         Get_Source_Cap,
+        GetSourceCap = Get_Source_Cap,
+        GetSourceCapabilities = Get_Source_Cap,
+        Get_Source_Cap_i = Get_Source_Cap,
         [Description("Non-Interruptible")]
         Get_Sink_Cap,
+        GetSinkCap = Get_Sink_Cap,
+        GetSinkCapabilities = Get_Sink_Cap,
+        Get_Sink_Cap_i = Get_Sink_Cap,
         [Description("Non-Interruptible")]
         DR_Swap,
+        DRSwap = DR_Swap,
+        Data_Role_Swap_i = DR_Swap,
         [Description("Non-Interruptible")]
         PR_Swap,
+        PRSwap = PR_Swap,
+        PR_Swap_i = PR_Swap,
         [Description("Non-Interruptible")]
         VCONN_Swap,
+        VCONNSwap = VCONN_Swap,
+        VCONN_Swap_i = VCONN_Swap,
         Wait,
+        Wait_i = Wait,
         [Description("Non-Interruptible")]
         SoftReset,
+        Soft_Reset = SoftReset,
+        SOFT_RESET_MESSAGE = SoftReset,
         [Description("Non-Interruptible")]
         SourceCap,
+        Source_Capabilities = SourceCap,
+        Source_Capabilities_i = SourceCap,
+        eSrc_Cap = SourceCap,
         [Description("Non-Interruptible")]
         Request,
+        Request_i = Request,
+        REQUEST = Request,
+        MSG_REQUEST = Request,
         [Description("Non-Interruptible")]
         BIST,
         SinkCap,
+        Sink_Capabilities = SinkCap,
+        Sink_Capabilities_i = SinkCap,
         [Description("Interruptible")]
         VendorDefined,
+        VENDOR_DEFINED = VendorDefined,
+        VDM = VendorDefined,
         [Description("Non-Interruptible")]
         Hard_Reset,
+        HardReset = Hard_Reset,
+        COMMAND_HARD_RESET_ORDERED_SET = Hard_Reset,
         [Description("Non-Interruptible")]
         Cable_Reset,
+        CableReset = Cable_Reset,
+        Cable_Reset_i = Cable_Reset,
+        COMMAND_CABLE_RESET_ORDERED_SET = Cable_Reset,
         Sink_TX,
         [Description("Non-Interruptible")]
         Reserved,
+        RESERVED = Reserved,
         Not_Supported,
+        Not_Supported_i = Not_Supported,
         [Description("Non-Interruptible")]
         Get_SourceCap_Extended,
+        GET_SOURCE_CAP_EXTENDED = Get_SourceCap_Extended,
+        Get_Source_Cap_Extended_i = Get_SourceCap_Extended,
         [Description("Non-Interruptible")]
         Get_Status,
+        Get_Status_i = Get_Status,
         [Description("Non-Interruptible")]
         FR_Swap,
+        FR_Swap_i = FR_Swap,
         [Description("Non-Interruptible")]
         Get_PPS_Status,
+        Get_PPS_Status_i = Get_PPS_Status,
         [Description("Non-Interruptible")]
         Get_Country_Codes,
+        Get_Country_Codes_i = Get_Country_Codes,
         [Description("Non-Interruptible")]
         Get_Sink_Cap_Ext,
+        Get_Sink_Cap_Extended_i = Get_Sink_Cap_Ext,
         Battery_Status,
+        Battery_Status_i = Battery_Status,
         [Description("Non-Interruptible")]
         Alert,
+        Alert_i = Alert,
         [Description("Interruptible")]
         Get_Country_Info,
+        Get_Country_Info_i = Get_Country_Info,
         Source_Cap_Extended,
+        Source_Cap_Extended_i = Source_Cap_Extended,
         Status,
+        Status_i = Status,
         [Description("Non-Interruptible")]
         Get_Battery_Cap,
+        Get_Battery_Cap_i = Get_Battery_Cap,
         [Description("Non-Interruptible")]
         Get_Battery_Status,
+        Get_Battery_Status_i = Get_Battery_Status,
         Battery_Capabilities,
+        Battery_Capabilities_i = Battery_Capabilities,
         [Description("Non-Interruptible")]
         Get_Manufacturer_Info,
+        Get_Manufacturer_Info_i = Get_Manufacturer_Info,
         Manufacturer_Info,
+        Manufacturer_Info_i = Manufacturer_Info,
         [Description("Interruptible")]
         Security_Request,
+        Security_Request_i = Security_Request,
         Security_Response,
+        Security_Response_i = Security_Response,
         [Description("Interruptible")]
         Firmware_Update_Request,
         Firmware_Update_Response,
         PPS_Status,
+        PPS_Status_i = PPS_Status,
         Country_Codes,
+        Country_Codes_i = Country_Codes,
         Country_Info,
+        Country_Info_i = Country_Info,
         PPS_Auto_Request,
         Attach,
         Detach,
         Accept_After_SoftReset,
         Alert_Resp,
         Sink_Cap_Extended,
+        Sink_Cap_Extended_i = Sink_Cap_Extended,
         Rp_Asserted,
         Rd_Asserted,
         Ra_Asserted,
@@ -144,6 +206,7 @@ namespace SelvaDex
         VBUS_DROP_TRIGGER,      // tester side communication command
         FSM_State_Transition,   // tester side communication command
         Unknown,
+        UNKNOWN = Unknown,
         Ra_Detected_Disabled,
         Rp_Detected_Disabled,
         Rd_Detected_Disabled,
@@ -157,8 +220,10 @@ namespace SelvaDex
         Get_Revision,
         Revision,
         Get_Source_Info,
+        Get_Source_Info_i = Get_Source_Info,
         [Description("Non-Interruptible")]
         EPR_Request,
+        EPR_Request_i = EPR_Request,
         [Description("Non-Interruptible")]
         EPR_Mode,
         [Description("Non-Interruptible")]
@@ -166,7 +231,9 @@ namespace SelvaDex
         EPR_KeepAlive_Ack,
         [Description("Non-Interruptible")]
         EPR_Source_Capabilities,
+        EPR_Source_Capabilities_i = EPR_Source_Capabilities,
         Source_Info,
+        Source_Info_i = Source_Info,
         [Description("Non-Interruptible")]
         Extended_Control,
         [Description("Non-Interruptible")]
@@ -174,10 +241,32 @@ namespace SelvaDex
         Vendor_Defined_Extended,
         Data_Reset_Complete,
         HPD_Asserted,
+        TYPE_HPD_C2_ASSERT = HPD_Asserted,
         HPD_Removed,
+        TYPE_HPD_C2_REMOVED = HPD_Removed,
 
 
         NONE,
+        Get_PPS_SourceCap,
+        Get_Revision_Data_Block_GRLON,
+        BIST_MODE_II,
+        BIST_TX_CM0,
+        BIST_TX_CM2,
+        eprLoadAccepted,
+        SOP1,
+        SOP2,
+        eResetPD,
+        BIST_CARRIER_MODE2_ORDERED_SET,
+        Grouped_Cmd_Assert,
+        Partial_Grouped_Cmd,
+        Invalid,
+        PD_DATARESET_MESSAGE,
+        RsvVDM,
+        Stb,
+        All,
+        BEK_MSG,
+        BEK_RESPONSE_MSG,
+        TYPE_HPD_UNKNOWN,
 
     }
 
@@ -240,7 +329,9 @@ namespace SelvaDex
         Unknown,
 
         HPD_Asserted,
+        TYPE_HPD_C2_ASSERT = HPD_Asserted,
         HPD_Removed,
+        TYPE_HPD_C2_REMOVED = HPD_Removed,
         FR_Swap_Signal_Received,
         FR_Swap_Signal_Asserted,
         FRS_Board_Power_Disconnected,
@@ -361,18 +452,26 @@ namespace SelvaDex
 	    Act_CC2,
 	    [Description("Non-Interruptible")]
         Enter,
+        EPR_Mode_Enter = Enter,
         Enter_Acknowledged,
+        EPR_Mode_Acknowledge = Enter_Acknowledged,
+        EPR_Mode_Enter_Acknowledged = Enter_Acknowledged,
         Enter_Succeeded,
+        EPR_Mode_Success = Enter_Succeeded,
         [Description("Non-Interruptible")]
         Enter_Failed,
+        EPR_Mode_Fail = Enter_Failed,
         [Description("Non-Interruptible")]
         Exit,
+        EPR_Mode_Exit = Exit,
         [Description("Non-Interruptible")]
         EPR_Get_Source_Cap,
         EPR_Source_Capabilities,
         [Description("Non-Interruptible")]
         EPR_Get_Sink_Cap,
+        EPR_Get_Snk_Cap = EPR_Get_Sink_Cap,
         EPR_Sink_Capabilities,
+        EPR_Snk_Cap = EPR_Sink_Capabilities,
         [Description("Non-Interruptible")]
         EPR_KeepAlive,
         EPR_KeepAlive_Ack,
@@ -390,6 +489,18 @@ namespace SelvaDex
         PC_CP_Assertion,
         HltAfterPRS,
         NONE,
+        _ = NONE,
+        Generic = NONE,
+        Message_Type_NA = NONE,
+        AUX_ERR_READ_REQ,
+        AUX_WRITE_REQ,
+        BIST_CP_2,
+        BIST_Data_Object,
+        Error,
+        Grouped_Cmd_Assert_Open,
+        HEADER_ERROR,
+        PE_SNK_Startup,
+        PE_SRC_Startup,
 
 
 
@@ -401,6 +512,9 @@ namespace SelvaDex
     {
         UNKNOWN,
         PDMessage,
+        PD_MSG = PDMessage,
+        PDMessage_Valid = PDMessage,
+        TESTER_DUT = PDMessage,
         RpRdMessage,
         EloadMessage,
         DpDnAssertion,
@@ -412,23 +526,33 @@ namespace SelvaDex
         Functional_Assertion,
         DP_Aux_Packets,
         HPD_Message,        //HPD Pulsing/Debounce
+        AUDIO_INFO,
+        EPR_Message,
     }
 
     [Serializable()]
     public enum PDErrorType
     {
         SYMB_ERROR,
+        SYM_Err = SYMB_ERROR,
         PREAMBLE_ERROR,
+        BMC_Err = PREAMBLE_ERROR,
         SOP_ERROR,
+        SOP_Err = SOP_ERROR,
         HEADER_ERROR,
         PAYLOAD_ERROR,
+        Pdo_Err = PAYLOAD_ERROR,
         CRC_ERROR,
+        CRC_Err = CRC_ERROR,
         EOP_ERROR,
+        Eop_Err = EOP_ERROR,
         CODEWORD_ERROR,
         UNKNOWN_ERROR,
         EXT_HEADER_ERROR,
+        ExtHeader_Err = EXT_HEADER_ERROR,
         PAYLOAD_ADDBITS,
-        NO_ERROR
+        NO_ERROR,
+        NONE = NO_ERROR,
     }
 
     [Serializable()]
@@ -497,6 +621,7 @@ namespace SelvaDex
 	    Cable,
 	    ExtensionBoard,
 	    BothCableExtBoard,
+	    Post_IrDrop_Normal,
     }
     // Similar to Max_VBUS_Voltage
     public enum IrDropCableLocation
@@ -505,7 +630,13 @@ namespace SelvaDex
         Loc_1,
         Loc_2,
         Loc_3,
-        Loc_4
+        Loc_4,
+        RP_CABLE,
+        RC_CABLE,
+        RP_CABLE_DEBUG,
+        RC_CABLE_DEBUG,
+        REI,
+        REW,
     }
 
     /// <summary>
@@ -516,7 +647,8 @@ namespace SelvaDex
         Default,
         CLK_48MHZ_2p5MSPS,
         CLK_25MHZ_1p50MSPS,
-        CLK_12MHZ_0p75MSPS
+        CLK_12MHZ_0p75MSPS,
+        SPI_CLK_DIV20,
     }
 
     /// <summary>
@@ -525,8 +657,14 @@ namespace SelvaDex
     public enum OperationSet
     {
         Enable = 0, //Turn On/Set
+        Config2 = Enable,
+        WRITE = Enable,
         Disable,    //Turn Off/Clear
+        Config3 = Disable,
+        StopTest = Disable,
         Reset,      //Turn off first, Wait, Turn On/Set
+        Config1 = Reset,
+        RESET = Reset,
     }
 
     public enum FRSwap      //EC_FRSwap_Current
@@ -613,7 +751,11 @@ namespace SelvaDex
         /// <summary>
         /// Turn ON Vconn AND Vbus, both at the minimum voltage
         /// </summary>
-        ON = 3
+        ON = 3,
+        None,
+        OC_OT__PDO_READ,
+        PDO_READ,
+        OC_OT,
     }
     #endregion
 
@@ -621,6 +763,10 @@ namespace SelvaDex
     {
         EprModeEnter,
         EprModeExit,
-        NONE
+        NONE,
+        EPR_NONE = NONE,
+        Source_PDO_Not_Received,
+        Source_PDO_Synced,
+        EPR_Contract_Established,
     }
 }

@@ -1,7 +1,6 @@
 using DPAuxDecoder.Decoder;
 using DPAuxDecoder.Models;
 using DPDecoder.Models;
-using Brivatra.InstrumentsFrontEnds.HdmiTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,25 +1,15 @@
 using System;
 using System.Collections.Concurrent;
-using GRLDPUSB;
 using Brivatra.CC.Decode;
-using Brivatra.ConnectionManager;
 using Brivatra.Core;
 using Brivatra.Core.CC.Decode;
-using Brivatra.Core.CC.Decode.Helper;
-using Brivatra.Core.Enumeration;
-using Brivatra.Core.Utilities.EventListener;
 using Brivatra.Helper;
-using Brivatra.Helper.Utils;
 using NorveVo;
 using Newtonsoft.Json;
 using static System.Net.Mime.MediaTypeNames;
 using static System.Runtime.InteropServices.JavaScript.JSType;
-using DataType = Brivatra.Core.Enumeration.DataType;
-using static HDMIProtocolDecode.Decode;
 using TelviNor;
 using ntf;
-using BrivatraCc;
-using static DPDecoder.Globals;
 namespace HDMIProtocolDecode
 {
     #region Decode Library code

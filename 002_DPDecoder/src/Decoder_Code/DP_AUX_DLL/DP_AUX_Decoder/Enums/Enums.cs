@@ -381,12 +381,6 @@ namespace DPAuxDecoder.Enums
         TPS4,
         None
     }
-    public enum TransactionType : sbyte
-    {
-        None,
-        Nat,
-        I2C
-    }
     public enum VDMSeqSt
     {
         ID,

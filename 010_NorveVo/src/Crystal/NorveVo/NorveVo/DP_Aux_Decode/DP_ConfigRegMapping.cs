@@ -6,10 +6,7 @@ namespace NorveVo.DP_Aux_Decode
 {
     public static partial class DP_ConfigRegMapping
     {
-        public static List<BitsDiscription> m_PayloadDetailsList;
         #region From PD Lib
-        public static Host m_Host;
-        public static byte m_RegValues;
         #endregion
         #region To Fetch Link Config Reg Details
         public static void GET_MAX_LANE_COUNT_REG_DETAILS()

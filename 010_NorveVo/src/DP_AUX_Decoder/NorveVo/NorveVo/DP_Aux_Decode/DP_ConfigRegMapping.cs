@@ -3,12 +3,8 @@ using System.Collections.Generic;
 
 namespace NorveVo.DP_Aux_Decode
 {
-    public static class DP_ConfigRegMapping
+    public static partial class DP_ConfigRegMapping
     {
-        public static List<BitsDiscription> m_PayloadDetailsList;
-        public static byte m_RegValues;
-        public static List<byte> m_PayloadList;
-        public static int m_RegisterStartCount;
         public static void GET_TOUCH_PARAMETERS_REG_DETAILS()
         {
             m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_PayloadList[0], 2).PadLeft(8, '0') + "(Version number Byte1)"));
@@ -297,7 +293,7 @@ namespace NorveVo.DP_Aux_Decode
             m_PayloadDetailsList.Add(new BitsDiscription("Bits 4:0 : ", Convert.ToString(Value0, 2).PadLeft(5, '0') + " Maximum allowed value for field 4:0 of the EDP_PWMGEN_BIT_COUNT"));
             m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:5 : ", Convert.ToString((m_RegValues & 0b11100000) >> 5, 2).PadLeft(3, '0') + " (RESERVED)"));
         }
-        public static void GETEDP_BACKLIGHT_CONTROL_STATUS_REG_DETAILS()
+        public static void GET_EDP_BACKLIGHT_CONTROL_STATUS_REG_DETAILS()
         {
             uint Bit0 = (uint)(m_RegValues & 0b00000001);
             if (Bit0 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 0 : ", "0 (Fault Condition(Indicates normal operation))"));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NorveVo.AMS_validation;
-using NorveVo.AMS_AssertionCheck;
 using AppFrameWork;
 using SelvaDex;
 using System.Collections.Concurrent;

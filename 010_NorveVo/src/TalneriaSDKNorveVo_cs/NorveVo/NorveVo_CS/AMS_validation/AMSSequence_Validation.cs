@@ -954,7 +954,7 @@ namespace NorveVo.AMS_validation
             {
                 if (iLastValidGlbInd != -1 && (iLastValidGlbInd + 1) < mslst.Count)
                 {
-                    int sttindex = mslst.FindIndex(iLastValidGlbInd + 1, x => x.msgType != MsgType.NONE && x.m_MsgCategory == MsgCatagory.PDMessage_Valid);  //  Find first AMS start indicator or unknown messages.
+                    int sttindex = mslst.FindIndex(iLastValidGlbInd + 1, x => x.msgType != MsgType.GoodCRC && x.m_MsgCategory == MsgCatagory.PDMessage_Valid);  //  Find first AMS start indicator or unknown messages.
                     if (sttindex != -1)
                     {
                         PDMessage msIntr = mslst[sttindex];
@@ -1421,7 +1421,7 @@ namespace NorveVo.AMS_validation
 
             try
             {
-                nxtPDM = msgLst.Find(x => x.ActualGlobalIndex > Index && x.m_MsgCategory == MsgCatagory.PDMessage_Valid && x.msgType != MsgType.All && x.msgType != MsgType.Stb && x.msgType != MsgType.NONE);
+                nxtPDM = msgLst.Find(x => x.ActualGlobalIndex > Index && x.m_MsgCategory == MsgCatagory.PDMessage_Valid && x.msgType != MsgType.All && x.msgType != MsgType.Stb && x.msgType != MsgType.GoodCRC);
             }
             catch (Exception ex)
             {
@@ -1472,7 +1472,7 @@ namespace NorveVo.AMS_validation
                         }
 
 
-                        if (msgDetail.soptype == pdMsg.sopType && pdMsg.msgType == MsgType.NONE && (pdMsg.IsTesterMsg != msgDetail.IstesterMsg || ValidatePacketInitiator == false))
+                        if (msgDetail.soptype == pdMsg.sopType && pdMsg.msgType == MsgType.GoodCRC && (pdMsg.IsTesterMsg != msgDetail.IstesterMsg || ValidatePacketInitiator == false))
                         {
                             bIsGoodCRCfound = true;
                             iGcrcInd = i;
@@ -1688,7 +1688,7 @@ namespace NorveVo.AMS_validation
                                 {
                                     return null;
                                 }
-                                else if (msgtemp.msgType == MsgType.NONE)                          // Its a GoodCRC for sure
+                                else if (msgtemp.msgType == MsgType.GoodCRC)                          // Its a GoodCRC for sure
                                 {
                                     IsGoodCRCfound = true;
                                     ret = msgtemp;

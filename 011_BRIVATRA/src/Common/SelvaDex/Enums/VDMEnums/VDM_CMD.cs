@@ -9,12 +9,17 @@ namespace SelvaDex
         [System.ComponentModel.Description("Interruptible")]
         Initiator = 0,
         Responder_ACK,
+        ACK = Responder_ACK,
         Responder_NAK,
+        NAK = Responder_NAK,
         Responder_BUSY,
+        BUSY = Responder_BUSY,
         UNKNOWN,
+        NONE = UNKNOWN,
 
         [System.ComponentModel.Description("Interruptible")]
         Unstructured_VDM = 5,
+        NA,
 
     }
 
@@ -25,6 +30,7 @@ namespace SelvaDex
         NACK = 0x50,
         Device_Cmd = 0xFF,
         UNKNOWN = 0x0,
+        NONE = UNKNOWN,
     }
     [Serializable]
     public enum VDM_CMD_QC
@@ -36,6 +42,7 @@ namespace SelvaDex
         Charger_Protocol_Version = 0xE,
         Charger_Status = 0x8,
         Charger_Temp = 0x9,
-        Unknown = 0x0
+        Unknown = 0x0,
+        QC_NONE = Unknown,
     }
 }

@@ -194,7 +194,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder.SRDataModels
                                 if (pkt != null)
                                 {
                                     SRPacket srPkt = new SRPacket(pkt, this.PacketType);
-                                    i = dataSize - 1;
+                                    i = curInd + dataSize - 1;
                                     curInd += dataSize;
                                     SRPackets.Add(srPkt);
                                 }

@@ -113,6 +113,7 @@ namespace HDMIProtocolDecode
                     objAmsSb.StartIndex = transPktndex;
                     objAmsSb.AmsType = (SB_AMSNameEnum)(prevSBTransType);
                     objAmsSb.AmsName = "AMS" + amsNum.ToString();
+                    SRDecoderHelper.PktDataMang.TransList_SB.Add(objAmsSb);
                     iStPktIndForTransDec++;
                     transPktndex++;
                     for (int i = iStPktIndForTransDec; i < SbPackets.Count; i++)
@@ -128,10 +129,11 @@ namespace HDMIProtocolDecode
                             objAmsSb.StartIndex = transPktndex;
                             objAmsSb.StartTime = SbPackets[i].TimeStamp;
                             objAmsSb.StopIndex = transPktndex + 1;
-                            objAmsSb.StopTime = SbPackets[i + 1].TimeStamp;
+                            objAmsSb.StopTime = SbPackets[i].TimeStamp;
                             objAmsSb.AmsType = (SB_AMSNameEnum)(SbPackets[i].TransType);
                             amsNum++;
                             objAmsSb.AmsName = "AMS" + amsNum.ToString();
+                            SRDecoderHelper.PktDataMang.TransList_SB.Add(objAmsSb);
                         }
                         prevSBTransType = SbPackets[i].TransType;
                         iStPktIndForTransDec++;

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Collections.Generic;
 using NorveVo;
 using SelvaDex;
-using HDMIConfigParam;
 using EthernetRead;
 using Brivatra.Helper;
 using AppFrameWork;
@@ -100,11 +99,11 @@ namespace HDMIProtocolDecode
                        System.IO.File.WriteAllText(FilePathConfig.Testing_MetaData, json);
 
                         //Compress files and store it in compressed folder
-                         string TempFolderPath = FWAppObj.FWHost.PD_Capture_Folder + "\\" +  FWAppObj.FWHost.StreamerTimestamp;
+                         string TempFolderPath = Path.Combine(FWAppObj.FWHost.PD_Capture_Folder, FWAppObj.FWHost.StreamerTimestamp);
                         Directory.CreateDirectory(TempFolderPath);
 
                          string[] sourceFiles = {FWAppObj.FWHost.HDMI_Capture_FileName , tempDDCData, FilePathConfig.Testing_MetaData};
-                        sourceFiles.ToList().ForEach(i => File.Copy(i, TempFolderPath + "\\" + Path.GetFileName(i))); 
+                        sourceFiles.ToList().ForEach(i => File.Copy(i, Path.Combine(TempFolderPath, Path.GetFileName(i)))); 
                          CommonHelper.CompressToZipFile(FWAppObj.FWHost.PD_TraceFiles, FWAppObj.FWHost.StreamerTimestamp, TempFolderPath);
 
                         // Clean up: delete subfolders

@@ -1469,7 +1469,7 @@ namespace AppFrameWork
         }
         #endregion
 
-        public double GetValueAtTime(long timestamp)
+        public double GetValueAtTime(double timestamp)
         {
             double value = -1;
             try
@@ -1508,7 +1508,7 @@ namespace AppFrameWork
                 }
                 if (value == -1)
                 {
-                    long sampleIndex = getUnsafeSampleIndex(timestamp);
+                    long sampleIndex = getUnsafeSampleIndex((long)timestamp);
                     sampleIndex = sampleIndex - sampleIndex % m_WfmHeader.subSampleRatio;
                     var values = GetSamples(sampleIndex, 2);
                     value = getInterpolatedValue(timestamp, getSampleTimestamp(sampleIndex), getSampleTimestamp(sampleIndex + m_WfmHeader.subSampleRatio), values[0], values[1]);
@@ -1521,7 +1521,7 @@ namespace AppFrameWork
             }
             return value;
         }
-        public double GetTimeStampForValue(long startTime, long stopTime, double sampleValue, bool isPositiveMovement)
+        public double GetTimeStampForValue(double startTime, double stopTime, double sampleValue, bool isPositiveMovement)
         {
             double value = -1;
             try
@@ -1530,8 +1530,8 @@ namespace AppFrameWork
                     stopTime = this.m_StopTickIndex;
                 if (startTime < 0)
                     startTime = this.m_StartTickIndex;
-                long startSampleIndex = getUnsafeSampleIndex(startTime);
-                long stopSampleIndex = getUnsafeSampleIndex(stopTime);
+                long startSampleIndex = getUnsafeSampleIndex((long)startTime);
+                long stopSampleIndex = getUnsafeSampleIndex((long)stopTime);
                 for (long index = startSampleIndex; index < stopSampleIndex; index++)
                 {
                     double sampleVal = GetSafeData(index);

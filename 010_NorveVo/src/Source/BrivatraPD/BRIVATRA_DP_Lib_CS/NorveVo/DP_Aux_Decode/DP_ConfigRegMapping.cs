@@ -5,17 +5,11 @@ using System.Collections.Generic;
 
 namespace NorveVo.DP_Aux_Decode
 {
-    public static class DP_ConfigRegMapping
+    public static partial class DP_ConfigRegMapping
     {
-        public static List<BitsDiscription> m_PayloadDetailsList;
-        public  static Host m_Host;
-        public static byte m_RegValues;
 
-        public static List<byte> m_PayloadList;
 
-        static double m_DPCDVersion;
 
-        public static int m_RegisterStartCount;
 
         /// <summary>
         /// 2.11.3.1  FAUX_DETAILS_AND_CTRL

@@ -6,13 +6,21 @@ namespace SelvaDex
     public enum PDOEnum
     {
         Message_Type,
+        MessageType = Message_Type,
         Port_Data_Role,
+        DataRole = Port_Data_Role,
         Spec_Rev,
+        SpecRevision = Spec_Rev,
+        Rev = Spec_Rev,
         Cable_Plug,
+        CablePlug = Cable_Plug,
         Port_Power_Role,
+        PortPowerRole = Port_Power_Role,
 
         Message_ID,
+        MessageID = Message_ID,
         No_of_Data_objects,
+        NumberOfDataObjects = No_of_Data_objects,
         Supply_Type,
         Dual_Role_Power,
         Higher_Capability,
@@ -21,6 +29,7 @@ namespace SelvaDex
         Data_Role_Swap,
         Peak_Current,
         Voltage,
+        VBatmin = Voltage,
         Max_Voltage,
         Min_Voltage,
         Max_Current,
@@ -28,6 +37,7 @@ namespace SelvaDex
         Operational_Current,
         Operational_Power,
         Max_Power,
+        VBatop = Max_Power,
         Object_Position,
         Give_Back_Flag,
         Capability_Mismatch,
@@ -41,6 +51,7 @@ namespace SelvaDex
 
         Vendor_ID,
         VDM_Type,
+        VDMSignificance = VDM_Type,
         Vendor_Use,
         VDM_Version,
         Command_Type,
@@ -154,6 +165,7 @@ namespace SelvaDex
         Chunk_Number,
         Request_Chunk,
         DataSize,
+        Data_Size = DataSize,
         Unchunked_Extended_Msg_Support,
 
 
@@ -389,6 +401,7 @@ namespace SelvaDex
 
         EPR_Request,
         EPR_ModeMessage,
+        unkown_bitmapNew,
     }
 
     public enum PDTestResFields
@@ -425,7 +438,8 @@ namespace SelvaDex
         [Description("DRP")]
         DRP,
         [Description("")]
-        NONE
+        NONE,
+        CABLE,
 
     }
 
@@ -478,14 +492,18 @@ namespace SelvaDex
     {
         [Description("SNK")]
         Sink,
+        SINK = Sink,
         [Description("SRC")]
         Source,
+        SOURCE = Source,
         [Description("DFP_UFP")]
         DFP_UFP,
         [Description("CablePlug")]
         CablePlug,
         [Description("")]
-        NONE
+        NONE,
+        CABLE_PLUG_DFP,
+        CABLE_PLUG_UFP,
     }
 
     public enum Port_SRC_Power_Type
@@ -516,6 +534,8 @@ namespace SelvaDex
     {
         [Description("0:Fixed")]
         Fixed,
+        FixedSupply = Fixed,
+        E00_Fixed_Supply = Fixed,
         [Description("1:Battery")]
         Battery,
         [Description("2:Variable")]
@@ -540,9 +560,13 @@ namespace SelvaDex
 
         NONE,
         EDID1STBLOCK,
+        EDid = EDID1STBLOCK,
         EDID2NDBLOCK,
+        EDidCEAEXT = EDID2NDBLOCK,
         SCDCS,
-        DPCD
+        SCDCSReg = SCDCS,
+        DPCD,
+        DPCDAddr = DPCD,
 
     }
 
@@ -615,16 +639,33 @@ namespace SelvaDex
     {
         SOP,
         SOP1,
+        SOP_PRIME = SOP1,
+        SOP_Prime = SOP1,
+        SOPPrime = SOP1,
         SOP2,
+        SOP_PEIME_PRIME = SOP2,
+        SOPDoublePrime = SOP2,
         SOP_DEBUG1,
+        SOP_DEBUG = SOP_DEBUG1,
+        SOPPrimeDbg = SOP_DEBUG1,
         SOP_DEBUG2,
+        SOP_DEBUG_PEIME_PRIME = SOP_DEBUG2,
+        SOPDoublePrimeDbg = SOP_DEBUG2,
+        SOP2_DBG = SOP_DEBUG2,
         HARD_RESET,
+        Hard_Reset = HARD_RESET,
         CABLE_RESET,
         SINK_TX,
         EOP,
         SOP_ERROR = 128,
         NONE = 9,
-        UNKNOWN
+        UNKNOWN,
+        UnKnown = UNKNOWN,
+        SOP_DEBUG_PRIME,
+        BIST,
+        EDGE_SOP,
+        SOP3,
+        SOP4,
     }
     public enum SRC_PD_OCP_UV_TRESHOLD_TYPE
     {
@@ -642,7 +683,9 @@ namespace SelvaDex
         Hdmi_Cable_Port,
         Sink_Port,
         Src_Port,
-        DP_Legacy
+        DP_Legacy,
+        DP_Sink_Port,
+        DP_Src_Port,
 
     }
 
@@ -670,6 +713,8 @@ namespace SelvaDex
         Revision_1,
         Revision_2,
         Revision_3,
+        REV30 = Revision_3,
+        V3_0 = Revision_3,
         Reserved
     }
 
@@ -832,6 +877,13 @@ namespace SelvaDex
         Type_C_Only = 8,
         [Description("8:Please select DUT type")]
         Unknown,
+        SourceOrSink,
+        USBPDDeviceType_NONE,
+        USBPDDeviceType_RESERVED,
+        USBPDDeviceType_HUB,
+        USBPDDeviceType_PERIPHERAL,
+        USBPDDeviceType_CABLE_PD_3_0_OR_LOWER,
+        USBPDDeviceType_CABLE_PD_3_1,
 
     }
 }

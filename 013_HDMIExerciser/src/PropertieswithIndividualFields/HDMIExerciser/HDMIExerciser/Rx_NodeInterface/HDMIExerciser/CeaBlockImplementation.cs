@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using static HDMIExerciser.EthernetRead;
 using System.Collections.ObjectModel;
 using Brivatra.Core.ConnectionManager;
 using Newtonsoft.Json;
@@ -24,8 +23,8 @@ namespace HDMIExerciser
 
                 string FilePath = FilePathConfig.EDIDCEAMetaData;
 
-                if (isSrc) ediddataCnt = HDMIExerciser.EthernetRead.DataHandle.Instance.DPAUXDataSrc.RawDataEDID.Values.Count;
-                else ediddataCnt = HDMIExerciser.EthernetRead.DataHandle.Instance.DPAUXDataSnk.RawDataEDID.Values.Count;
+                if (isSrc) ediddataCnt = EthernetRead.DataHandle.Instance.DPAUXDataSrc.RawDataEDID.Values.Count;
+                else ediddataCnt = EthernetRead.DataHandle.Instance.DPAUXDataSnk.RawDataEDID.Values.Count;
 
                 EdidRawData = new byte[256];
 
@@ -340,6 +339,26 @@ namespace HDMIExerciser
             {
                 CreateCEAShortAudioBlock(ref StartIndex);
             }
+        }
+        // CEA-861 Short Audio Descriptor (3 bytes): format code and channels, sample rates, bit depths or format dependent value
+        private void CreateCEAShortAudioBlock(ref int StartIndex)
+        {
+            int FieldBstart = metaDataJson.SubFields.Count == 0 ? 0 : BCount;
+            int AudioFormatCode = (EdidRawData[StartIndex] >> 3) & 0xF;
+            metaDataJson.SubFields.Add(new SubField { SubFieldName = "Audio Code Format", ByteDescription = $"B{FieldBstart}-b6:3", FieldType = DataTypes.ComboBox, DefaultValue = 0, Units = "null", Multipliers = null, CheckBoxEntries = null,
+                ComboBoxEntries = new Dictionary<byte, string> { { 1, "Linear PCM" }, { 2, "AC-3" }, { 3, "MPEG-1" }, { 4, "MP3" }, { 5, "MPEG2" }, { 6, "AAC LC" }, { 7, "DTS" }, { 8, "ATRAC" }, { 9, "One Bit Audio" }, { 10, "Enhanced AC-3" }, { 11, "DTS-HD" }, { 12, "MAT" }, { 13, "DST" }, { 14, "WMA Pro" }, { 15, "Extension" } } });
+            metaDataJson.SubFields.Add(new SubField { SubFieldName = "Max Number of Channels - 1", ByteDescription = $"B{FieldBstart++}-b2:0", FieldType = DataTypes.TextBox, DefaultValue = 0, Units = "null", Multipliers = null, ComboBoxEntries = null, CheckBoxEntries = null });
+            string[] Frequencies = { "192", "176.4", "96", "88.2", "48", "44.1", "32" };
+            for (int bit = 6; bit >= 0; bit--)
+                metaDataJson.SubFields.Add(new SubField { SubFieldName = $"Audio Frequency {Frequencies[6 - bit]} KHz", ByteDescription = $"B{FieldBstart}-b{bit}:{bit}", FieldType = DataTypes.CheckBox, DefaultValue = 0, Units = "null", Multipliers = null, ComboBoxEntries = null, CheckBoxEntries = new Dictionary<int, bool> { { 0, false }, { 1, true } } });
+            FieldBstart++;
+            if (AudioFormatCode == 0x1) //Linear PCM
+                for (int bit = 2; bit >= 0; bit--)
+                    metaDataJson.SubFields.Add(new SubField { SubFieldName = $"Bit Rate {16 + 4 * bit} bit", ByteDescription = $"B{FieldBstart}-b{bit}:{bit}", FieldType = DataTypes.CheckBox, DefaultValue = 0, Units = "null", Multipliers = null, ComboBoxEntries = null, CheckBoxEntries = new Dictionary<int, bool> { { 0, false }, { 1, true } } });
+            else
+                metaDataJson.SubFields.Add(new SubField { SubFieldName = "Audio code format dependent value", ByteDescription = $"B{FieldBstart}-b7:0", FieldType = DataTypes.TextBox, DefaultValue = 0, Units = "null", Multipliers = null, ComboBoxEntries = null, CheckBoxEntries = null });
+            BCount = FieldBstart + 1;
+            StartIndex = StartIndex + 3;
         }
         private void VideoBlockData(ref int StartIndex)
         {

@@ -11,7 +11,16 @@ namespace AppFrameWork
     {
         None,
         Exerciser,
-        Analyzer
+        Analyzer,
+        RawData,
+        Console,
+        HDMI,
+        MultiStream,
+        Protocol_Page_Exerciser = Exerciser,
+        GeneratePage = Exerciser,
+        Protocol_Page_Anlayzer = Analyzer,
+        ProtocolAnalyzer = Analyzer,
+        CapturePage = Analyzer
     }
     public enum AgilentWavefromType
     {
@@ -64,13 +73,20 @@ namespace AppFrameWork
     public enum AppMode
     {
         Developer = 10106501,
-        User = 30401030
+        User = 30401030,
+        Exerciser = 0,      // PacketCapture.TesterMode of a trace: 0 exerciser, 1 protocol analyzer (raw data capture)
+        RawDataCapture = 1
     }
     public enum ControlCommand
     {
         None,
         Attach,
-        Detach
+        Detach,
+        Start = Attach,
+        Stop = Detach,
+        E_COMMAND_STATE_ATTACH = Attach,
+        E_COMMAND_STATE_DETACH = Detach,
+        DisableSink = Detach
     }
     public enum CalibrationLSADC_Channel
     {
@@ -129,17 +145,49 @@ namespace AppFrameWork
         PORTB_MA_ADC,                                           //21
         FREE_ADC_1,                                             //22
         FREE_ADC_2,                                             //23
-        FREE_ADC_3                                              //24
+        FREE_ADC_3,                                             //24
+        // Layout names: the value is the slot, LSADC0 0-7, LSADC1 8-15, LSADC2 16-23
+        LSADC_0_Layout_2_PortA = 0,
+        LSADC_0_Layout_1_PortB = 1,
+        LSADC_1_Layout_2_PortB = 2,
+        LSADC_1_Layout_1_PortA = 3,
+        LSADC_0_Layout_1_PortA = 4,
+        LSADC_Port2Port1CC_QD_C1 = 5,
+        LSADC_Port2Port1CC_QD_C3 = 6,
+        LSADC_1_Layout_2_PortA = 7,
+        LSADC_2_Layout_2_PortA = 8,
+        LSADC_2_Layout_1_PortB = 9,
+        LSADC_3_Layout_2_PortA = 10,
+        LSADC_3_Layout_1_PortB = 11,
+        LSADC_2_Layout_1_PortA = 12,
+        LSADC_Port2Port1CC_QD_C2 = 13,
+        LSADC_3_Layout_2_PortB = 14,
+        LSADC_2_Layout_2_PortB = 15,
+        LSADC_Port2Port1VBUS_QD_C4 = 16,
+        LSADC_Port2Port1VBUS_QD_C5 = 17,
+        LSADC_Port2Port1VBUS_QD_C6 = 18
     }
     public enum AppType
     {
         C2,
-        C2Gen2
+        C2Gen2,
+        CABLE_TESTER,
+        HOST_TESTER,
+        CONCEPT2,
+        IRP,
+        EPR,
+        GRLwH,
+        eFDA,
+        TC67 = C2,
+        C2_Application = C2,
+        GEN2 = C2Gen2
     }
     public enum AppState
     {
         Admin,
-        EndUser
+        EndUser,
+        Idle,
+        CTS
     }
     public enum BC_1_2_SecondaryDetectionEnum
     {
@@ -163,7 +211,9 @@ namespace AppFrameWork
         [System.ComponentModel.Description("Quick Charge 3 Plus Tests")] QC3_Plus_Test = 0x1000,
         [System.ComponentModel.Description("USB-C Functional Tests")] Func_Test = 0x2000,
         [System.ComponentModel.Description("DP AUX Sniffer")] DP_Aux_Sniffer = 0x4000,
-        NONE = 0x4001
+        NONE = 0x4001,
+        Unknown = 0x0000,
+        Reserved = 0x0080
     }
     public enum C2HWConnStatus
     {

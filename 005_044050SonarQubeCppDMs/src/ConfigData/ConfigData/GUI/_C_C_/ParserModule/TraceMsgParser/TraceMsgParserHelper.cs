@@ -6,6 +6,7 @@ namespace Brivatra.Core.CC.Decode
 {
 	public partial class DecodePayload
 	{
+		private const uint PD_DP_SID = 0xFF01; // DisplayPort SVID (USB-PD spec)
 		private List<PDOData> GetRequest_PdoDataList(List<uint> pdoList, uint specRev, bool isTestermsg)
         {
             List<PDOData> pdoDatalist = new List<PDOData>();
@@ -23,7 +24,7 @@ namespace Brivatra.Core.CC.Decode
                             pwrSupplyType = Get_Supplytype_PDOind(CCDecodeHelper.m_Tester_src_capList, pdoIndex);
                     }
 
-                    if ((pwrSupplyType == PowerSupplyType.Fixed_Supply) ||
+                    if ((pwrSupplyType == PowerSupplyType.Fixed) ||
                         (pwrSupplyType == PowerSupplyType.Variable))
                     {
                         uint FixedSupply = ((pdoList[i] >> 31) & 0x01); ;

@@ -9,10 +9,6 @@ namespace NorveVo.DP_Aux_Decode
     public static partial class DP_ConfigRegMapping
     {
        
-        public static List<BitsDiscription> m_PayloadDetailsList;
-        public static Host m_Host;
-        static int m_RegisterAddress;
-        public static byte m_RegValues;
         #region DP Config Set 3 - Training and VSC Set 2
 
         public static void GET_TRAINING_LANE0_1_SET2_REG_DETAILS()

@@ -1,0 +1,85 @@
+using Brivatra.Core.CC.Decode;
+using Xunit;
+
+namespace SonarQubeCppDMs.Tests;
+
+public class CCDecodeHelperTests
+{
+    public CCDecodeHelperTests() => TestHost.Init();
+
+    [Fact] // J16: header fields, data objects, vendor name, CRC-32
+    public void J16_HeaderPayloadVendorAndCrc()
+    {
+        ushort hdr = CcLine.Header(0x01, 1, 1, 1, 5); // Source_Capabilities, Rev 3.0, Source/DFP, MessageID 5
+        PDOData h = CCDecodeHelper.GetHeaderDetails(hdr, SOP_TYPE.SOP, MsgType.SourceCap);
+        Assert.Equal(1u, h.GetPDOElement(PDOEnum.Message_Type).ParamValue);
+        Assert.Equal("[4:0]", h.GetPDOElement(PDOEnum.Message_Type).BitIndexRange);
+        Assert.Equal("Revision 3", h.GetPDOElement(PDOEnum.Spec_Rev).Desc);
+        Assert.Equal("Source", h.GetPDOElement(PDOEnum.Port_Power_Role).Desc);
+        Assert.Equal("DFP", h.GetPDOElement(PDOEnum.Port_Data_Role).Desc);
+        Assert.Equal(5u, h.GetPDOElement(PDOEnum.Message_ID).ParamValue);
+        Assert.Equal("Data Message", h.GetPDOElement(PDOEnum.No_of_Data_objects).Desc);
+        Assert.Equal(0u, h.GetPDOElement(PDOEnum.Extended).ParamValue);
+
+        uint pdo20V5A = (1u << 29) | (400u << 10) | 500;
+        var bytes = BitConverter.GetBytes(pdo20V5A).ToList();
+        List<PDOData> pdos = CCDecodeHelper.GetPdoDataListRev3(h, SOP_TYPE.SOP, bytes, MsgType.SourceCap, false, new PDMessage());
+        Assert.Single(pdos);
+        Assert.Equal(20.0, pdos[0].GetPDOElement(PDOEnum.Voltage).DecValue);
+        Assert.Equal(5.0, pdos[0].GetPDOElement(PDOEnum.Max_Current).DecValue);
+        Assert.Equal(1u, pdos[0].GetPDOElement(PDOEnum.Dual_Role_Power).ParamValue);
+        Assert.Equal("Fixed", pdos[0].GetPDOElement(PDOEnum.Supply_Type).Desc);
+
+        Assert.Equal("Apple", CCDecodeHelper.GetVendorInfo(0x05AC));
+        Assert.Equal("Unknown Vendor ID", CCDecodeHelper.GetVendorInfo(0xFFFE));
+
+        var crcIn = new List<uint> { hdr };
+        bytes.ForEach(b => crcIn.Add(b));
+        var crc = new CalculateCRC();
+        uint residue = crc.FindCRC(crcIn);
+        var wire = new List<byte> { (byte)hdr, (byte)(hdr >> 8) };
+        wire.AddRange(bytes);
+        Assert.Equal(CcLine.Crc32(wire), crc.m_CRCComp);
+        Assert.Equal(0xC704DD7Bu, residue);
+    }
+
+    [Fact] // PD 2.0 header: 4-bit message type, bit 4 and bit 15 reserved
+    public void Rev2HeaderHasNoExtendedBit()
+    {
+        uint hdr = 0x8000u | (1u << 12) | (1u << 6) | 0x12; // bit15 and bit4 set, Rev 2.0
+        PDOData h = CCDecodeHelper.GetHeaderDetails(hdr, SOP_TYPE.SOP, MsgType.Request);
+        Assert.Equal(2u, h.GetPDOElement(PDOEnum.Message_Type).ParamValue);
+        Assert.Equal("[3:0]", h.GetPDOElement(PDOEnum.Message_Type).BitIndexRange);
+        Assert.Equal("Revision 2", h.GetPDOElement(PDOEnum.Spec_Rev).Desc);
+        Assert.Equal(PDOEnum.Unknown, h.GetPDOElement(PDOEnum.Extended).PdoType);
+        Assert.Equal(1u, h.GetPDOElement(PDOEnum.Reserved, "[4]").ParamValue);
+        Assert.Equal(MsgType.Request, CCDecodeHelper.GetPD_MsgType(2, 1, 1, 0));
+    }
+
+    [Fact] // extended message: extended type table, extended header, PPS Status Data Block (PD 3.x 6.5.10)
+    public void ExtendedPpsStatus()
+    {
+        uint hdr = 0x8000u | (2u << 12) | CcLine.Header(0x0C, 0, 1, 1, 0); // PPS_Status, 2 data objects
+        PDOData h = CCDecodeHelper.GetHeaderDetails(hdr, SOP_TYPE.SOP, MsgType.PPS_Status);
+        Assert.Equal(MsgType.PPS_Status, CCDecodeHelper.GetPD_MsgType(0x0C, 2, 2, 1));
+        Assert.Equal(MsgType.Revision, CCDecodeHelper.GetPD_MsgType(0x0C, 1, 2, 0));
+
+        var bytes = new List<byte> { 0x04, 0x80, 0xC2, 0x01, 0x28, 0x02 }; // Chunked, Data Size 4; 9 V, 2 A, temp Normal
+        List<PDOData> list = CCDecodeHelper.GetPdoDataListRev3(h, SOP_TYPE.SOP, bytes, MsgType.PPS_Status, false, new PDMessage());
+        Assert.Equal(2, list.Count);
+        Assert.Equal(4u, list[0].GetPDOElement(PDOEnum.DataSize).ParamValue);
+        Assert.Equal(1u, list[0].GetPDOElement(PDOEnum.Chunked).ParamValue);
+        Assert.Equal("PPS_Status", list[1].PdoDesc);
+        Assert.Equal(9.0, list[1].GetPDOElement(PDOEnum.Output_Voltage).DecValue, 6);
+        Assert.Equal(2.0, list[1].GetPDOElement(PDOEnum.Output_Current).DecValue, 6);
+        Assert.Equal("Normal", list[1].GetPDOElement(PDOEnum.Real_time_Flags).GetPDOSub_Element(PDOEnum.Temperature).Desc);
+    }
+
+    [Fact] // a loaded vendor list is asked before the built-in table
+    public void VendorListHookComesFirst()
+    {
+        CCDecodeHelper.VIDlist.Add(new Dictionary<string, string> { { "vid", "1452" }, { "name", "Listed Vendor" } });
+        try { Assert.Equal("Listed Vendor", CCDecodeHelper.GetVendorInfo(1452)); }
+        finally { CCDecodeHelper.VIDlist.Clear(); }
+    }
+}
