@@ -494,7 +494,7 @@ namespace PelvoTec
                 if (Directory.Exists(folderName))
                 {
 
-                    string strFilepath = folderName + "\\" + FWAppObj.FWHost.MetaDataFileName;
+                    string strFilepath = Path.Combine(folderName, FWAppObj.FWHost.MetaDataFileName);
                     if (File.Exists(strFilepath ?? ""))
                     {
                         FWAppObj.FWHost.TraceMetaDat = (TraceFileMetaData)JSONSerializer.DeserializeData(strFilepath ?? "", typeof(TraceFileMetaData));
