@@ -45,24 +45,22 @@ static int read_all(unsigned char *data, int length)
     return got;
 }
 
-/* Library initialisation: drops a previous link. */
-int lib_init(void)
+static void drop_link(void)
 {
     if (tester_fd >= 0) {
         close(tester_fd);
         tester_fd = -1;
     }
-    return 0;
 }
 
-/* Connects to the tester; 0 on success, -1 if it cannot be reached. */
-int connect_sys(void)
+/* Opens a new link to the tester; 0 on success, -1 if it cannot be reached. */
+static int open_link(void)
 {
     const char *ip = getenv("TESTER_IP");
     struct sockaddr_in address;
     int one = 1;
 
-    lib_init();
+    drop_link();
     memset(&address, 0, sizeof(address));
     address.sin_family = AF_INET;
     address.sin_port = htons(TESTER_PORT);
@@ -73,19 +71,34 @@ int connect_sys(void)
         return -1;
     setsockopt(tester_fd, IPPROTO_TCP, TCP_NODELAY, &one, sizeof(one));
     if (connect(tester_fd, (struct sockaddr *)&address, sizeof(address)) != 0) {
-        close(tester_fd);
-        tester_fd = -1;
+        drop_link();
         return -1;
     }
     return 0;
 }
 
-/* Sends a write-only command; returns the bytes sent or -1. */
+/* Library initialisation: (re)opens the link to the tester; 0 on success, -1 if it cannot be reached. */
+int lib_init(void)
+{
+    return open_link();
+}
+
+/* Connects to the tester unless the link is open; 0 on success, -1 if it cannot be reached. */
+int connect_sys(void)
+{
+    return tester_fd >= 0 ? 0 : open_link();
+}
+
+/* Sends a write-only command; returns the bytes sent or -1 (the link is then dropped). */
 int send_command(unsigned char *tx)
 {
+    int sent;
     if (tester_fd < 0 || tx == NULL)
         return -1;
-    return write_all(tx, REQUEST_HEADER + (tx[2] | (tx[3] << 8)));
+    sent = write_all(tx, REQUEST_HEADER + (tx[2] | (tx[3] << 8)));
+    if (sent < 0)
+        drop_link();
+    return sent;
 }
 
 /* Sends a read-type command and receives its whole reply into rx (65536 bytes); returns the reply size or -1. */
@@ -94,10 +107,14 @@ int recv_command(unsigned char *tx, unsigned char *rx)
     int length;
     if (send_command(tx) < 0 || rx == NULL)
         return -1;
-    if (read_all(rx, REPLY_HEADER) < 0)
+    if (read_all(rx, REPLY_HEADER) < 0) {
+        drop_link();
         return -1;
+    }
     length = rx[1] | (rx[2] << 8);
-    if (length > 0 && read_all(rx + REPLY_HEADER, length) < 0)
+    if (length > 0 && read_all(rx + REPLY_HEADER, length) < 0) {
+        drop_link();
         return -1;
+    }
     return REPLY_HEADER + length;
 }

@@ -153,18 +153,18 @@ namespace DPDecoder.Tests
             Decode(engine, Ack());
             engine.AuxDecodeEngine.DecodeEnd();
 
-            string csv = Assert.Single(Directory.GetFiles(folder).Where(f => !before.Contains(f)));
-            string[] lines = File.ReadAllLines(csv);
-            Assert.Equal("Gl Ind,TS,Msg,ManDec,Addr,DataLen,Nat-Aux AddMap,Sh-Rd,Sh-Wr,Rd,Rd(Sub),Wr,Wr(sub),Add Info", lines[0]);
-            Assert.Equal(4, lines.Length);
-            Assert.Contains("Req->Nat->Wr->ACK_A", lines[1]);
-            Assert.Contains(",0x100,2,Link_Configuration,", lines[1]);
-            Assert.Contains("Bandwidth:2.7G", lines[1]);
-            Assert.Contains("Set Lane count:2", lines[1]);
-            Assert.Contains("Start of sequence", lines[1]);
-            Assert.Contains(",0x202,2,Link_Sink_Device_Status,", lines[2]);
-            Assert.Contains("Lane0:CR:Done", lines[2]);
-            Assert.Contains("End of sequence", lines[2]);
+            string csv = Assert.Single(Directory.GetFiles(folder), f => !before.Contains(f));
+            string text = File.ReadAllText(csv);                      // detail cells are quoted and span lines
+            Assert.StartsWith("Gl Ind,TS,Msg,ManDec,Addr,DataLen,Nat-Aux AddMap,Sh-Rd,Sh-Wr,Rd,Rd(Sub),Wr,Wr(sub),Add Info", text);
+            int wr = text.IndexOf("Req->Nat->Wr->ACK_A"), rd = text.IndexOf("Req->Nat->Rd->ACK_A"), wr2 = text.LastIndexOf("Req->Nat->Wr->ACK_A");
+            Assert.True(0 < wr && wr < rd && rd < wr2, text);
+            Assert.Contains(",0x100,2,Link_Configuration,", text[wr..rd]);
+            Assert.Contains("Bandwidth:2.7G", text[wr..rd]);
+            Assert.Contains("Set Lane count:2", text[wr..rd]);
+            Assert.Contains("Start of sequence", text[wr..rd]);
+            Assert.Contains(",0x202,2,Link_Sink_Device_Status,", text[rd..wr2]);
+            Assert.Contains("Lane0:CR:Done", text[rd..wr2]);
+            Assert.Contains("End of sequence", text[rd..wr2]);
         }
 
         [Fact]

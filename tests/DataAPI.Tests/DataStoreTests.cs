@@ -16,7 +16,6 @@ public class DataStoreTests
     {
         if (FWAppObj.FWHost == null)
             new Host(Root);
-        Directory.CreateDirectory(FWAppObj.FWHost.AppDataFolder + "SignalFiles");
         FWAppObj.FWHost.TraceMetaDat = new TraceFileMetaData(); // a loaded trace leaves its metadata in the host
     }
 

@@ -10,15 +10,14 @@ namespace FW.Tests
         public void UpdatedSettings_AreThereAfterARestart()
         {
             Host host = TestHost.Create();
-            host.PropertyBag.AddProperty(PropertyItem.CS_C2IpAddress, typeof(string), "", "");
-            host.PropertyBag.AddProperty(PropertyItem.CS_IPAddressHistory, typeof(List<string>), new List<string>(), new List<string>());
-            host.PropertyBag.UpdateProperty(PropertyItem.CS_C2IpAddress, "127.0.0.1");
-            host.PropertyBag.UpdateProperty(PropertyItem.CS_IPAddressHistory, new List<string> { "127.0.0.1", "127.0.0.2" });
+            Assert.Empty((List<string>)host.PropertyBag.GetPropertyValue(PropertyItem.RecentIPs));
+            host.PropertyBag.UpdateProperty(PropertyItem.IPAddress, "127.0.0.1");
+            host.PropertyBag.UpdateProperty(PropertyItem.RecentIPs, new List<string> { "127.0.0.1", "127.0.0.2" });
 
             Host restarted = TestHost.Create(host.AppDataFolder);
             Assert.True(File.Exists(Path.Combine(host.AppDataFolder, "AppProperty.json")));
-            Assert.Equal("127.0.0.1", restarted.PropertyBag.GetPropertyValue(PropertyItem.CS_C2IpAddress));
-            Assert.Equal(new List<string> { "127.0.0.1", "127.0.0.2" }, (List<string>)restarted.PropertyBag.GetPropertyValue(PropertyItem.CS_IPAddressHistory));
+            Assert.Equal("127.0.0.1", restarted.PropertyBag.GetPropertyValue(PropertyItem.CS_C2IpAddress));   // same setting, old name
+            Assert.Equal(new List<string> { "127.0.0.1", "127.0.0.2" }, (List<string>)restarted.PropertyBag.GetPropertyValue(PropertyItem.RecentIPs));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using AppFrameWork;
 using Brivatra.Core.APIController;
 using Brivatra.Core.Connection;
 using EthernetRead;
+using Xunit;
 using standin::TesterStandIn;
 using Bank = standin::Brivatra.Core.APIController.FirmwareBank;
 using Memory = standin::Brivatra.Core.APIController.FirmwareMemory;

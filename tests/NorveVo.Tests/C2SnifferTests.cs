@@ -22,7 +22,7 @@ namespace NorveVo.Tests
             host.RTDataManager.RTCCLinePktStore.Add(new CClinePktData(7, 500, 800, 0, false, "Accept", "Accept", "SOP", new List<string>(), "DFP", "Source", ""));
             // the CC-line capture files the trace carries
             var writer = new WritePacketDatatoFile_UT();
-            writer.Resetpreviousdata();
+            WritePacketDatatoFile_UT.Resetpreviousdata();
             writer.DeletFilesifExits();
             List<byte> raw = PdBits.CapturePacket(PdBits.Message(PdBits.Header(3, true, true, 1, 0), new uint[0]), false, 5_000, 8_000);
             var pkt = new PDMessageStSpCwInd(raw.Count - 31);

@@ -25,7 +25,7 @@ namespace NorveVo.Tests
             var goodCrc = Packet(PdBits.Message(PdBits.Header(1, false, false, 0, 0), new uint[0]), true, 130_000, 134_000, 1);
 
             var writer = new WritePacketDatatoFile_UT();
-            writer.Resetpreviousdata();
+            WritePacketDatatoFile_UT.Resetpreviousdata();
             writer.DeletFilesifExits();
             writer.CClineFiledata.Add(srcCap);
             writer.CClineFiledata.Add(goodCrc);

@@ -32,7 +32,7 @@ namespace NorveVo.Tests
             Assert.Equal(Port_Power_Role.Source, msg.msgPwrRole);
             Assert.Equal(PD_PORT_Type.DFP, msg.msgDataRole);
             Assert.Equal(BitConverter.GetBytes(Pdo5V3A), msg.PdoByteList.ToArray());
-            Assert.Equal(0xC704DD7Bu, msg.m_CRCResidue);
+            Assert.Equal(PdBits.Crc32(new[] { (byte)header, (byte)(header >> 8) }.Concat(BitConverter.GetBytes(Pdo5V3A))), msg.m_CRCPkt);
             Assert.Equal("", msg.ErrorTypeDesc);
         }
 

@@ -20,7 +20,7 @@ namespace NorveVo.Tests
 
     /// <summary>
     /// Builds USB-PD BMC-decoded bit streams from the PD spec (5.3/5.4/5.6): preamble of 64 alternating
-    /// bits starting with 0, K-code ordered set, 4b5b coded header/data/CRC-32 sent LSB first, EOP.
+    /// bits starting with 0, K-code ordered set, 4b5b coded header/data/CRC-32 sent LSB first, EOP, zero fill to whole bytes.
     /// </summary>
     static class PdBits
     {
@@ -66,6 +66,7 @@ namespace NorveVo.Tests
             }
             AddNibbles(bits, Crc32(bytes) ^ crcXor, 8);
             Add5b(bits, Eop);
+            while (bits.Count % 8 != 0) bits.Add(0);   // captured in whole bytes
             return bits;
         }
 

@@ -5,8 +5,8 @@ namespace AppFrameWork
 {
     /// <summary>
     /// Names and locations of the files the capture, decode and exerciser layers read and write,
-    /// under the application folder (Host.DefaultRootDirectory); the register metadata the decoders ship
-    /// sits beside the program (RegisterMetaData).
+    /// under the application folder (Host.DefaultRootDirectory); the metadata the decoders ship sits beside
+    /// the program (RegisterMetaData, SBMetaData).
     /// </summary>
     public static class FilePathConfig
     {
@@ -33,9 +33,9 @@ namespace AppFrameWork
         public static string EDIDMetaData = Path.Combine(AppContext.BaseDirectory, "RegisterMetaData", "EDIDMetaData.json");
         public static string EDIDCEAMetaData = Path.Combine(AppContext.BaseDirectory, "RegisterMetaData", "EDIDCEAMetaData.json");
         public static string SCDCSMetaData = Path.Combine(AppContext.BaseDirectory, "RegisterMetaData", "SCDCSMetaData.json");
-        public static string ControlPacket_Json_FilePath = AppData + Path.Combine("SBMetaData", "ControlPacket.json");
-        public static string LinkManagement_Json_FilePath = AppData + Path.Combine("SBMetaData", "LinkManagement.json");
-        public static string TimeSync_Json_FilePath = AppData + Path.Combine("SBMetaData", "TimeSync.json");
-        public static string SBPacket_Json_FilePath = AppData + Path.Combine("SBMetaData", "SBPacket.json");
+        public static string ControlPacket_Json_FilePath = Path.Combine(AppContext.BaseDirectory, "SBMetaData", "ControlPacket.json");
+        public static string LinkManagement_Json_FilePath = Path.Combine(AppContext.BaseDirectory, "SBMetaData", "LinkManagement.json");
+        public static string TimeSync_Json_FilePath = Path.Combine(AppContext.BaseDirectory, "SBMetaData", "TimeSync.json");
+        public static string SBPacket_Json_FilePath = Path.Combine(AppContext.BaseDirectory, "SBMetaData", "SBPacket.json");
     }
 }

@@ -104,6 +104,12 @@ namespace AppFrameWork
             Helpers.Initialize(this);
 
             PropertyBag = new PropertyBag(AppDataFolder);
+            // the settings the application reads and writes, with their defaults; AppProperty.json overrides them
+            foreach (PropertyItem item in new[] { PropertyItem.IPAddress, PropertyItem.ManufacturerName, PropertyItem.ModelNumber, PropertyItem.SerialNumber,
+                                                  PropertyItem.TestLab, PropertyItem.TestEngineer, PropertyItem.Remarks, PropertyItem.ReportFolderPath })
+                PropertyBag.AddProperty(item, typeof(string), "", "");
+            PropertyBag.AddProperty(PropertyItem.RecentIPs, typeof(List<string>), new List<string>(), new List<string>());
+            PropertyBag.AddProperty(PropertyItem.SpyBufferSize, typeof(int), 62, 62);
             PropertyBag._LoadProperyFile();
             RTDataManager = new GRLRTDataManager(AppDataFolder);
             ResultsKeeper = new ResultsKeeper(this);

@@ -1042,7 +1042,7 @@ namespace NorveVo
                 string strSymbIndexErr = "";
                 for (int i = 0; i < SYMMOD; i++)
                 {
-                    UInt32 valInt = Convert.ToUInt32(uiSymbPhy >> (i * 5)) & 0x1F;
+                    UInt32 valInt = (UInt32)(uiSymbPhy >> (i * 5)) & 0x1F;
                     UInt32 value = Decode_5bto4b_Data(valInt, out bSymbErr);
                     if (bSymbErr == false)
                     {

@@ -87,7 +87,7 @@ namespace DPAuxDecoder
                 if (Directory.Exists(mainFilePath))
                 {
                     //Path + file name
-                    string wrtFilePath = mainFilePath + "\\DPAux_" + AppFrameWork.Extension.ToFolderPath(DateTime.Now.ToString()).Replace(':', '_') + ".csv";
+                    string wrtFilePath = Path.Combine(mainFilePath, "DPAux_" + AppFrameWork.Extension.ToFolderPath(DateTime.Now.ToString()).Replace(':', '_') + ".csv");
                     //File is created at given path
                     using (StreamWriter sw = new StreamWriter(wrtFilePath))
                     {

@@ -5,7 +5,8 @@ namespace Brivatra.Core.APIController
         gbps_lane_1_62 = 0x06,
         gbps_lane_2_7 = 0x0A,
         gbps_lane_5_4 = 0x14,
-        gbps_lane_8_1 = 0x1E
+        gbps_lane_8_1 = 0x1E,
+        HBR2 = gbps_lane_5_4
     }
 
     public enum LaneCount
@@ -13,6 +14,7 @@ namespace Brivatra.Core.APIController
         OneLane,
         TwoLane,
         ThreeLane,
+        LANE_4 = ThreeLane,
     }
 
     public enum ControlCmds
@@ -27,6 +29,13 @@ namespace Brivatra.Core.APIController
     {
         Analyzer = 2,
         Exerciser = 3,
+        SnifferMode = Analyzer,
+        Capture = Analyzer,
+        ExerciserMode = Exerciser,
+        Generate = Exerciser,
+        E_EXERCISER = Exerciser,
+        STANDALONE = Exerciser,
+        SoftwareProtocol = Exerciser,
     }
 
     public enum OperationRole
@@ -34,6 +43,10 @@ namespace Brivatra.Core.APIController
         Sink = 0x00,
         Source = 0x01,
         CableTesting = 0x02,
+        PG = 0x03,
+        SINK = Sink,
+        UFP = Sink,
+        DFP = Source,
     }
 
     public enum  OperationRolePD
@@ -204,7 +217,8 @@ namespace Brivatra.Core.APIController
     public enum SSC
     {
         SSC_NotSupport,
-        SSC_Support
+        SSC_Support,
+        ENABLE = SSC_Support
     }
 
     public enum DPTypeConfig
@@ -244,7 +258,8 @@ namespace Brivatra.Core.APIController
     {
         DISABLE_TWO_CHANNELS = 0x00,
         ENABLE_CHANNEL_A ,
-        ENABLE_CHANNEL_B 
+        ENABLE_CHANNEL_B ,
+        E_HSADC_LINE_A = ENABLE_CHANNEL_A
     }
 
     public enum ChannelNumbers : int 
@@ -309,18 +324,23 @@ namespace Brivatra.Core.APIController
             Level1,
             Level2,
             Level3,
+            LEVEL_0 = Level0,
+            LEVEL_1 = Level1,
+            LEVEL_2 = Level2,
+            LEVEL_3 = Level3,
         }
     public enum HSADCTriggerDirection 
     {
         Tx = 0x01,
-        Rx
+        Rx,
+        E_FALLING
     }
 
     public enum HSADCTriggerPoint 
     {
         SourceCap = 0x01,
         PS_Ready,
-         
+        E_MEASUREMENT_POINT_01 = SourceCap,
     }
 
     public enum HSDACACDCControlConfig // For HSDAC  ( UBE, UBA)
@@ -334,7 +354,8 @@ namespace Brivatra.Core.APIController
     public enum HSADCLineSelect // For HSDAC  ( UBE, UBA)
     {
         VBUS = 0x00,
-        SBU
+        SBU,
+        E_LINE_P = VBUS
     }
 
     public enum TesterRole 

@@ -171,7 +171,7 @@ namespace Brivatra.Core.CC.Decode
 
         public int iGrpCmdInd = 0;
 
-        public object AUXPldInfo = null;
+        public dynamic AUXPldInfo = null;
 
         public AuxCommandType AuxCmd = AuxCommandType.None;
         public TransactionType AuxTransTy = TransactionType.None;

@@ -92,7 +92,7 @@ namespace Brivatra.Core.APIController
 
         #region Hot plug
         public int SetHPDoNHDMI(HDMiHPdStates state) => SetHPDoNHDMITimeDuration(state, 0, 0);
-        public int SetHPDoNHDMITimeDuration(HDMiHPdStates state, byte timeInMs, byte timeInUs) => Write(FirmwareCommand.HDMIHPD, (byte)state, timeInMs, timeInUs);
+        public int SetHPDoNHDMITimeDuration(HDMiHPdStates state, byte timeInSeconds, byte timeInMs) => Write(FirmwareCommand.HDMIHPD, (byte)state, timeInSeconds, timeInMs);
         public int SetAttentionVDMInitiate(HPDControl control, int timeDuration) => Write(FirmwareCommand.AttentionVDMHPD, (byte)control, (byte)timeDuration);
         public int SetLegDPHPD(HPDControl control) => SetLegDPHPDWithTimeDuration(control, 0, 0);
         public int SetLegDPHPDWithTimeDuration(HPDControl control, byte timeInMs, byte timeInUs) => Write(FirmwareCommand.LegacyDPHPD, (byte)control, timeInMs, timeInUs);

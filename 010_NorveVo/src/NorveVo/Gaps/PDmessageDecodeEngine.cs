@@ -107,7 +107,7 @@ namespace NorveVo
                 }
                 else
                 {
-                    DPAuxPacket auxPkt = DecodeDPAuxPacket(raw.GetRange(0, cw + 1), new DPAuxPacket());
+                    DPAuxPacket auxPkt = DecodeDPAuxPacket(raw.GetRange(0, cw), new DPAuxPacket());
                     m_AuxPacketList.Add(auxPkt);
                     msg.m_MsgCategory = MsgCatagory.DP_Aux_Packets;
                     msg.AUXPldInfo = auxPkt;

@@ -42,7 +42,7 @@ namespace NorveVo.ModifyCaptureFile
         /// <summary>
         /// Location of packet data file
         /// </summary>
-        public string strpktDataFileloc = "";
+        public static string strpktDataFileloc = "";
         #endregion
 
 
@@ -213,7 +213,7 @@ namespace NorveVo.ModifyCaptureFile
         /// <summary>
         /// Function to reset the previousData
         /// </summary>
-        public void Resetpreviousdata()
+        public static void Resetpreviousdata()
         {
             iprevpktlen = 0;
             imsgCount = 0;

@@ -1,11 +1,12 @@
 namespace SelvaDex
 {
+    // Names other folders use are aliases of the members here. Where such a name stands first (X, then ORIGINAL = X), the order is on purpose: it keeps ToString()/[Description] on the original name.
     [System.Serializable]
     public enum VDM_CMD
     {
         Reserved = 0,
-        Discover_ID = 1,
-        CMD_DISCOVER_IDENT = Discover_ID,
+        CMD_DISCOVER_IDENT = 1,
+        Discover_ID = CMD_DISCOVER_IDENT,
         Discover_Identity = Discover_ID,
         DISCOVER_IDENTITY = Discover_ID,
         DisoverIdentity = Discover_ID,
@@ -14,9 +15,9 @@ namespace SelvaDex
         Discover_SVIDS = Discover_SVID,
         DISCOVER_SVIDS = Discover_SVID,
         DisoverSVIDs = Discover_SVID,
-        Discover_Mode = 3,
+        Discover_MODES = 3,
         Discover_Modes = Discover_Mode,
-        Discover_MODES = Discover_Mode,
+        Discover_Mode = Discover_MODES,
         DISCOVERMODE = Discover_Mode,
         DisoverModes = Discover_Mode,
         Enter_Mode = 4,
@@ -30,8 +31,8 @@ namespace SelvaDex
         DP_StatusUpdate = 16,
         DisplayPort_Status = DP_StatusUpdate,
         DisplayPort_Status_Update = DP_StatusUpdate,
-        DP_Configure = 17,
-        DisplayPort_Configuration = DP_Configure,
+        DisplayPort_Configuration = 17,
+        DP_Configure = DisplayPort_Configuration,
         DisplayPort_Configure = DP_Configure,
 
         SVID_Specific_18 = 18,

@@ -49,6 +49,7 @@ namespace SelvaDex
     }
 
     // DataOject
+    // Names other folders use are aliases of the members here. Where such a name stands first (X, then ORIGINAL = X), the order is on purpose: it keeps ToString()/[Description] on the original name.
     [Serializable()]
     public enum MsgType
     {
@@ -58,15 +59,15 @@ namespace SelvaDex
         Accept_i = Accept,
         Reject,
         Reject_i = Reject,
+        Ping_i,
         [Description("Interruptible")]
-        Ping,
-        Ping_i = Ping,
-        PS_RDY,
+        Ping = Ping_i,
+        PS_RDY_i,
         PSReady = PS_RDY,
-        PS_RDY_i = PS_RDY,
+        PS_RDY = PS_RDY_i,
+        GetSourceCap,
         [Description("Non-Interruptible")]
-        Get_Source_Cap,
-        GetSourceCap = Get_Source_Cap,
+        Get_Source_Cap = GetSourceCap,
         GetSourceCapabilities = Get_Source_Cap,
         Get_Source_Cap_i = Get_Source_Cap,
         [Description("Non-Interruptible")]
@@ -74,56 +75,56 @@ namespace SelvaDex
         GetSinkCap = Get_Sink_Cap,
         GetSinkCapabilities = Get_Sink_Cap,
         Get_Sink_Cap_i = Get_Sink_Cap,
-        [Description("Non-Interruptible")]
-        DR_Swap,
+        Data_Role_Swap_i,
         DRSwap = DR_Swap,
-        Data_Role_Swap_i = DR_Swap,
         [Description("Non-Interruptible")]
-        PR_Swap,
-        PRSwap = PR_Swap,
+        DR_Swap = Data_Role_Swap_i,
+        PRSwap,
+        [Description("Non-Interruptible")]
+        PR_Swap = PRSwap,
         PR_Swap_i = PR_Swap,
+        VCONNSwap,
         [Description("Non-Interruptible")]
-        VCONN_Swap,
-        VCONNSwap = VCONN_Swap,
+        VCONN_Swap = VCONNSwap,
         VCONN_Swap_i = VCONN_Swap,
-        Wait,
-        Wait_i = Wait,
-        [Description("Non-Interruptible")]
-        SoftReset,
+        Wait_i,
+        Wait = Wait_i,
+        SOFT_RESET_MESSAGE,
         Soft_Reset = SoftReset,
-        SOFT_RESET_MESSAGE = SoftReset,
         [Description("Non-Interruptible")]
-        SourceCap,
+        SoftReset = SOFT_RESET_MESSAGE,
+        Source_Capabilities_i,
         Source_Capabilities = SourceCap,
-        Source_Capabilities_i = SourceCap,
-        eSrc_Cap = SourceCap,
         [Description("Non-Interruptible")]
-        Request,
-        Request_i = Request,
+        SourceCap = Source_Capabilities_i,
+        eSrc_Cap = SourceCap,
+        Request_i,
+        [Description("Non-Interruptible")]
+        Request = Request_i,
         REQUEST = Request,
         MSG_REQUEST = Request,
         [Description("Non-Interruptible")]
         BIST,
-        SinkCap,
+        Sink_Capabilities_i,
         Sink_Capabilities = SinkCap,
-        Sink_Capabilities_i = SinkCap,
+        SinkCap = Sink_Capabilities_i,
+        VENDOR_DEFINED,
         [Description("Interruptible")]
-        VendorDefined,
-        VENDOR_DEFINED = VendorDefined,
+        VendorDefined = VENDOR_DEFINED,
         VDM = VendorDefined,
+        HardReset,
         [Description("Non-Interruptible")]
-        Hard_Reset,
-        HardReset = Hard_Reset,
+        Hard_Reset = HardReset,
         COMMAND_HARD_RESET_ORDERED_SET = Hard_Reset,
+        CableReset,
         [Description("Non-Interruptible")]
-        Cable_Reset,
-        CableReset = Cable_Reset,
+        Cable_Reset = CableReset,
         Cable_Reset_i = Cable_Reset,
         COMMAND_CABLE_RESET_ORDERED_SET = Cable_Reset,
         Sink_TX,
+        RESERVED,
         [Description("Non-Interruptible")]
-        Reserved,
-        RESERVED = Reserved,
+        Reserved = RESERVED,
         Not_Supported,
         Not_Supported_i = Not_Supported,
         [Description("Non-Interruptible")]
@@ -133,36 +134,36 @@ namespace SelvaDex
         [Description("Non-Interruptible")]
         Get_Status,
         Get_Status_i = Get_Status,
+        FR_Swap_i,
         [Description("Non-Interruptible")]
-        FR_Swap,
-        FR_Swap_i = FR_Swap,
+        FR_Swap = FR_Swap_i,
+        Get_PPS_Status_i,
         [Description("Non-Interruptible")]
-        Get_PPS_Status,
-        Get_PPS_Status_i = Get_PPS_Status,
+        Get_PPS_Status = Get_PPS_Status_i,
         [Description("Non-Interruptible")]
         Get_Country_Codes,
         Get_Country_Codes_i = Get_Country_Codes,
         [Description("Non-Interruptible")]
         Get_Sink_Cap_Ext,
         Get_Sink_Cap_Extended_i = Get_Sink_Cap_Ext,
-        Battery_Status,
-        Battery_Status_i = Battery_Status,
+        Battery_Status_i,
+        Battery_Status = Battery_Status_i,
         [Description("Non-Interruptible")]
         Alert,
         Alert_i = Alert,
         [Description("Interruptible")]
         Get_Country_Info,
         Get_Country_Info_i = Get_Country_Info,
-        Source_Cap_Extended,
-        Source_Cap_Extended_i = Source_Cap_Extended,
+        Source_Cap_Extended_i,
+        Source_Cap_Extended = Source_Cap_Extended_i,
         Status,
         Status_i = Status,
         [Description("Non-Interruptible")]
         Get_Battery_Cap,
         Get_Battery_Cap_i = Get_Battery_Cap,
+        Get_Battery_Status_i,
         [Description("Non-Interruptible")]
-        Get_Battery_Status,
-        Get_Battery_Status_i = Get_Battery_Status,
+        Get_Battery_Status = Get_Battery_Status_i,
         Battery_Capabilities,
         Battery_Capabilities_i = Battery_Capabilities,
         [Description("Non-Interruptible")]
@@ -170,18 +171,18 @@ namespace SelvaDex
         Get_Manufacturer_Info_i = Get_Manufacturer_Info,
         Manufacturer_Info,
         Manufacturer_Info_i = Manufacturer_Info,
+        Security_Request_i,
         [Description("Interruptible")]
-        Security_Request,
-        Security_Request_i = Security_Request,
+        Security_Request = Security_Request_i,
         Security_Response,
         Security_Response_i = Security_Response,
         [Description("Interruptible")]
         Firmware_Update_Request,
         Firmware_Update_Response,
-        PPS_Status,
-        PPS_Status_i = PPS_Status,
-        Country_Codes,
-        Country_Codes_i = Country_Codes,
+        PPS_Status_i,
+        PPS_Status = PPS_Status_i,
+        Country_Codes_i,
+        Country_Codes = Country_Codes_i,
         Country_Info,
         Country_Info_i = Country_Info,
         PPS_Auto_Request,
@@ -189,8 +190,8 @@ namespace SelvaDex
         Detach,
         Accept_After_SoftReset,
         Alert_Resp,
-        Sink_Cap_Extended,
-        Sink_Cap_Extended_i = Sink_Cap_Extended,
+        Sink_Cap_Extended_i,
+        Sink_Cap_Extended = Sink_Cap_Extended_i,
         Rp_Asserted,
         Rd_Asserted,
         Ra_Asserted,
@@ -221,17 +222,17 @@ namespace SelvaDex
         Revision,
         Get_Source_Info,
         Get_Source_Info_i = Get_Source_Info,
+        EPR_Request_i,
         [Description("Non-Interruptible")]
-        EPR_Request,
-        EPR_Request_i = EPR_Request,
+        EPR_Request = EPR_Request_i,
         [Description("Non-Interruptible")]
         EPR_Mode,
         [Description("Non-Interruptible")]
         EPR_KeepAlive,
         EPR_KeepAlive_Ack,
+        EPR_Source_Capabilities_i,
         [Description("Non-Interruptible")]
-        EPR_Source_Capabilities,
-        EPR_Source_Capabilities_i = EPR_Source_Capabilities,
+        EPR_Source_Capabilities = EPR_Source_Capabilities_i,
         Source_Info,
         Source_Info_i = Source_Info,
         [Description("Non-Interruptible")]
@@ -270,6 +271,7 @@ namespace SelvaDex
 
     }
 
+    // Names other folders use are aliases of the members here. Where such a name stands first (X, then ORIGINAL = X), the order is on purpose: it keeps ToString()/[Description] on the original name.
     [Serializable()]
     public enum MsgTypeSec
     {
@@ -330,8 +332,8 @@ namespace SelvaDex
 
         HPD_Asserted,
         TYPE_HPD_C2_ASSERT = HPD_Asserted,
-        HPD_Removed,
-        TYPE_HPD_C2_REMOVED = HPD_Removed,
+        TYPE_HPD_C2_REMOVED,
+        HPD_Removed = TYPE_HPD_C2_REMOVED,
         FR_Swap_Signal_Received,
         FR_Swap_Signal_Asserted,
         FRS_Board_Power_Disconnected,
@@ -450,28 +452,28 @@ namespace SelvaDex
 	    ContinuousZeros,		//BIST_Test_DATA for DUT as source
 	    Act_CC1,
 	    Act_CC2,
+        EPR_Mode_Enter,
 	    [Description("Non-Interruptible")]
-        Enter,
-        EPR_Mode_Enter = Enter,
-        Enter_Acknowledged,
-        EPR_Mode_Acknowledge = Enter_Acknowledged,
+        Enter = EPR_Mode_Enter,
+        EPR_Mode_Acknowledge,
+        Enter_Acknowledged = EPR_Mode_Acknowledge,
         EPR_Mode_Enter_Acknowledged = Enter_Acknowledged,
         Enter_Succeeded,
         EPR_Mode_Success = Enter_Succeeded,
+        EPR_Mode_Fail,
         [Description("Non-Interruptible")]
-        Enter_Failed,
-        EPR_Mode_Fail = Enter_Failed,
+        Enter_Failed = EPR_Mode_Fail,
         [Description("Non-Interruptible")]
         Exit,
         EPR_Mode_Exit = Exit,
         [Description("Non-Interruptible")]
         EPR_Get_Source_Cap,
         EPR_Source_Capabilities,
+        EPR_Get_Snk_Cap,
         [Description("Non-Interruptible")]
-        EPR_Get_Sink_Cap,
-        EPR_Get_Snk_Cap = EPR_Get_Sink_Cap,
-        EPR_Sink_Capabilities,
-        EPR_Snk_Cap = EPR_Sink_Capabilities,
+        EPR_Get_Sink_Cap = EPR_Get_Snk_Cap,
+        EPR_Snk_Cap,
+        EPR_Sink_Capabilities = EPR_Snk_Cap,
         [Description("Non-Interruptible")]
         EPR_KeepAlive,
         EPR_KeepAlive_Ack,
@@ -488,9 +490,9 @@ namespace SelvaDex
         Test_BringUp,
         PC_CP_Assertion,
         HltAfterPRS,
-        NONE,
+        Generic,
         _ = NONE,
-        Generic = NONE,
+        NONE = Generic,
         Message_Type_NA = NONE,
         AUX_ERR_READ_REQ,
         AUX_WRITE_REQ,
@@ -525,6 +527,7 @@ namespace SelvaDex
         BC1P2_Assertion,
         Functional_Assertion,
         DP_Aux_Packets,
+        DPAux = DP_Aux_Packets,
         HPD_Message,        //HPD Pulsing/Debounce
         AUDIO_INFO,
         EPR_Message,

@@ -1,7 +1,8 @@
-namespace SelvaDex.DPEnum.Enums
+namespace DPAuxDecoder.Enums
 {
     using System.ComponentModel;
 
+    // Names other folders use are aliases of the members here. Where such a name stands first (X, then ORIGINAL = X), the order is on purpose: it keeps ToString()/[Description] on the original name.
     public enum DPCDFieldName
     {
         #region DPRX部分遵从标准的寄存器
@@ -100,7 +101,8 @@ namespace SelvaDex.DPEnum.Enums
         SYMBOL_ERROR_COUNT_LANE1,                                       //DPCD00212h
         SYMBOL_ERROR_COUNT_LANE2,                                       //DPCD00214h
         SYMBOL_ERROR_COUNT_LANE3,                                       //DPCD00216h
-        TEST_REQUEST,                                                   //DPCD00218h
+        Test_Request_Field,                                                   //DPCD00218h
+        TEST_REQUEST = Test_Request_Field,
         TEST_LINK_RATE,                                                 //DPCD00219h
         TEST_LANE_COUNT,                                                //DPCD00220h
         TEST_PATTERN,                                                   //DPCD0021Ah
@@ -370,5 +372,9 @@ namespace SelvaDex.DPEnum.Enums
         SYMBOL_ERROR_COUNT_LANE1_MSB,
         SYMBOL_ERROR_COUNT_LANE2_MSB,
         SYMBOL_ERROR_COUNT_LANE3_MSB,
+        LANE0_1_CR_STATUS = 0x100000,
+        LANE2_3_CR_STATUS,
+        LANE0_1_EQ_INTERLANE_STATUS,
+        LANE2_3_EQ_INTERLANE_STATUS,
     }
 }

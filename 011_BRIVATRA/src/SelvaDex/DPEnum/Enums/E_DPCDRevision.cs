@@ -1,4 +1,4 @@
-namespace SelvaDex.DPEnum.Enums
+namespace DPAuxDecoder.Enums
 {
     public enum DPCDRevision
     {

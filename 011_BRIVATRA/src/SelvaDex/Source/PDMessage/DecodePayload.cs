@@ -363,7 +363,7 @@ namespace SelvaDex
 
                             BIST_TYPE bist_Type = BIST_TYPE.Reserved;
 
-                            if (bisttypeval == 5) bist_Type = BIST_TYPE.BIST_Carrier_Mode0;
+                            if (bisttypeval == 5) bist_Type = BIST_TYPE.BIST_Carrier_Mode2;
                             if (bisttypeval == 8) bist_Type = BIST_TYPE.BIST_Test_Data;
                             if (bisttypeval == 9) bist_Type = BIST_TYPE.BIST_Shared_Test_Entry;
                             if (bisttypeval == 10) bist_Type = BIST_TYPE.BIST_Shared_Test_Exit;

@@ -2,15 +2,16 @@ using System.ComponentModel;
 
 namespace SelvaDex
 {
+    // Names other folders use are aliases of the members here. Where such a name stands first (X, then ORIGINAL = X), the order is on purpose: it keeps ToString()/[Description] on the original name.
     [System.Serializable]
     public enum PDOEnum
     {
-        Message_Type,
-        MessageType = Message_Type,
-        Port_Data_Role,
-        DataRole = Port_Data_Role,
-        Spec_Rev,
-        SpecRevision = Spec_Rev,
+        MessageType,
+        Message_Type = MessageType,
+        DataRole,
+        Port_Data_Role = DataRole,
+        SpecRevision,
+        Spec_Rev = SpecRevision,
         Rev = Spec_Rev,
         Cable_Plug,
         CablePlug = Cable_Plug,
@@ -36,8 +37,8 @@ namespace SelvaDex
         Min_Current,
         Operational_Current,
         Operational_Power,
-        Max_Power,
-        VBatop = Max_Power,
+        VBatop,
+        Max_Power = VBatop,
         Object_Position,
         Give_Back_Flag,
         Capability_Mismatch,
@@ -50,8 +51,8 @@ namespace SelvaDex
 
 
         Vendor_ID,
-        VDM_Type,
-        VDMSignificance = VDM_Type,
+        VDMSignificance,
+        VDM_Type = VDMSignificance,
         Vendor_Use,
         VDM_Version,
         Command_Type,
@@ -634,6 +635,7 @@ namespace SelvaDex
         sbu_Active
     }
 
+    // Names other folders use are aliases of the members here. Where such a name stands first (X, then ORIGINAL = X), the order is on purpose: it keeps ToString()/[Description] on the original name.
     [System.Serializable]
     public enum SOP_TYPE
     {
@@ -648,9 +650,9 @@ namespace SelvaDex
         SOP_DEBUG1,
         SOP_DEBUG = SOP_DEBUG1,
         SOPPrimeDbg = SOP_DEBUG1,
-        SOP_DEBUG2,
+        SOPDoublePrimeDbg,
         SOP_DEBUG_PEIME_PRIME = SOP_DEBUG2,
-        SOPDoublePrimeDbg = SOP_DEBUG2,
+        SOP_DEBUG2 = SOPDoublePrimeDbg,
         SOP2_DBG = SOP_DEBUG2,
         HARD_RESET,
         Hard_Reset = HARD_RESET,
