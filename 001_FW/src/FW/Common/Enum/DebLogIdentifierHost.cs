@@ -81,8 +81,8 @@ namespace AppFrameWork
         EMDPViewer,
         E_USB4,
         Other,
+        Default,
         None = NONE,
-        Default = NONE,
         ERROR = Error,
     }
 }

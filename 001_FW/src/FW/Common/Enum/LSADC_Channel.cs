@@ -67,30 +67,6 @@ namespace AppFrameWork
         Unknown = 30,//FW ADC Test7. If failed,user will have to rectify BATT measuremnt issue and rerun test
         Unknown1 = 31,//FW ADC Test8
         Unknown2 = 32,//FW ADC Test10
-        Unknown3 = 33,//DP BATT ADC Test
-        Time = 44,
-        ELOAD_OCP2 = 45,
-        Isweep = 46,
-        Vbus = 47,
-        Vout = 48,
-        VCC2 = 49,
-        IBUS = 50,
-        VBAT = 51,
-        AllChannels = NONE,
-        DP_Current = 6,//first channel of LSADC2
-        PORT_B_VCONN = 9,//first channel of LSADC1
-        PORT_B_VBUS_VOLTAGE = PortB_VBUS_VOLTAGE,
-        DM_Voltage = PORTA_D_MINUS,
-        CH_1_CC2_OR_SBU1_RAW = 1,
-        CH_2_VBUS_CURR = 2,
-        CH_4_VCONN2_CURR = 4,
-        CH_5_VCONN1_CURR = 5,
-        CH_10_PORTB_CC2_R = 10,
-        CH_11_VBUS_CURR = 11,
-        CH_12 = 12,
-        CH_13_PORTB_VCONN2_CURR = 13,
-        CH_14_PORTB_VCONN1_CURR = 14,
-        CH_18_VBUS_IRC = 18,
-        CH_26_CCLine_CH = 26
+        Unknown3 = 33//DP BATT ADC Test
     }
 }
