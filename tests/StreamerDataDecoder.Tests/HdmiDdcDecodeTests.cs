@@ -126,5 +126,19 @@ namespace StreamerDataDecoder.Tests
             Assert.Equal(TxnOperation.Write, decodeDma.TotalmsgList[5].txnOper);
             Assert.Equal(new byte[] { 0x20, 0x03 }, decodeDma.TotalmsgList[5].Coltiondata);
         }
+
+        [Fact]
+        public void HpdOnlyCapture_ReportsHpdEventsBeforeAnyDdcTraffic()
+        {
+            TestHost.Ensure();
+            var decodeDma = new DecodeDma();
+            List<byte> hpd = Hpd(2, 100_000_000);
+            hpd.AddRange(Hpd(1, 300_000_000));
+
+            decodeDma.Decodepkts(hpd);
+
+            Assert.Equal(new[] { MsgType.HPD_Asserted, MsgType.HPD_Removed }, decodeDma.TotalmsgList.Select(m => m.msgType).ToArray());
+            Assert.Equal(3.0 - 0.0017, decodeDma.TotalmsgList[1].dStartTime, 6);
+        }
     }
 }

@@ -34,13 +34,23 @@ namespace StreamerDataDecoder.Tests
             return t;
         }
 
-        [Fact]
-        public void StreamerFile_DecodesTransactionsPacketsSidebandFieldsAndAms()
+        // Writes the stream as the text file of hex bytes SRFileStream reads and decodes it offline as the application does.
+        private static SRDecoder DecodeFile(List<byte> stream)
         {
             TestHost.Ensure();
             SRDecoderHelper.PktDataMang = new PacketDataManager();
             SRDecoderHelper.SBUPacketCnt = SRDecoderHelper.CCPacketCnt = 0;
+            string file = Path.Combine(Path.GetTempPath(), "sr_stream_" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(file, stream.Chunk(16).Select(line => string.Join(" ", line.Select(b => b.ToString("X2")))));
+            var decoder = new SRDecoder(new SRFileStream(file), true);
+            for (int i = 0; i < 100 && !decoder.DecodeCompleted; i++) Thread.Sleep(50);
+            File.Delete(file);
+            return decoder;
+        }
 
+        [Fact]
+        public void StreamerFile_DecodesTransactionsPacketsSidebandFieldsAndAms()
+        {
             // USB4 sideband transactions (DLE STX ... CRC DLE ETX): AT read of register 12 (Link Configuration, 4 bytes),
             // AT write of register 13, Broadcast RT (USB4, RS-FEC, lanes 0/1, Gen 2)
             var sb = new List<byte>();
@@ -56,12 +66,7 @@ namespace StreamerDataDecoder.Tests
             stream.AddRange(Transaction(9, (byte)USB4PacketType.SBU, 3, sb));
             stream.AddRange(Transaction(9, (byte)USB4PacketType.CC, 1, cc));
             stream.AddRange(Transaction(5, 0, (ushort)simplePayload.Count, simplePayload));
-            string file = Path.Combine(Path.GetTempPath(), "sr_stream_" + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllLines(file, stream.Chunk(16).Select(line => string.Join(" ", line.Select(b => b.ToString("X2")))));
-
-            var decoder = new SRDecoder(new SRFileStream(file), true);
-            for (int i = 0; i < 100 && !decoder.DecodeCompleted; i++) Thread.Sleep(50);
-            File.Delete(file);
+            SRDecoder decoder = DecodeFile(stream);
 
             Assert.True(decoder.DecodeCompleted);
             SRTransaction[] trans = decoder.SRTransactionsQueue.ToArray();
@@ -91,6 +96,23 @@ namespace StreamerDataDecoder.Tests
             Assert.Equal(2000UL, ams[0].StopTime);
             Assert.Equal(SB_AMSNameEnum.BroadcastRT, ams[1].AmsType);
             Assert.Equal("AMS2", ams[1].AmsName);
+        }
+
+        [Fact]
+        public void StreamerFile_EndingInAShortTransaction_ReportsItWithTheByteCountError()
+        {
+            var stream = Transaction(9, (byte)USB4PacketType.SBU, 1, Packet(1000, 80, 0xFE, 0x01, 0x0C, 0x04, 0x12, 0x34, 0xFE, 0x40));
+            stream.AddRange(Transaction(9, (byte)USB4PacketType.SBU, 2, Packet(2000, 80, 0xFE, 0x01), dwords: 10));
+
+            SRDecoder decoder = DecodeFile(stream);
+
+            Assert.True(decoder.DecodeCompleted);
+            SRTransaction[] trans = decoder.SRTransactionsQueue.ToArray();
+            Assert.Equal(2, trans.Length);
+            Assert.Single(trans[0].SRPackets);
+            Assert.Empty(trans[1].SRPackets);
+            Assert.Equal(ErrorType.InvalidRawDataCount, Assert.Single(trans[1].ErrorList).errType);
+            Assert.Single(SRDecoderHelper.PktDataMang.PktList_SB);
         }
     }
 }

@@ -48,7 +48,6 @@ namespace HDMIProtocolDecode
         private readonly object s_Decodelock = new object();
         private HDMIProtocolDecodeEngine decodeEngine = null;
         private List<byte> RawDataBuffer = null;
-        private bool isStopSeen = false;
 
         public List<PktIMsg> TotalmsgList { get { return decodeEngine.pktIMsgs; } }
         public List<HDMIMsg> TotalmsgListPktdata { get { return decodeEngine.Pktmsg; } }
@@ -64,7 +63,6 @@ namespace HDMIProtocolDecode
             {
                 decodeEngine = new HDMIProtocolDecodeEngine();
                 RawDataBuffer = new List<byte>();
-                isStopSeen = false;
             }
         }
 
@@ -104,14 +102,9 @@ namespace HDMIProtocolDecode
                         if (RawDataBuffer[ind + 23] == (byte)TelviNor.TxnType.START && openTxnStart < 0)
                             openTxnStart = i;
                         else if (RawDataBuffer[ind + 23] == (byte)TelviNor.TxnType.STOP)
-                        {
-                            isStopSeen = true;
                             openTxnStart = -1;
-                        }
                     }
-                    if (!isStopSeen)
-                        recordCount = 0;
-                    else if (openTxnStart >= 0)
+                    if (openTxnStart >= 0)
                         recordCount = openTxnStart;
                     if (recordCount > 0)
                     {

@@ -336,7 +336,7 @@ namespace HDMIProtocolDecode
             {
                 List<HDMIMsg> currMessage = new List<HDMIMsg>();
                 var indexresives = GetIndexDetails(Pktmsg, false);
-                if (msgs[indexresives.Last()].txnType == TxnType.STOP)
+                if (indexresives.Count > 0 && msgs[indexresives.Last()].txnType == TxnType.STOP)
                 {
                     MsgStop =  Pktmsg.Count - MsgStart;
                 }

@@ -301,16 +301,18 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
                 int patternStart = srTransaction.GetPatternIndex(TempBuffer, 0, out int preambleCnt);
                 if (patternStart >= 0)
                     srTransaction.PacketType = (int)(srTransaction.GetCodeWord(TempBuffer, patternStart + preambleCnt, 3) & 0xFF);
-                if (srTransaction.DecodeTrans_Opt(TempBuffer, out iTransCnt, CurrTransCnt) != TransDecodeStatusEnum.PatFound_ExpBytes)
+                TransDecodeStatusEnum status = srTransaction.DecodeTrans_Opt(TempBuffer, out iTransCnt, CurrTransCnt);
+                if (status != TransDecodeStatusEnum.PatFound_ExpBytes)
                 {
-                    if (SRDecoderHelper.IsOfflineMode && iTransCnt > 0)
-                    {
+                    // offline the capture is complete: a short transaction is reported with its error and skipped
+                    if (!SRDecoderHelper.IsOfflineMode || status != TransDecodeStatusEnum.PatFound_LessBytes)
+                        break;
+                    SRTransactionsQueue.Enqueue(srTransaction);
+                    if (iTransCnt > 0)
                         TempBuffer.RemoveRange(0, iTransCnt);
-                        continue;
-                    }
-                    if (SRDecoderHelper.IsOfflineMode)
+                    else
                         TempBuffer.Clear();
-                    break;
+                    continue;
                 }
                 TempBuffer.RemoveRange(0, iTransCnt);
                 CurrTransCnt++;
@@ -326,6 +328,8 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
                         SRDecoderHelper.AUXPacketCnt++;
                 }
             }
+            if (SRDecoderHelper.IsOfflineMode)
+                TempBuffer.Clear();
             ConstructProtocolAMSData();
         }
 

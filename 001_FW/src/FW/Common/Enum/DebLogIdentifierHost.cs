@@ -82,7 +82,7 @@ namespace AppFrameWork
         E_USB4,
         Other,
         Default,
-        None = NONE,
         ERROR = Error,
+        None = NONE,
     }
 }

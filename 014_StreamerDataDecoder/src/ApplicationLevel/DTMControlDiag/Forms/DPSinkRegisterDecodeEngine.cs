@@ -137,7 +137,7 @@ namespace HDMIProtocolDecode
                         int rawData = RawDat.RawDataEDID[(uint)i];
 
                         int StAddr = i;
-                        int NoOfBytesToread = DecodeHelper.DecodePayload.GetNumberofBytesValue(i);
+                        int NoOfBytesToread = DecodeHelper.DecodePayload.GetNumberofBytesValue(i, false);
                         List<byte> pldData = new List<byte>() { RawDat.RawDataEDID[(uint)i] };
                         for (int j = 1; j < NoOfBytesToread; j++)
                         {
