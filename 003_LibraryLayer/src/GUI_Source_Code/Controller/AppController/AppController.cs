@@ -526,25 +526,25 @@ namespace Brivatra.AppController
                 if (isSCDCS)
                 {
                     if (isSrc)
-                        DecEngSrc.DecodeandUpdateSCDCSRegData();
+                        DecEngSrc.DecodeandUpdateSCDCSRegData(0);
                     else
-                        DecEngSnk.DecodeandUpdateSCDCSRegData();
+                        DecEngSnk.DecodeandUpdateSCDCSRegData(0);
                 }
                 else
                 {
                     if (isSrc)
-                        DecEngSrc.DecodeandUpdateEDIDRegData();
+                        DecEngSrc.DecodeandUpdateEDIDRegData(0);
                     else
-                        DecEngSnk.DecodeandUpdateEDIDRegData();
+                        DecEngSnk.DecodeandUpdateEDIDRegData(0);
                 }
             }
             else if (FWAppObj.FWHost.ProtocolName == ProtocolName.DisplayPort || FWAppObj.FWHost.ProtocolName == ProtocolName.MIPI)
             {
                 if (isSCDCS)
                     DecEngSnk.DecodeandUpdateDPCDRegData(FWAppObj.FWHost.DPCDStartAddress, 
-                        FWAppObj.FWHost.isCustomReadClicked?(uint)FWAppObj.FWHost.DPCDTotalCountReq: 0);
+                        FWAppObj.FWHost.isCustomReadClicked?(int)FWAppObj.FWHost.DPCDTotalCountReq: 0);
                 else
-                    DecEngSnk.DecodeandUpdateEDIDRegData();
+                    DecEngSnk.DecodeandUpdateEDIDRegData(0);
             }
         }
 
@@ -734,9 +734,9 @@ namespace Brivatra.AppController
                 if (isDPCD)
                 {
                     if (isSrc)
-                        DecEngSrc.UpdateSCDCSRawDataUsingDecData();
+                        DecEngSrc.UpdateSCDCSRawDataUsingDecData(0);
                     else
-                        DecEngSnk.UpdateSCDCSRawDataUsingDecData();
+                        DecEngSnk.UpdateSCDCSRawDataUsingDecData(0);
                     objEthExecEngine.WriteSCDCS(isSrc);
                 }
                 else   //For Edid Data
