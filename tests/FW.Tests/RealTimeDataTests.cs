@@ -62,6 +62,27 @@ namespace FW.Tests
         }
 
         [Fact]
+        public void CapturedChannel_TransfersToAWfmThatReadsBackInVolts()
+        {
+            Host host = TestHost.Create();
+            GRLRTDataManager dm = Feed(host, DmaBuffer((T0, 5, Ramp(1000, 8)), (T0 + ChunkTicks, 5, Ramp(2024, 8)),
+                                                       (T0 + 2 * ChunkTicks, 5, Ramp(0, 1)), (T0 + 3 * ChunkTicks, 5, Ramp(0, 1))), 2);
+            string file = Path.Combine(host.AppDataFolder, "SignalFiles", "VBUS_DC_VOLTAGE_5.gwfm");
+            BRIVATRAWfm wfm = new BRIVATRAWfm(file, true, BRIVATRAWfmType.AdcWaveForm);        // as 012 Writer prepares each channel
+            wfm.SetStreamProperties(-1, 1e6, 1, 0, 12, 0, 0, false, false, 5);
+            dm.m_DictBrivatraWmfSignalData = new Dictionary<int, BRIVATRAWfm> { { 5, wfm } };
+
+            dm.TransferDataToFile(file);
+
+            BRIVATRAWfm read = new BRIVATRAWfm(file, false, BRIVATRAWfmType.AdcWaveForm);
+            Assert.True(read.ReadWaveform());
+            Assert.Equal(256, read.RecordLength);
+            Assert.Equal(T0, read.m_StartTickIndex);
+            Assert.Equal(1000 * 2.5 / 4096, read.GetSafeData(0), 6);
+            Assert.Equal(2032 * 2.5 / 4096, read.GetSafeData(129), 6);
+        }
+
+        [Fact]
         public void ValueAfterTheLastDecodedChunk_IsNotInvented()
         {
             Host host = TestHost.Create();

@@ -8,7 +8,6 @@ namespace StreamerDataDecoder.Tests
     /// <summary>
     /// J7: HDMI DDC/HPD sniffer DMA records (32 bytes each) -> I2C transactions, HPD events, DDC CSV.
     /// </summary>
-    [Collection("HDMI DMA")]
     public class HdmiDdcDecodeTests
     {
         private long tick = 1000;

@@ -8,7 +8,6 @@ namespace StreamerDataDecoder.Tests
     /// <summary>
     /// J18: streamer (SR/USB4) capture file -> transactions, packets, decoded sideband transactions and their AMS.
     /// </summary>
-    [Collection("SR decoder")]
     public class StreamerDecodeTests
     {
         // ENHANCED packet: [0..1] size in dwords, [2..3] error/preamble, [4..11] start, [12..15] duration, message (CC: error [16..19], message from 20).

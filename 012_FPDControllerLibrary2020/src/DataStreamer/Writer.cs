@@ -1,12 +1,9 @@
 using AppFrameWork;
 using DPAuxDecoder.Models;
 using SelvaDex;
-using Brivatra.Common;
 using Brivatra.Core.APIController;
-using Brivatra.Core.Common;
 using NorveVo;
 using NorveVo.AMS_validation;
-using BeltaRex.C2Gen2;
 using PrivoFen.C2Gen2;
 using System;
 using System.Collections.Generic;
@@ -321,23 +318,23 @@ namespace BeltaRex
                 FwMsgCfg fwCfg = null;
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
                 if (m_EnablePortB)
-                    m_objTester.ConfigCClinePktStreaming_TimeStartStop(false, (int)CommunicationPORT.Port_B_Comm);
+                    m_c2Gen2Tester.ConfigCClinePktStreaming_TimeStartStop(false, (int)CommunicationPORT.Port_B_Comm);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
-                m_objTester.ConfigCClinePktStreaming_TimeStartStop(false, (int)CommunicationPORT.Port_A_Comm);
+                m_c2Gen2Tester.ConfigCClinePktStreaming_TimeStartStop(false, (int)CommunicationPORT.Port_A_Comm);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
                 if (m_EnablePortB)
-                    m_objTester.ConfigCClinePktStreamMsg_StartStop(false, (int)CommunicationPORT.Port_B_Comm);
+                    m_c2Gen2Tester.ConfigCClinePktStreamMsg_StartStop(false, (int)CommunicationPORT.Port_B_Comm);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
-                m_objTester.ConfigCClinePktStreamMsg_StartStop(false, (int)CommunicationPORT.Port_A_Comm);
+                m_c2Gen2Tester.ConfigCClinePktStreamMsg_StartStop(false, (int)CommunicationPORT.Port_A_Comm);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
@@ -347,27 +344,27 @@ namespace BeltaRex
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
-                m_objTester.CClinePktStreaming_TimerReset();
+                m_c2Gen2Tester.CClinePktStreaming_TimerReset();
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
-                m_objTester.ResetDMAData(DMAList.DMA0_CCLinePortA);
+                m_c2Gen2Tester.ResetDMAData(DMAList.DMA0_CCLinePortA);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
-                m_objTester.ResetDMAData(DMAList.DMA1_CCLinePortB);
+                m_c2Gen2Tester.ResetDMAData(DMAList.DMA1_CCLinePortB);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
-                m_objTester.ResetDMAData(DMAList.DMA2_LSADC_Port_A_B);
+                m_c2Gen2Tester.ResetDMAData(DMAList.DMA2_LSADC_Port_A_B);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
-                m_objTester.ResetDMAData(DMAList.DMA3_HSADC_AND_LSADC_QD);
+                m_c2Gen2Tester.ResetDMAData(DMAList.DMA3_HSADC_AND_LSADC_QD);
                 fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
                 listfw.msgList.Add(fwCfg); fwCfg = null;
 
@@ -2129,7 +2126,7 @@ namespace BeltaRex
                     }
                     CVSmessage += strMessageType + ",";
                     string msgTypeSecstrmsg = "";
-                    if (packets[i].msgTypeSec != MsgType.UNKNOWN)
+                    if (packets[i].msgTypeSec != MsgTypeSec.Unknown)
                     {
                         msgTypeSecstrmsg = packets[i].msgTypeSec.ToString();
                     }
@@ -2328,7 +2325,7 @@ namespace BeltaRex
 
                     List<C2Gen2_LSADC_Channel> c2Gen2Channels = adcconfigDummychnl.GetAllGen2Channels();
 
-                    m_c2Gen2Tester.ConfigureLSADC(FWAppObj.FWHost.RTDataManager.Get_C2Gen2_LSADC0_Channels(c2Gen2Channels), LSADC_SPI_CLOCK.SPI_CLK_DIV20);
+                    m_c2Gen2Tester.ConfigureLSADC(FWAppObj.FWHost.RTDataManager.Get_C2Gen2_LSADC0_Channels(c2Gen2Channels), LSADC_SPI_CLOCK.SPI_CLK_DIV20,(int)LSADC.ADC0);
                     m_c2Gen2Tester.ConfigureLSADC(FWAppObj.FWHost.RTDataManager.Get_C2Gen2_LSADC1_Channels(c2Gen2Channels), LSADC_SPI_CLOCK.SPI_CLK_DIV20,(int)LSADC.ADC1);
                     m_c2Gen2Tester.ConfigureLSADC(FWAppObj.FWHost.RTDataManager.Get_C2Gen2_LSADC2_Channels(c2Gen2Channels), LSADC_SPI_CLOCK.SPI_CLK_DIV20,(int)LSADC.ADC2);
                     m_c2Gen2Tester.EnableLSADCAverager((int)c2Gen2AverageCountType.averageCount0);// Remove averaging.

@@ -5,8 +5,6 @@ using BeltaRex.SysData.Data;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using static BRIVATRACommonHelperDotNet.DataHelper;
-using static BrivatraLicMgrInterface.ILicManager;
 
 namespace BeltaRex.SysData
 {

@@ -6,7 +6,6 @@ using libusbK;
 
 using System.Threading;
 using System.Management;
-using Xfer;
 using libusbK.Examples;
 using NorveVo;
 using AppFrameWork;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading;
 using NorveVo;
 using SelvaDex;
-using VendorIdMaster;
 using System.Linq;
 
 namespace BeltaRex
@@ -15,7 +14,7 @@ namespace BeltaRex
         public double CURRENT_LIMIT = 5.1;
         public String status = "DISCONNECTED";
         public EthernetRead.DataHandle _dataHandleObj = EthernetRead.DataHandle.Instance;
-        private List<NorveVo.FWMessage> m_RawPackets;
+        private List<FWMessage> m_RawPackets;
         private List<SelvaDex.PdPacketDecode> m_PDTransactionsList;
 
         public DebugLogger m_DebugLog = null;

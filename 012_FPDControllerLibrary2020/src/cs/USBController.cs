@@ -710,6 +710,7 @@ namespace BeltaRex
     {
         DEBUG,
         STATUS,
+        EXCEPTION,
     }
 
     public delegate void DelUpdateDGrid(bool state, int ind, string testorDUT, string msg, double dStTime, double dSpTime);

@@ -3,7 +3,6 @@ using EthernetRead;
 using LanriNex.BRIVATRA_API_Lib;
 using Brivatra.AppController;
 using Brivatra.Core.APIController;
-using Brivatra.Core.APIStore;
 using Brivatra.Core.ConnectionManager;
 using Brivatra.Helper;
 using HDMIProtocolDecode;
@@ -17,8 +16,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Xml;
-using DPDecoder.Stream;
-using static LanriNex.BRIVATRA_API_Lib.HDMIHelperMethds;
+using static LanriNex.HDMIHelperMethds;
 
 namespace LanriNex.BRIVATRA_API_Lib
 {
@@ -228,6 +226,7 @@ namespace LanriNex.BRIVATRA_API_Lib
             int dutMemory = _hdmiHelperMethds.CheckIfSrc ? 1 : 2;
             List<Byte> ReadEDIDByteVal = objEthExecEngine.SCDC_EDID_RegisterRead(dutMemory, true, _hdmiHelperMethds.CheckIfSrc);
             _hdmiHelperMethds.AddDataTOEDIDRegister(BaseAddress, (uint)ReadEDIDByteVal.Count, ReadEDIDByteVal);
+            MainBlockBytes = _hdmiHelperMethds.RawDataEDID.Values.ToArray();
             if (ReadEDIDByteVal.Count > 0) return true;
             else return false;
         }
@@ -688,7 +687,9 @@ namespace LanriNex.BRIVATRA_API_Lib
                                     if (blkcode == 7 && exttag == 15)
                                     {
                                         DataUpdated = true;
-                                        index = CommonHelper.SetVIC(blockData.ToArray(), MainBlockBytes.ToList(), index, mainSubIndex, count, counter);
+                                        List<byte> edid = MainBlockBytes.ToList();
+                                        index = CommonHelper.SetVIC(blockData.ToArray(), edid, index, mainSubIndex, count, counter);
+                                        MainBlockBytes = edid.ToArray();
                                         _hdmiHelperMethds.AddDataTOEDIDRegister(0, (uint)MainBlockBytes.Length, MainBlockBytes.ToList()); //Set EDID16 Raw Data.
                                         return;
                                     }
@@ -741,7 +742,9 @@ namespace LanriNex.BRIVATRA_API_Lib
                                     if (blkcode == 7 && exttag == 5)
                                     {
                                         DataUpdated = true;
-                                        index = CommonHelper.SetVIC(blockData.ToArray(), MainBlockBytes.ToList(), index, mainSubIndex, count, counter);
+                                        List<byte> edid = MainBlockBytes.ToList();
+                                        index = CommonHelper.SetVIC(blockData.ToArray(), edid, index, mainSubIndex, count, counter);
+                                        MainBlockBytes = edid.ToArray();
                                         _hdmiHelperMethds.AddDataTOEDIDRegister(0, (uint)MainBlockBytes.Length, MainBlockBytes.ToList()); //Set EDID16 Raw Data.
                                         return;
                                     }
@@ -792,7 +795,9 @@ namespace LanriNex.BRIVATRA_API_Lib
                                     if (blkcode == 7 && exttag == 14)
                                     {
                                         DataUpdated = true;
-                                        index = CommonHelper.SetVIC(blockData.ToArray(), MainBlockBytes.ToList(), index, mainSubIndex, count, counter);
+                                        List<byte> edid = MainBlockBytes.ToList();
+                                        index = CommonHelper.SetVIC(blockData.ToArray(), edid, index, mainSubIndex, count, counter);
+                                        MainBlockBytes = edid.ToArray();
                                         _hdmiHelperMethds.AddDataTOEDIDRegister(0, (uint)MainBlockBytes.Length, MainBlockBytes.ToList()); //Set EDID16 Raw Data.
                                         return;
                                     }
@@ -2077,6 +2082,7 @@ namespace LanriNex.BRIVATRA_API_Lib
             strValue = Convert.ToString(scramblerVal[0] & 0x1);
             if (result)
             {
+                WriteSCDCSToTester();
                 newBaseAddress = 0x20;
                 maxBytesToRead = (int)1;
                 totalBytes = 1;

@@ -63,6 +63,7 @@ namespace BeltaRex
                         c = (c + (int)msgLen) + (int)tstamp.Count + 1;
                     }
                 }
+                status = ErrMsg == "";
 
             }
             catch(Exception ex)

@@ -44,6 +44,11 @@ namespace BeltaRex
         private int MsgTypeInd;
         #endregion BRIVATRA_SNIFFER_VALIDATION
         #endregion PS_MESSAGES
+        static CClineStreamerData()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         public CClineStreamerData(int iPortInd = 0)
         {
 
@@ -636,6 +641,8 @@ namespace BeltaRex
                             break;
                         }
                     }
+                    Apidatavalue1 = Convert.ToUInt32(pidValue, 16);
+                    Apidatavalue2 = Convert.ToUInt32(spdValue, 16);
                     if (Apidatavalue1 != Apidatavalue2)
                     {
                         bRetVal = false;

@@ -14,8 +14,8 @@ namespace SBAPIScripts
     {
         GRLEMAPI objController = null;
 
-        static readonly string[] FileLocation = { @"C:\TestTools\NOVA-S03\EDID_FILES\EDID_For_VIC_2_4.bin",
-            @"C:\TestTools\NOVA-S03\EDID_FILES\HDR_2.0.bin" };
+        static readonly string[] FileLocation = { Path.Combine(AppContext.BaseDirectory, "EDID_FILES", "EDID_For_VIC_2_4.bin"),
+            Path.Combine(AppContext.BaseDirectory, "EDID_FILES", "HDR_2.0.bin") };
 
         private Byte[] EDID1STTIME = null;
         private Byte[] EDID2NDTIME = null;

@@ -214,7 +214,7 @@ namespace Brivatra.AppController
         {
             try
             {
-                if (!IsDebugMode && (FWAppObj.FWHost.ProtocolName == ProtocolName.USB4
+                if (!IsDebugMode && (FWAppObj.FWHost.ProtocolName == ProtocolName.USB4 || FWAppObj.FWHost.ProtocolName == ProtocolName.PD
                         || FWAppObj.FWHost.ProtocolName == ProtocolName.DisplayPort
                         || FWAppObj.FWHost.ProtocolName == ProtocolName.MIPI))
                 {

@@ -1,13 +1,8 @@
 using AppFrameWork;
-using BeltaRex.HPI;
-using BeltaRex.LowSpeed;
-using MainGUII2C;
 using System;
 using System.Threading;
 using System.Management;
 using SelvaDex;
-using BeltaRex.Plugin;
-using PD_Lib_Source;
 
 namespace BeltaRex
 {

@@ -7,7 +7,6 @@ using LanriNex;
 using DPAuxDecoder.Enums;
 using DPAuxDecoder;
 using AppFrameWork;
-using Brivatra.HelpersModule;
 
 namespace SBAPIScripts
 {

@@ -8,7 +8,6 @@ using LanriNex;
 using DPAuxDecoder.Enums;
 using DPAuxDecoder;
 using AppFrameWork;
-using Brivatra.HelpersModule;
 
 namespace SBAPIScripts
 {

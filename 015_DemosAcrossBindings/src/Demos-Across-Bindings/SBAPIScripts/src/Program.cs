@@ -7,7 +7,6 @@ using DPAuxDecoder;
 using SelvaDex;
 using System.Linq;
 using Brivatra.Core.APIController;
-using SelvaDex.ClassModule;
 using AppFrameWork;
 
 namespace SBAPIScripts
@@ -54,7 +53,8 @@ namespace SBAPIScripts
             while (true)
             {
                 String str = "";
-                str = GetConsoleOutPut().ToUpper();
+                str = GetConsoleOutPut()?.ToUpper();
+                if (str == null) break;
                 if (Enum.IsDefined(typeof(ScriptEnum), str))
                 {
                     ScriptEnum scriptenum = (ScriptEnum)Enum.Parse(typeof(ScriptEnum), str);
@@ -72,6 +72,11 @@ namespace SBAPIScripts
                         SinkSCDCSReadWrite sinkrw = new SinkSCDCSReadWrite();
                         sinkrw.RunScript();
 
+                    }
+                    else if (scriptenum.Equals(ScriptEnum.SINKEDID))
+                    {
+                        SinkEDIDReadWrite sinkedid = new SinkEDIDReadWrite();
+                        sinkedid.RunScript();
                     }
                     else if (scriptenum.Equals(ScriptEnum.SOURCEEDID))
                     {

@@ -52,9 +52,9 @@ namespace SBAPIScripts
                 apiController.Detach();
 
                 System.Threading.Thread.Sleep(1000);
-                apiController.SetHotPlugOff();
+                apiController.SetHPDOFF();
                 System.Threading.Thread.Sleep(1000);
-                apiController.SetHotPlugOn();
+                apiController.SetHPDON();
 
 
 

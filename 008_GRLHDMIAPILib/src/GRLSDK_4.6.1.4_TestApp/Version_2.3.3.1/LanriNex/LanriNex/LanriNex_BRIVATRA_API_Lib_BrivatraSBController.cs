@@ -7,7 +7,6 @@ using AppFrameWork;
 using Brivatra.AppController;
 using EthernetRead;
 using BeltaRex;
-using HDMIRead;
 using SelvaDex;
 using Brivatra.Helper;
 using System.Reflection;

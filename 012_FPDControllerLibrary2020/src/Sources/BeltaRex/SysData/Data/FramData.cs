@@ -5,6 +5,7 @@ using AppFrameWork;
 
 namespace BeltaRex.SysData.Data
 {    
+#if FRAMDATA_OWN_ENUMS // FramInput and FramByte are built once, in BeltaRex (cs/USBController.cs)
     enum FramInput
     {
         File,
@@ -17,6 +18,7 @@ namespace BeltaRex.SysData.Data
         TWO = 2,
         FOUR = 4,
     }
+#endif
     enum FramDecoding
     {
         TEXT = 1,
@@ -592,7 +594,7 @@ namespace BeltaRex.SysData.Data
             return returnvalueres;
         }
 
-        public bool DecodeFRAMDataandWriteToFile(string fileName, int startAddress, FramInput framInput)
+        public bool DecodeFRAMDataandWriteToFile(string fileName, int startAddress, FramInput framInput = FramInput.String)
         {
             int totoalNumberOfBytes = 0;
             List<byte> buffer = new List<byte>();

@@ -1,0 +1,232 @@
+extern alias standin;
+using System.Net;
+using AppFrameWork;
+using BeltaRex;
+using BeltaRex.SysData;
+using BeltaRex.SysData.C2SysData;
+using PrivoFen.C2Gen2;
+using SelvaDex;
+using Xunit;
+using standin::TesterStandIn;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FPDControllerLibrary2020.Tests
+{
+    /// <summary>
+    /// 012 jobs against the tester stand-in's C2 link port on TESTER_IP (FPDControllerLibrary2020.runsettings: 127.0.0.5),
+    /// started here on loopback for each test.
+    /// </summary>
+    public class C2TesterTests : IDisposable
+    {
+        private readonly C2Link link;
+        private C2Tester Tester => link.Tester;
+
+        static C2TesterTests()
+        {
+            if (Environment.GetEnvironmentVariable("TESTER_IP") == null)
+                Environment.SetEnvironmentVariable("TESTER_IP", "127.0.0.5");
+            if (FWAppObj.FWHost == null)
+                FWAppObj.FWHost = new Host(Path.Combine(Path.GetTempPath(), "FPDControllerLibrary2020.Tests." + Environment.ProcessId));
+        }
+
+        public C2TesterTests()
+        {
+            link = C2Link.Start(IPAddress.Parse(Environment.GetEnvironmentVariable("TESTER_IP")));
+            PD_Controller.ControllerComm = ControllerCommSelect.C2_Ethernet_Comm;
+            PD_Controller.ClearBRIVATRAControllerEthernetConfig();
+            PD_Controller.UpdateBRIVATRAControllerConfig(0, "192.168.255.1");
+        }
+
+        public void Dispose()
+        {
+            PD_Controller.EthernetCommunication?.Dispose();
+            link.Dispose();
+        }
+
+        /// <summary>The commands the tester got before a read-type command (it answers them in order).</summary>
+        private List<byte[]> SentBeforeRead()
+        {
+            new PD_Controller_C2Gen2(new PD_Controller()).GetPPSFWVersion();
+            return Tester.Commands.Take(Tester.Commands.Count - 1).ToList();
+        }
+
+        #region J29 tester commands over the C2 links
+
+        [Fact]
+        public void J29_Ethernet_CommandsReachTheTester()
+        {
+            FWAppObj.FWHost.ApplicationType = AppType.GEN2;
+            PD_Controller pd = new PD_Controller();
+            pd.InitBRIVATRAEthernetlink();
+
+            Assert.True(pd.SetControllerConfiguration(ControllerConfigEnum.VBUS_12V_Config));
+            pd.ConfigureTimestampInsertion(100);
+            string ppsVersion = new PD_Controller_C2Gen2(pd).GetPPSFWVersion();
+
+            Assert.True(pd.GetConnectionStatus);
+            Assert.Equal((12000, 1000), (Tester.VbusMilliVolts, Tester.VbusMilliAmps));
+            Assert.Equal(0xF00000FBu, Tester.FpgaRegisters[0x10]);
+            Assert.Equal(Tester.PPSFirmwareVersion, ppsVersion);
+        }
+
+        [Fact]
+        public void J29_Usb_CommandsReachTheTester()
+        {
+            PD_Controller.ControllerComm = ControllerCommSelect.C2_USBlink_bulkLoop;
+            PD_Controller pd = new PD_Controller();
+            Assert.True(DraleLor_C2.InitilizeLink());
+
+            Assert.True(new PD_Controller_C2Gen2(pd).SetTesterVCONNVoltage(5.0, 0.5, 1, 80, 0, 0));
+            string ppsVersion = new PD_Controller_C2Gen2(pd).GetPPSFWVersion();
+
+            Assert.Equal((5000, 500), (Tester.VconnMilliVolts, Tester.VconnMilliAmps));
+            Assert.Equal(512, Tester.Commands[0].Length);
+            Assert.Equal(Tester.PPSFirmwareVersion, ppsVersion);
+        }
+
+        [Fact]
+        public void J29_ResetBoardGroup_HoldsTheFramesSentToTheTester()
+        {
+            DataStreamService service = new DataStreamService();
+
+            FwMsgGrp messages = service.ResetBoard_PDM();
+
+            List<byte[]> sent = SentBeforeRead();
+            List<byte[]> group = messages.msgList.Select(m => m.MsgHdrPld.ToArray()).ToList();
+            Assert.Equal(10, sent.Count);
+            Assert.Equal(10, group.Count);
+            // port B entries (not enabled) repeat the frame before them; the timer reset entry holds its last frame
+            Assert.Equal(new[] { sent[0], sent[0], sent[1], sent[2], sent[5], sent[6], sent[7], sent[8], sent[9] }, group.Skip(1));
+            Assert.Equal(new byte[] { 0xFE, 0x01, 0x00, 0x03 }, sent[9]);
+            Assert.Equal("Reset DMA :DMA3_HSADC_AND_LSADC_QD", messages.msgList[9].strmsgtype);
+        }
+
+        [Fact]
+        public void J29_NoTester_CommandFailsAndStaysDisconnected()
+        {
+            link.Dispose();
+            PD_Controller pd = new PD_Controller();
+
+            Assert.False(pd.SetControllerConfiguration(ControllerConfigEnum.USBPD_VBUS_CTRL_5V));
+            Assert.False(pd.GetConnectionStatus);
+        }
+
+        #endregion
+
+        #region J30 system data in FRAM
+
+        /// <summary>
+        /// FRAM image as C2SystemData reads it: "0A0A" + LE16 length; blocks "0A 0A id" with their fields, each block
+        /// closed by ';'; the image ends ";;;;". System details at 7 (licence word at 72), manufacturing at 81,
+        /// calibration at 89, temporary licence at 921 (dates at 926-937), IP address/gateway at 959; 1422 bytes.
+        /// </summary>
+        private static byte[] FramImage(DateTime calibrationDate, DateTime calibrationDue)
+        {
+            byte[] fram = new byte[1422];
+            void Put(int at, params byte[] bytes) => bytes.CopyTo(fram, at);
+            void Put16(int at, int value) => Put(at, (byte)value, (byte)(value >> 8));
+            Put(0, 0x0A, 0x0A);
+            Put16(2, fram.Length);
+            Put(7, 0x0A, 0x0A, 0x00, 9);
+            Put16(11, 0x42);
+            Put(13, System.Text.Encoding.UTF8.GetBytes("BRIVATRA C2 SideBand"));
+            Put16(63, 0x0101); Put(65, 2);
+            Put16(66, 0x0202); Put(68, 3);
+            Put16(69, 0x0303); Put(71, 4);
+            Put(80, (byte)';');
+            Put(81, 0x0A, 0x0A, 0x01, 6);
+            Put16(85, 2025);
+            Put(87, (byte)ManufacturingLocation.INDIA, (byte)';');
+            Put(89, 0x0A, 0x0A, 0x02, (byte)calibrationDate.Day, (byte)calibrationDate.Month);
+            Put16(94, calibrationDate.Year);
+            Put(96, (byte)calibrationDue.Day, (byte)calibrationDue.Month);
+            Put16(98, calibrationDue.Year);
+            Put(100, System.Text.Encoding.UTF8.GetBytes("Lab 3"));
+            Put(120, (byte)';');
+            Put(921, 0x0A, 0x0A, 0x06);
+            Put(958, (byte)';');
+            Put(959, 0x0A, 0x0A, 0x09, 127, 0, 0, 5, 127, 0, 0, 1, (byte)';');
+            Put(1418, (byte)';', (byte)';', (byte)';', (byte)';');
+            return fram;
+        }
+
+        [Fact]
+        public void J30_LoadSysDataFromFRAM_ReadsTheTestersFram()
+        {
+            DateTime calibrated = DateTime.Today.AddDays(-100);
+            FramImage(calibrated, DateTime.Today.AddDays(265)).CopyTo(Tester.Fram, 0);
+            C2SystemData sysData = new C2SystemData();
+
+            sysData.LoadSysDataFromFRAM();
+
+            Assert.True(sysData.IsFramDataRead);
+            Assert.Equal(9, sysData.FRAMRev);
+            Assert.Equal(0x42, sysData.Systemdata.SysSerialNumber);
+            Assert.Equal("BRIVATRA C2 SideBand", sysData.Systemdata.IDN);
+            Assert.Equal((0x0101, 2, 0x0202, 3, 0x0303, 4), (sysData.Systemdata.SOM_SerialNumber, sysData.Systemdata.SOM_Revision,
+                sysData.Systemdata.BaseBoard_SerialNumber, sysData.Systemdata.BaseBoard_Revision, sysData.Systemdata.SnifferBoard_Number, sysData.Systemdata.SnifferBoard_Revision));
+            Assert.Equal(0, sysData.Systemdata.License);
+            Assert.Equal(new DateTime(2025, 6, 1), sysData.Systemdata.Manufacturing_Date);
+            Assert.Equal(calibrated, sysData.Systemdata.Calibration_Date);
+            Assert.Equal("Lab 3", sysData.Systemdata.NAME);
+            Assert.Equal(CalibrationStatus.CalibrationSuccess, sysData.Systemdata.calibStatus);
+            Assert.Equal(("127.0.0.5", "127.0.0.1"), (sysData.IPAddress, sysData.Gatway));
+        }
+
+        [Fact]
+        public void J30_CalibrationDuePassed_IsExpired()
+        {
+            FramImage(DateTime.Today.AddYears(-1), DateTime.Today.AddDays(-1)).CopyTo(Tester.Fram, 0);
+            C2SystemData sysData = new C2SystemData();
+
+            sysData.LoadSysDataFromFRAM();
+
+            Assert.Equal(CalibrationStatus.CalibrationExpired, sysData.Systemdata.calibStatus);
+        }
+
+        [Fact]
+        public void J30_TemporaryLicenceWithPastDate_IsRefusedAndNotWritten()
+        {
+            FWAppObj.FWHost.ApplicationType = AppType.C2;
+
+            bool updated = new LicenseUpdate().Update(new List<int>(), new List<int>() { 0x0002 }, "01/01/2020", "31/12/2020");
+
+            Assert.False(updated);
+            Assert.All(Tester.Fram.Skip(924).Take(10), b => Assert.Equal(0, b));
+        }
+
+        #endregion
+
+        #region J22 streaming into GRLRTDataManager and files
+
+        [Fact]
+        public void J22_StartStopStreamer_StreamsLsadcIntoDataManagerAndFile()
+        {
+            FWAppObj.FWHost.SnifferMode = SnifferState.Incough;
+            PD_Controller pd = new PD_Controller();
+            pd.SetTesterVBUSVoltage(0, 5, 1);
+            File.Delete(FilePathConfig.Lsadc_Streamer_Data);
+            DataStreamService service = new DataStreamService();
+
+            service.StartStreamerSB("", new List<LSADCChannel>() { LSADCChannel.VBUS }, 1000, false, false, false, false, true, true);
+            Thread.Sleep(500);
+            Assert.True(pd.SendCommand(new NorveVo.PDCommandParameter() { msgType = MsgType.GetSourceCap }));
+            Thread.Sleep(1000);
+            Assert.Equal(1, Tester.Streaming[1]);
+            service.StopStreamer(1000, true);
+
+            Assert.Equal(3, Tester.Streaming[1]);
+            Assert.Equal(StreamerThreadState.STOP, service.LSADCState);
+            byte[] stream = File.ReadAllBytes(FilePathConfig.Lsadc_Streamer_Data);
+            int count = 5000 * 4096 / 11 / 3300;
+            int first = Array.IndexOf(stream, (byte)0xD2);
+            Assert.True(first >= 0 && stream[first + 1] == 40, "LSADC DMA frame from the tester in the streamer file");
+            Assert.Equal(new byte[] { (byte)count, (byte)(0x30 | count >> 8) }, stream.Skip(first + 16 + 8).Take(2).ToArray());
+            PDMessage sent = Assert.Single(service.GetCCLineMsg);
+            Assert.Equal((MsgType.Get_Source_Cap, true, SOP_TYPE.SOP), (sent.msgType, sent.IsTesterMsg, sent.sopType));
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,195 @@
+extern alias standin;
+using System.Xml;
+using AppFrameWork;
+using LanriNex;
+using LanriNex.BRIVATRA_API_Lib;
+using Xunit;
+using Bank = standin::Brivatra.Core.APIController.FirmwareBank;
+using Memory = standin::Brivatra.Core.APIController.FirmwareMemory;
+
+namespace GRLHDMIAPILib.Tests
+{
+    /// <summary>The HDMI jobs through GRLEMAPI against the tester stand-in.</summary>
+    [Collection("Tester")]
+    public class HdmiApiTests : TesterFixture
+    {
+        [Fact]
+        public void J1_DiscoverIP_ReturnsAddressTheTesterAnnounces()
+        {
+            server = new standin::TesterStandIn.TesterServer(tester);
+            server.Start(announce: true);
+
+            // UDP 1500 is shared by every loopback address: a stand-in of a test project running alongside may answer
+            // first, or hold the port for a moment
+            string ip = Environment.GetEnvironmentVariable("TESTER_IP"), found = null;
+            for (int i = 0; i < 10 && found != ip; i++)
+            {
+                try { found = new GRLEMAPI().DiscoverIP(); }
+                catch (System.Net.Sockets.SocketException) { Thread.Sleep(500); }
+            }
+            Assert.Equal(ip, found);
+        }
+
+        [Fact]
+        public void J2_ConnectStatusChanged_ReadsIdentityAndSetsBufferSize()
+        {
+            tester.FirmwareVersion = "7.1.0-j2";
+
+            GRLEMAPI api = Connect();
+
+            Assert.True(api.ConnectStatus());
+            Assert.Equal("7.1.0-j2", api.GetFirmwareVersion());
+            Assert.Equal((int)Brivatra.Core.APIController.BufferSize._33554432, (int)tester.DMABufferSize);
+        }
+
+        [Fact]
+        public void ConnectStatusChanged_NoTester_ReturnsFalse()
+        {
+            Assert.False(new GRLEMAPI().ConnectStatusChanged());
+        }
+
+        [Fact]
+        public void J3_SetHDMIMode_SetsTesterRoleAndTheModeRegisterReadsUse()
+        {
+            GRLEMAPI api = Connect();
+
+            api.SetHDMIMode(OperationModeSelection.HDMI_SourceTesting);
+            Assert.Equal((int)Brivatra.Core.APIController.SC_Type.HDMI, (int)tester.Protocol);
+            Assert.Equal((byte)Brivatra.Core.APIController.OperationRole.Source, tester.Role);
+            Assert.Equal(OperationModeSelection.Source, FWAppObj.FWHost.OperationModeSelect);
+
+            api.SetHDMIMode(OperationModeSelection.CableSinkMode);
+            Assert.Equal((byte)Brivatra.Core.APIController.OperationRole.CableTesting, tester.Role);
+        }
+
+        [Fact]
+        public void J4_EDID_ReadEditWriteBackReread_SaveAndLoadFiles()
+        {
+            List<byte> edid = BuildEdid(VideoBlock(16, 4), Hdmi14Vsdb);
+            tester.Write(Bank.Tester, Memory.EDID, 0, edid);
+            GRLEMAPI api = Connect();
+            api.SetHDMIMode(OperationModeSelection.HDMI_SinkTesting);
+
+            Assert.True(api.ReadCompleteEDID());
+            Assert.Equal(edid, api.ReadEDIDBlock(0, 256));
+            Assert.Equal(edid, HDMIHelperMethds.MainBlockBytes);
+            Assert.Equal(new byte[] { 16, 4 }, api.GetSupportedVICs());
+
+            api.Set_HDMI14DeepColor(0x30);                                       // DC_36bit | DC_30bit, VSDB byte 6
+            byte[] edited = api.ReadEDIDBlock(0, 256);
+            Assert.Equal(0x30, edited[128 + 4 + 3 + 6]);
+            Assert.Equal(0, edited.Skip(128).Sum(b => b) % 256);                 // checksum recalculated
+            Assert.True(api.WriteEDIDToTester());
+            Assert.Equal(edited, tester.Read(Bank.Tester, Memory.EDID, 0, 256));
+
+            GRLEMAPI reread = new GRLEMAPI();
+            Assert.True(reread.ReadCompleteEDID());
+            Assert.Equal(edited, reread.ReadEDIDBlock(0, 256));
+
+            string dir = Directory.CreateTempSubdirectory("edid").FullName;
+            FilePathConfig.EDID_File = Path.Combine(dir, "saved.bin");
+            api.WriteEDIDFile();
+            Assert.Equal(edited, File.ReadAllBytes(FilePathConfig.EDID_File));
+            Assert.Equal(edited, new GRLEMAPI().ReadEDIDFile(FilePathConfig.EDID_File));
+
+            string xml = Path.Combine(dir, "edid.xml");
+            File.WriteAllText(xml, $"<EDID><DATA><BLOCK0>{Convert.ToHexString(edid.Take(128).ToArray())}</BLOCK0>" +
+                $"<BLOCK1>{Convert.ToHexString(edid.Skip(128).ToArray())}</BLOCK1></DATA></EDID>");
+            GRLEMAPI fromXml = new GRLEMAPI();
+            Assert.Equal(edid, fromXml.ReadEDIDFile(xml));
+            Assert.Equal(edid, fromXml.ReadEDIDBlock(0, 256));
+
+            string bad = Path.Combine(dir, "bad.xml");
+            File.WriteAllText(bad, "<EDID><DATA><BLOCK0>00FFFFFF");
+            Assert.Throws<XmlException>(() => new GRLEMAPI().ReadEDIDFile(bad));
+        }
+
+        [Fact]
+        public void J5_SCDCS_ReadCountersSetFlagsWriteBack()
+        {
+            tester.Write(Bank.Tester, Memory.SCDCS, 0x50, new byte[] { 0x34, 0x92, 0x07, 0x00 });   // Ch0: 0x1234 valid, Ch1: 7 not valid
+            GRLEMAPI api = Connect();
+            api.SetHDMIMode(OperationModeSelection.HDMI_SinkTesting);
+
+            Assert.True(api.ReadCompleteSCDCS());
+            Assert.Equal(0x9234, api.ReadData0ErrorRegister());
+            api.Get_CED(HDMIHelperMethds.EDC_Channel.Ch0_Ln0, out int count0, out bool valid0);
+            api.Get_CED(HDMIHelperMethds.EDC_Channel.Ch1_Ln1, out int count1, out bool valid1);
+            Assert.Equal((0x1234, true, 7, false), (count0, valid0, count1, valid1));
+
+            Assert.True(api.Set_FLT_Ready(true));
+            Assert.True(api.Set_FRL_Rate(HDMIHelperMethds.FRL_Rate.FRL_6Gbps_per_Lane_on_3_Lanes));
+            Assert.True(api.Set_Ln1_Ln0_LTP_req(HDMIHelperMethds.LinkTrainingPattern.LTP5, HDMIHelperMethds.LinkTrainingPattern.LTP1));
+            Assert.True(api.WriteSCDCSToTester());
+            Assert.Equal(0x40, tester.Memory(Bank.Tester, Memory.SCDCS)[0x40] & 0x40);
+            Assert.Equal(0x02, tester.Memory(Bank.Tester, Memory.SCDCS)[0x31] & 0x0F);
+            Assert.Equal(0x51, tester.Memory(Bank.Tester, Memory.SCDCS)[0x41]);
+
+            Assert.True(api.SetScramblerEnabled());
+            Assert.Equal(0x01, tester.Memory(Bank.Tester, Memory.SCDCS)[0x20] & 0x01);
+            Assert.True(api.ReadCompleteSCDCS());
+            Assert.True(api.Get_FLT_Ready());
+            Assert.Equal(HDMIHelperMethds.LinkTrainingPattern.LTP5, api.Get_Ln1_LTP_req());
+        }
+
+        [Fact]
+        public void J6_HotPlug_OffAndOnReachTheTester()
+        {
+            GRLEMAPI api = Connect();
+
+            Assert.True(api.SetHotPlugOFF());
+            Assert.False(tester.HdmiHpdHigh);
+            Assert.Equal(HDMIHelperMethds.HPDCtrl.Off, HDMIHelperMethds.HPDCtrlCheck);
+            Assert.True(api.SetHotPlugOn());
+            Assert.True(tester.HdmiHpdHigh);
+        }
+
+        [Fact]
+        public void J7_Capture_DecodesTheDDCReadsTheTesterServed()
+        {
+            List<byte> scdcs = Enumerable.Range(0, 128).Select(i => (byte)(i * 3)).ToList();
+            tester.Write(Bank.Dut, Memory.SCDCS, 0, scdcs);
+            GRLEMAPI api = Connect();
+            api.SetHDMIMode(OperationModeSelection.HDMI_SourceTesting);
+
+            api.StartCapture();
+            Assert.True(api.ReadCompleteSCDCS());
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (api.Get_DDC_Decoded_Pkts().Count == 0 && DateTime.Now < until)
+                Thread.Sleep(500);
+            api.StopCapture();
+
+            Assert.NotEmpty(api.Get_DDC_Pkts());
+            Assert.NotEmpty(api.Get_DDC_Decoded_Pkts());
+        }
+
+        [Fact]
+        public void J11_HDMI20SinkEDID_HFVSDBRequirement_PassesAndFails()
+        {
+            string dir = Directory.CreateTempSubdirectory("cts").FullName;
+            string good = Path.Combine(dir, "good.bin"), noScdc = Path.Combine(dir, "noscdc.bin");
+            File.WriteAllBytes(good, BuildEdid(VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x80)).ToArray());
+            File.WriteAllBytes(noScdc, BuildEdid(VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x00)).ToArray());
+            HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = true;
+            try
+            {
+                GRLEMAPI api = new GRLEMAPI();
+                Assert.True(api.InitializeTestEngine(true));
+
+                api.ReadEDIDFile(good);
+                List<TestReturnValue> pass = api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test();
+                Assert.DoesNotContain(pass, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+                Assert.Contains(pass, r => r.TestStepName == "Check SCDC_Present in HF VSDB" && r.Result == HDMIHelperMethds.TestResult.PASS);
+
+                api.ReadEDIDFile(noScdc);
+                List<TestReturnValue> fail = api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test();
+                TestReturnValue failed = Assert.Single(fail, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+                Assert.Equal("Check SCDC_Present in HF VSDB", failed.TestStepName);
+            }
+            finally
+            {
+                HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = false;
+            }
+        }
+    }
+}
