@@ -29,16 +29,9 @@ namespace TesterStandIn
         public string PPSFirmwareVersion { get; set; } = "PPS-FW-1.0.7";
         /// <summary>Streaming state per DMA type (FE 02 dma controller; controller 1 enables, 2 disables, 3 resets).</summary>
         public Dictionary<byte, byte> Streaming { get; } = new Dictionary<byte, byte>();
-        public int DmaReads { get; private set; }
 
         private int framReadOffset, framReadLength;
         private uint sampleTick;
-
-        public int CommandCount(params byte[] prefix)
-        {
-            lock (this)
-                return Commands.Count(c => c.Length >= prefix.Length && c.Take(prefix.Length).SequenceEqual(prefix));
-        }
 
         /// <summary>Handles one command; returns the reply for a read-type command, else null.</summary>
         public List<byte> Handle(byte[] command)
@@ -154,7 +147,6 @@ namespace TesterStandIn
         /// fragments, channel nibble 0xF) and 16 samples of channel 3 (12-bit count of VBUS / 11 on a 3.3 V reference).</summary>
         private List<byte> DmaRead(byte dma)
         {
-            DmaReads++;
             List<byte> data = new List<byte>();
             bool lsadcOn = Streaming.TryGetValue(1, out byte controller) && controller == 1;
             if (dma == 0)

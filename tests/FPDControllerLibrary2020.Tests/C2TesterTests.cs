@@ -196,6 +196,24 @@ namespace FPDControllerLibrary2020.Tests
             Assert.All(Tester.Fram.Skip(924).Take(10), b => Assert.Equal(0, b));
         }
 
+        [Fact]
+        public void J30_IrDropValues_AreWrittenToThePortBBlock()
+        {
+            FWAppObj.FWHost.ApplicationType = AppType.C2;
+
+            Assert.True(new IRDropUpdate().UpdateIrDropValues(CableType.TYPE_C_CABLE, IrDropCableLocation.RC_CABLE, "Cable 7", 114, 90, 95));
+            SentBeforeRead();
+
+            // port B power block at 1241 + 70: cable type, name (20), verification 1, VBUS/CC2/CC1 twice (LE16), 'V' (C2) FRAM
+            List<byte> expected = new List<byte>() { (byte)CableType.TYPE_C_CABLE };
+            expected.AddRange(System.Text.Encoding.UTF8.GetBytes("Cable 7").Concat(new byte[13]));
+            expected.Add(1);
+            foreach (int value in new[] { 114, 95, 90, 114, 95, 90 })
+                expected.AddRange(new[] { (byte)value, (byte)(value >> 8) });
+            Assert.Equal(expected, Tester.Fram.Skip(1311).Take(34));
+            Assert.Equal((byte)'V', Tester.Commands[0][2]);
+        }
+
         #endregion
 
         #region J22 streaming into GRLRTDataManager and files
@@ -206,6 +224,7 @@ namespace FPDControllerLibrary2020.Tests
             FWAppObj.FWHost.SnifferMode = SnifferState.Incough;
             PD_Controller pd = new PD_Controller();
             pd.SetTesterVBUSVoltage(0, 5, 1);
+            FilePathConfig.Lsadc_Streamer_Data = Path.Combine(Path.GetTempPath(), $"FPDControllerLibrary2020.Tests.{Environment.ProcessId}.Lsadc_Streamer_Data.bin");
             File.Delete(FilePathConfig.Lsadc_Streamer_Data);
             DataStreamService service = new DataStreamService();
 
@@ -225,6 +244,12 @@ namespace FPDControllerLibrary2020.Tests
             Assert.Equal(new byte[] { (byte)count, (byte)(0x30 | count >> 8) }, stream.Skip(first + 16 + 8).Take(2).ToArray());
             PDMessage sent = Assert.Single(service.GetCCLineMsg);
             Assert.Equal((MsgType.Get_Source_Cap, true, SOP_TYPE.SOP), (sent.msgType, sent.IsTesterMsg, sent.sopType));
+            string csvPath = "";
+            service.GenerateCSVPD(ref csvPath);
+            string[] csv = File.ReadAllLines(csvPath);
+            Assert.Equal(2, csv.Length);
+            Assert.StartsWith("0,", csv[1]);
+            Assert.Contains(",T->," + MsgType.Get_Source_Cap + ",", csv[1]);
         }
 
         #endregion

@@ -155,12 +155,53 @@ namespace GRLHDMIAPILib.Tests
             api.StartCapture();
             Assert.True(api.ReadCompleteSCDCS());
             DateTime until = DateTime.Now.AddSeconds(20);
-            while (api.Get_DDC_Decoded_Pkts().Count == 0 && DateTime.Now < until)
+            while (!api.Get_DDC_Decoded_Pkts().Any(p => p.txnOper == TelviNor.TxnOperation.Read) && DateTime.Now < until)
                 Thread.Sleep(500);
             api.StopCapture();
 
             Assert.NotEmpty(api.Get_DDC_Pkts());
-            Assert.NotEmpty(api.Get_DDC_Decoded_Pkts());
+            List<HDMIProtocolDecode.PktIMsg> packets = api.Get_DDC_Decoded_Pkts();
+            Assert.Contains(packets, p => p.Address == 0x54 && p.txnOper == TelviNor.TxnOperation.Write);
+            Assert.Contains(packets, p => p.Address == 0x54 && p.txnOper == TelviNor.TxnOperation.Read && p.Coltiondata.SequenceEqual(scdcs));
+        }
+
+        [Fact]
+        public void J4_SetVIC_ReplacesTheVICsAndWritesTheFirstVICsDTD()
+        {
+            tester.Write(Bank.Tester, Memory.EDID, 0, BuildEdid(VideoBlock(16, 4), Hdmi14Vsdb));
+            GRLEMAPI api = Connect();
+            api.SetHDMIMode(OperationModeSelection.HDMI_SinkTesting);
+            Assert.True(api.ReadCompleteEDID());
+
+            Assert.True(api.SetVIC(new byte[] { 97, 16 }));
+
+            List<byte> written = tester.Read(Bank.Tester, Memory.EDID, 0, 256);
+            Assert.Equal(new byte[] { 97, 16 }, api.GetSupportedVICs());
+            // CTA-861 VIC 97, 3840x2160p60: 594 MHz, H 3840/560 (front 176, sync 88), V 2160/90 (front 8, sync 10), +H +V, 16:9
+            byte[] dtd = { 0x08, 0xE8, 0x00, 0x30, 0xF2, 0x70, 0x5A, 0x80, 0xB0, 0x58, 0x8A, 0x00, 0x20, 0xC2, 0x31, 0x00, 0x00, 0x1E };
+            Assert.Equal(dtd, written.GetRange(54, 18));
+            Assert.Equal(0, written.Take(128).Sum(b => b) % 256);
+            Assert.Equal(0, written.Skip(128).Sum(b => b) % 256);
+            Assert.Equal(written, api.ReadEDIDBlock(0, 256));
+        }
+
+        [Theory]
+        [InlineData(new byte[] { 16, 97 }, HDMIHelperMethds.DeepColor.DC_24Bits, 118, 118)]   // 594 MHz (VIC 97) > 340: both VSDBs, 594/5
+        [InlineData(new byte[] { 16, 4 }, HDMIHelperMethds.DeepColor.DC_36Bits, 44, 0)]       // 148.5 MHz x 1.5 = 222.75 > 165: H14b only
+        public void J4_SetMaxTMDSClockRate_FromTheVICTimings(byte[] vics, HDMIHelperMethds.DeepColor deepColor, int vsdb14, int hfVsdb)
+        {
+            byte[] h14b = { 0x67, 0x03, 0x0C, 0x00, 0x10, 0x00, 0x00, 0x00 };             // byte 7: Max_TMDS_Clock
+            string file = Path.Combine(Directory.CreateTempSubdirectory("tmds").FullName, "edid.bin");
+            File.WriteAllBytes(file, BuildEdid(VideoBlock(vics), h14b, HfVsdb(0x80)).ToArray());
+            GRLEMAPI api = new GRLEMAPI();
+            api.ReadEDIDFile(file);
+
+            api.SetMaxTMDSClockRate(vics, false, deepColor);
+
+            byte[] edid = api.ReadEDIDBlock(0, 256);
+            int h14Index = 128 + 4 + vics.Length + 1;
+            Assert.Equal((vsdb14, hfVsdb), (edid[h14Index + 7], edid[h14Index + h14b.Length + 5]));
+            Assert.Equal(0, edid.Skip(128).Sum(b => b) % 256);
         }
 
         [Fact]

@@ -33,6 +33,7 @@ namespace GRLHDMIAPILib.Tests
             BrivatraSBController controller = ConnectController(ProtocolName.PD, OperationRole.Source);
             Assert.Equal((int)SC_Type.PD, (int)tester.Protocol);
             Assert.Equal((byte)OperationRolePD.Source, tester.Role);
+            Assert.Equal(((int)SC_Type.PD, (int)OperationMode.Exerciser), ((int)tester.ModeProtocol, (int)tester.Mode));
 
             controller.SetOperationMode(ProtocolName.DP_leg_mode, OperationMode.Exerciser);
             controller.SetControllerMode(OperationRole.Sink);

@@ -5,9 +5,9 @@ namespace AppFrameWork
         None = 0,
         DPAltMode = 1, // Sniffer mode 
         PDSnifferMode = 2,//USB PD Sniffer mode
-        SnifferPD2_0 = 3,
         SnifferPD3_0 = 4,
         ON = 5,
+        SnifferPD2_0 = PDSnifferMode,
         DPOverTypeC = DPAltMode,
         NewSnifferDP = DPAltMode,
         Cable1 = DPAltMode,

@@ -5,7 +5,11 @@ namespace LanriNex
         AR4_3 = 1,
         AR16_9 = 2,
         AR64_27 = 3,
-        AR256_135 = 4
+        AR256_135 = 4,
+        _4_3_AR = AR4_3,
+        _16_9_AR = AR16_9,
+        _64_27_AR = AR64_27,
+        _256_135_AR = AR256_135
     };
     public enum HDMI_Version
     {
@@ -17,6 +21,7 @@ namespace LanriNex
         POSITIVE = 0,
         NEGATIVE,
         UNKNOWN,
+        Negetive = NEGATIVE,
     };
     public static class HDMI20_CDF_FIELDS
     {        
@@ -88,6 +93,7 @@ namespace LanriNex
         SIDE_BY_SIDE_HALF,
         TOP_AND_BOTTOM,
         TYPE_4K_2K,     
-        UNKNOWN
+        UNKNOWN,
+        CTA_DTD = DEFAULT
     }
 }

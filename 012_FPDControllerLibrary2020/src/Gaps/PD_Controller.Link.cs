@@ -180,7 +180,7 @@ namespace BeltaRex
                 if (IsFwApiConnected)
                     _dataHandleObj.FwAPI.Read_LSADC_Reg(ref dataBuffer, (int)channel);
                 uint raw = dataBuffer.Length > 1 ? (uint)(dataBuffer[1] << 8 | dataBuffer[0]) : 0;
-                readData.Add(new LSADC_DataRead(channel, FWAppObj.FWHost.RTDataManager.Decode12BitADCValue((int)raw, (int)channel, false), raw));
+                readData.Add(new LSADC_DataRead(channel, FWAppObj.FWHost.RTDataManager.Decode12BitADCValue_withoutAbs((int)channel, (int)raw), raw));
             }
             return readData;
         }
@@ -206,13 +206,17 @@ namespace BeltaRex
         }
         #endregion
 
-        /// <summary>VDM response the tester gives: SOP, command, count, VDM data objects (LE).</summary>
+        /// <summary>VDM response the tester gives, in the layout BrivatraSBController.SendVendorDefinedMessage sends:
+        /// 0x80 | command (SOP; Discover Identity 0 ... DP Configure 7), VDO count, 0x4F, count &lt;&lt; 4, the VDOs (LE).</summary>
         public int Configure_VDM_Response(VDM_CMD cmdType, VendorDefinedMessage responseMessage, SOP_TYPE sopType = SOP_TYPE.SOP)
         {
-            List<byte> response = new List<byte>() { (byte)sopType, (byte)cmdType };
-            List<uint> vdos = responseMessage.GetByteData();
-            response.Add((byte)vdos.Count);
-            vdos.ForEach(vdo => response.AddRange(BitConverter.GetBytes(vdo)));
+            VDM_CMD[] commands = { VDM_CMD.Discover_Identity, VDM_CMD.Discover_SVIDS, VDM_CMD.Discover_MODES, VDM_CMD.Enter_Mode,
+                VDM_CMD.Exit_Mode, VDM_CMD.Attention, VDM_CMD.DisplayPort_Status_Update, VDM_CMD.DisplayPort_Configure };
+            byte sop = sopType == SOP_TYPE.SOP ? (byte)(Math.Max(Array.IndexOf(commands, cmdType), 0) | 0x80) : (byte)0;
+            List<byte> vdos = UsbPDHelper.ConvertUNITtoBYTE(responseMessage.GetByteData());
+            int count = vdos.Count / 4;
+            List<byte> response = new List<byte>() { sop, (byte)count, 0x40 | 0x0F, (byte)(count << 4) };
+            response.AddRange(vdos);
             if (IsFwApiConnected)
                 return _dataHandleObj.FwAPI.Configure_VDM_Response(response);
             return 0;

@@ -1,6 +1,5 @@
 using AppFrameWork;
 using Brivatra.AppController;
-using Majorsoft.Blazor.Components.Common.JsInterop;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -10,7 +9,6 @@ using SideBandApp.Models;
 using SideBandApp.Models.Analyzer;
 using SideBandApp.Models.Connection;
 using SideBandApp.Models.Exerciser;
-using SideBandApp.Models.Util;
 using System;
 using System.Reflection;
 namespace SideBandApp.Components

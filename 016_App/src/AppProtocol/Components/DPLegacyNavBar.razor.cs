@@ -272,7 +272,7 @@ namespace SideBandApp.Components
                     if (blockdata[0] == 0x00 && blockdata[1] == 0xFF && blockdata[2] == 0xFF && blockdata[3] == 0xFF && blockdata[4] == 0xFF && blockdata[5] == 0xFF && blockdata[6] == 0xFF && blockdata[7] == 0x00)
                     {
                         FWAppObj.FWHost.CurrEdidFileName = FileName;
-                        DataHandle.Instance.DPAUXDataSnk.AddDataToDPSinkRegisterDPCD(0, (uint)blockdata.Count, blockdata);
+                        DataHandle.Instance.DPAUXDataSnk.AddDataToDPSinkRegisterDPCD(0, (uint)blockdata.Count, blockdata, false);
                         FWAppObj.FWHost.ReadBlocksCount = (int)blockdata.Count;
                         if (CCPacket.IsOfflineMode && FWAppObj.FWHost.OperationModeSelect == OperationModeSelection.SST)
                         {
@@ -439,7 +439,7 @@ namespace SideBandApp.Components
                     ExerciserModal.dpcdRegList = new List<DPCDPldMainEle>();
                     ExerciserModal.dpcdRawdataModel = new Dictionary<uint, byte>();
                     DataHandle.Instance.DPAUXDataSnk.RawDataDPCD.Clear();
-                    DataHandle.Instance.DPAUXDataSnk.AddDataToDPSinkRegisterDPCD(startAddress: 0, count: (uint)ExerciserModal.DPCDDefaultRawData.Count, data: ExerciserModal.DPCDDefaultRawData, isInitialize: true);
+                    DataHandle.Instance.DPAUXDataSnk.AddDataToDPSinkRegisterDPCD(0, (uint)ExerciserModal.DPCDDefaultRawData.Count, ExerciserModal.DPCDDefaultRawData, true);
                     RestoreDPCDData.InvokeAsync();
                 }
                 BaseModel.ChangeExerciserState();

@@ -10,7 +10,6 @@ using SideBandApp.Models.Exerciser;
 using DPDecoder.Models;
 using Microsoft.JSInterop;
 using SideBandApp.Models.Connection;
-using SideBandApp.Models.PdController;
 
 namespace SideBandApp.Components
 {

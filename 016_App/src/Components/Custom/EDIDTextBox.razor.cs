@@ -6,7 +6,6 @@ using SideBandApp.Models;
 using SideBandApp.Models.Exerciser;
 using Microsoft.JSInterop;
 using SideBandApp.Models.Connection;
-using SideBandApp.Models.PdController;
 using System.Collections.Generic;
 using DPAuxDecoder.Models;
 using Microsoft.AspNetCore.Components.Rendering;

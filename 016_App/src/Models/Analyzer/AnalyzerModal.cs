@@ -2,7 +2,6 @@ using AppFrameWork;
 using SelvaDex;
 using HDMIProtocolDecode;
 using SideBandApp.Components.DPAuxConfig.AUXModel;
-using SideBandApp.Models.APH;
 using System;
 using System.Collections.Generic;
 

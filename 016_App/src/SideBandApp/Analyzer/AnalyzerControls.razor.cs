@@ -1,4 +1,3 @@
-using FileLoader;
 using HDMIProtocolDecode;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -18,8 +17,6 @@ using System.Reflection.PortableExecutable;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
-using static SideBandApp.Internal.ControlCommandBlock;
-using static SideBandApp.Internal.OperationModeSelectCommandBlock;
 
 namespace SideBandApp.Components
 {

@@ -482,6 +482,7 @@ namespace Brivatra.AppController
 
         public static void SetOfflineMode(bool isFileMode)
         {
+            SRDecoderHelper.IsOfflineMode = isFileMode;
         }
 
         public static bool RegisterRead(bool isSCDCS, bool isSrc)
@@ -885,6 +886,7 @@ namespace Brivatra.AppController
         {
             try
             {
+                objEthExecEngine = new ExecutionEngine(firmwareAdapterType);
             }
             catch (Exception ex)
             {

@@ -52,9 +52,9 @@ namespace SBAPIScripts
                 apiController.Detach();
 
                 System.Threading.Thread.Sleep(1000);
-                apiController.SetHPDOFF();
+                apiController.SetHotPlugOff();
                 System.Threading.Thread.Sleep(1000);
-                apiController.SetHPDON();
+                apiController.SetHotPlugOn();
 
 
 

@@ -1,3 +1,4 @@
+using AppFrameWork;
 using DPAuxDecoder.Models;
 using DPDecoder.Models;
 using EthernetRead;

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using SideBandApp.Data;
-using SideBandApp.Interface;
 using SideBandApp.Models;
 using SideBandApp.Models.Analyzer;
 using SideBandApp.Models.Connection;
@@ -62,7 +61,7 @@ namespace SideBandApp.Components
             builder.AddAttribute(sequence + 2, "Name", channel.ToString());
             builder.AddAttribute(sequence + 3, "SeriesType", SeriesType.Line);
             builder.AddAttribute(sequence + 4, "XValue", new Func<SimpleValue, object>(e => e.Timestamp_X));
-            builder.AddAttribute(sequence + 5, "YValue", new Func<SimpleValue, decimal?>(e => e.Voltage_Y));
+            builder.AddAttribute(sequence + 5, "YValue", new Func<SimpleValue, decimal?>(e => (decimal?)e.Voltage_Y));
             builder.AddAttribute(sequence + 6, "Stroke", new SeriesStroke { Width = 2, Color = color });
             builder.CloseComponent();
         }

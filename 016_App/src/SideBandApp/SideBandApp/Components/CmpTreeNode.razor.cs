@@ -7,7 +7,6 @@ using System.Text.Json;
 using System.Transactions;
 using AppFrameWork;
 using AppFrameWork.FWHelper;
-using app = SideBandApp.Models.App;
 
 
 namespace SideBandApp.Components

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using AppFrameWork;
 using HDMIProtocolDecode;
 using Brivatra.Core.Connection;
-using Brivatra.Core.APIStore;
 using System;
 using Microsoft.AspNetCore.Components.Rendering;
 

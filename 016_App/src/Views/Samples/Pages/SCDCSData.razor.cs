@@ -1,5 +1,4 @@
 using AppFrameWork;
-using DPAuxDecoder.Interface;
 using DPAuxDecoder.Models;
 using DPDecoder.Models;
 using SelvaDex;
@@ -11,7 +10,6 @@ using SideBandApp.Models;
 using SideBandApp.Models.Analyzer;
 using SideBandApp.Models.Connection;
 using SideBandApp.Models.Exerciser;
-using static SideBandApp.Models.Path;
 
 namespace SideBandApp.Components
 {

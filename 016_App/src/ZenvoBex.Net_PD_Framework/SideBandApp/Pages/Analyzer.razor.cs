@@ -16,7 +16,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using Newtonsoft.Json.Linq;
-using SideBandApp.Interfaces;
 using SideBandApp.Models;
 using SideBandApp.Models.Analyzer;
 using SideBandApp.Models.Connection;
@@ -25,7 +24,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Timers;
-using static SideBandApp.Components.DPAuxConfig.AUXModel;
+using SideBandApp.Components.DPAuxConfig.AUXModel;
 
 namespace SideBandApp.Pages
 {
@@ -75,7 +74,7 @@ namespace SideBandApp.Pages
         protected string ProtocolHeight = "";
         PacketData packetData;
         AnalyzerControls analyzerControls;
-        public Timer timer1;
+        public System.Timers.Timer timer1;
         public int itrCount;
         public int MsgIndx;
         private int temp;

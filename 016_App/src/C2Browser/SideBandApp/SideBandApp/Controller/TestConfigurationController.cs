@@ -1,3 +1,4 @@
+using C2MoiConfigurations = AppFrameWork.C2MoiConfigurations;
 using AppFrameWork;
 using AppFrameWork.Code.DataItems.Settings.TestContext;
 using AppFrameWork.DataItems.Settings.TestContext;

@@ -1,6 +1,5 @@
 using AppFrameWork;
 using Brivatra.AppController;
-using Brivatra.Controller;
 using Brivatra.Helper;
 
 using EthernetRead;
@@ -12,25 +11,14 @@ using System.Text;
 using Microsoft.AspNetCore.Components;
 using Brivatra.Core.APIController;
 using Microsoft.JSInterop;
-using ServerApp.Models;
-using ClosedXML.Excel;
 using SideBandApp.Models;
 using SideBandApp.Models.Analyzer;
 using SideBandApp.Models.Connection;
 using SideBandApp.Models.Exerciser;
 using Brivatra.Core.Connection;
-using Brivatra.Core.Common;
-using Brivatra.Core.ConnectionCommunication;
-using ProtoBuf;
 using System.Text.Json;
-using static Brivatra.Core.APIStore.StoreHelpers.APIStoreHelper;
-using Chart = SideBandApp.Models.Chart;
-using ChartAxis = SideBandApp.Models.ChartAxis;
-using HidTCon;
 using System.Reflection.Metadata.Ecma335;
 using static System.Runtime.InteropServices.JavaScript.JSType;
-using Brivatra.Core.Common.Logger;
-using Brivatra.Core.DebugLog;
 using Brivatra.Core.ConnectionManager;
 using AppFrameWork.Models;
 using AppFrameWork.Pages;
@@ -43,7 +31,6 @@ using HDMIProtocolDecode;
 using System.Diagnostics.CodeAnalysis;
 using DPDecoder;
 using static SideBandApp.Models.BaseModal;
-using SpindeArray = SideBandApp.SpindeArray;
 using SelvaDex;
 using SideBandApp.Data;
 using static AppFrameWork.DeviceUpdateProgress;
@@ -122,6 +109,11 @@ namespace SideBandApp.Pages
                     ConModal.TesterConnectionStatus = "Connected";
                     ConModal.FWversion = AppController.objEthExecEngine.FWVersion;
                     ConModal.SerialNumber = AppController.objEthExecEngine.SerialNo;
+                    List<string> recentIPs = new List<string>(FWAppObj.FWHost.PropertyBag.GetPropertyValue(PropertyItem.RecentIPs) ?? new List<string>());
+                    recentIPs.Remove(BaseModel.IPAddress);
+                    recentIPs.Insert(0, BaseModel.IPAddress);
+                    FWAppObj.FWHost.PropertyBag.UpdateProperty(PropertyItem.IPAddress, BaseModel.IPAddress);
+                    FWAppObj.FWHost.PropertyBag.UpdateProperty(PropertyItem.RecentIPs, recentIPs);
                     if (!BaseModel.isHDMISelected)
                     {
                         FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
