@@ -14,7 +14,7 @@ namespace SBAPIScripts.Tests
         const string Unknown = "The given Script input is not in the list or give proper input from the option list";
 
         [Fact]
-        public void TypedCommandsRunAgainstTheTesterAndTheLoopEndsAtEndOfInput()
+        public async Task TypedCommandsRunAgainstTheTesterAndTheLoopEndsAtEndOfInput()
         {
             string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
             using TesterServer server = new TesterServer(new Tester(), ip);
@@ -22,12 +22,13 @@ namespace SBAPIScripts.Tests
             Tester tester = server.Tester;
             List<byte> dutEdid = tester.Read(FirmwareBank.Dut, FirmwareMemory.EDID, 0, 256);
 
-            string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Parent.Name;
+            string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
             string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
             ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(root, "015_DemosAcrossBindings", "bin", config, "net10.0", "SBAPIScripts.dll"))
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
+                RedirectStandardError = true,
                 UseShellExecute = false,
             };
             start.Environment["TESTER_IP"] = ip;
@@ -36,11 +37,21 @@ namespace SBAPIScripts.Tests
 
             using Process console = Process.Start(start);
             Task<string> output = console.StandardOutput.ReadToEndAsync();
+            Task<string> errors = console.StandardError.ReadToEndAsync();
             console.StandardInput.Write("sourceedid\nSINKSCDCS\nno_such_script\n");
             console.StandardInput.Close();
-            Assert.True(console.WaitForExit(120000), "the console did not end at end of input");
-            string text = output.Result;
-            Assert.Equal(0, console.ExitCode);
+            using CancellationTokenSource timeout = new CancellationTokenSource(TimeSpan.FromMinutes(2));
+            try
+            {
+                await console.WaitForExitAsync(timeout.Token);     // the loop ends at end of input
+            }
+            finally
+            {
+                if (!console.HasExited)
+                    console.Kill(true);
+            }
+            string text = await output;
+            Assert.True(console.ExitCode == 0, text + await errors);
 
             // SOURCEEDID (typed in lower case): the DUT EDID the stand-in holds, bytes 5..24, then byte 0x80
             string[] lines = text.Split('\n').Select(l => l.Trim()).ToArray();
