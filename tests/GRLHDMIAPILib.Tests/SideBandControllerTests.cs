@@ -79,6 +79,26 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
+        public void J9_LinkTraining_LaneLevelsEnable14And20SwingDisable()
+        {
+            BrivatraSBController controller = ConnectController(ProtocolName.DP_leg_mode, OperationRole.Source);
+
+            byte lanes01 = controller.SetLane_0_1(VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_1, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_2, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_3, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_0);
+            byte lanes23 = controller.SetLane_2_3(VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_1, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_1, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_1, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_1);
+            Assert.Equal((0x39, 0x55), (lanes01, lanes23));                   // 2 bits each: swing, pre-emphasis per lane
+
+            controller.EnableLT_1_4(LaneCount.LANE_4, LinkRate.HBR2, lanes01, lanes23, SSC.ENABLE);
+            Assert.Equal(new byte[] { 0x14, (byte)LaneCount.LANE_4, (byte)LinkRate.HBR2, 0x39, 0x55, (byte)SSC.ENABLE }, tester.LinkTraining);
+            controller.EnableLT_2_0(LaneCount.LANE_4, LinkRate.gbps_lane_8_1, lanes01, lanes23, SSC.SSC_NotSupport);
+            Assert.Equal(new byte[] { 0x20, (byte)LaneCount.LANE_4, (byte)LinkRate.gbps_lane_8_1, 0x39, 0x55, 0 }, tester.LinkTraining);
+            controller.SwingadjustmentLT(Operation.Enable, DPLaneCount.FourLane, LinkRate.HBR2, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_2, VOLTAGE_SWING_PRE_EMPHASIS.LEVEL_3);
+            Assert.Equal(new byte[] { (byte)Operation.Enable, (byte)DPLaneCount.FourLane, (byte)LinkRate.HBR2, 2, 3 }, tester.SwingAdjustment);
+
+            controller.DefaultlinkTrainingdisable();
+            Assert.Empty(tester.LinkTraining);
+        }
+
+        [Fact]
         public void J10_VDMConfigureSendAttach_EnterDPAltMode()
         {
             BrivatraSBController controller = ConnectController(ProtocolName.PD, OperationRole.Sink);

@@ -26,7 +26,13 @@ namespace SideBandApp.Components
         protected int Value
         {
             get => DPCDSubField?.Value ?? EDIDCEASubField.Value;
-            set { if (DPCDSubField != null) DPCDSubField.Value = value; else EDIDCEASubField.Value = value; }
+            set
+            {
+                if (DPCDSubField != null) DPCDSubField.Value = value; else EDIDCEASubField.Value = value;
+                // the library writes SCDCS / EDID-CEA back from the sub element's PldData[0] (014 DPSinkRegisterDecodeEngine)
+                List<byte> pld = DPCDSubField?.PldData ?? EDIDCEASubField.PldData;
+                if (pld.Count == 0) pld.Add((byte)value); else pld[0] = (byte)value;
+            }
         }
 
         /// <summary>Combo box keys are hex ("0A") or binary ("01b").</summary>

@@ -72,11 +72,11 @@ namespace Brivatra.Helper
             return Task.Run(() => string.Join(" ", data.Take(count).Select(b => b.ToString("X2"))));
         }
 
-        /// <summary>Zips sourceFolder into destinationFolder/name.zip.</summary>
+        /// <summary>Zips sourceFolder into destinationFolder/name.grltrace (the trace file the analyzer loads).</summary>
         public static void CompressToZipFile(string destinationFolder, string name, string sourceFolder)
         {
             CheckDirectory(destinationFolder);
-            string zipFile = Path.Combine(destinationFolder, name + ".zip");
+            string zipFile = Path.Combine(destinationFolder, name + ".grltrace");
             if (File.Exists(zipFile))
                 File.Delete(zipFile);
             ZipFile.CreateFromDirectory(sourceFolder, zipFile);

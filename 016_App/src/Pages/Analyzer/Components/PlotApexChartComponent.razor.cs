@@ -121,7 +121,7 @@ namespace SideBandApp.Components
             {
                 aTimer.Enabled = false;
                 
-                if(AppFrameWork.FWAppObj.FWHost.HostState == AppFrameWork.HostState.CONNECTED)
+                if(AppFrameWork.FWAppObj.FWHost.HostState == AppFrameWork.HostState.Capture)
                  {
                     if (Brivatra.AppController.AppController.ObjCtrlrHlpr.m_AdcChnConfig.GetAllChannelsSB().Count > 0)
                     {
@@ -212,7 +212,7 @@ namespace SideBandApp.Components
                 }
                 else if (!CCPacket.IsOfflineMode)
                 {
-                    if (AppFrameWork.FWAppObj.FWHost.HostState == AppFrameWork.HostState.CONNECTED)
+                    if (AppFrameWork.FWAppObj.FWHost.HostState == AppFrameWork.HostState.Capture)
                     {
                         if (chart != null)
                         {

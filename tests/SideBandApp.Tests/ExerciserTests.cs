@@ -1,0 +1,124 @@
+extern alias standin;
+using AppFrameWork;
+using Brivatra.AppController;
+using Brivatra.Core.APIController;
+using Bunit;
+using DPAuxDecoder.Models;
+using Microsoft.Extensions.DependencyInjection;
+using SideBandApp.Components;
+using SideBandApp.Components.DPAuxConfig;
+using SideBandApp.Components.DPAuxConfig.AUXModel;
+using SideBandApp.Models;
+using SideBandApp.Models.Analyzer;
+using SideBandApp.Models.Connection;
+using SideBandApp.Models.Exerciser;
+using SideBandApp.Pages;
+using Xunit;
+using standin::TesterStandIn;
+using StandInBank = standin::Brivatra.Core.APIController.FirmwareBank;
+using StandInMemory = standin::Brivatra.Core.APIController.FirmwareMemory;
+
+namespace SideBandApp.Tests
+{
+    /// <summary>J34: the /Exerciser page's EDID editor (read, edit, write, re-read) against the stand-in on TESTER_IP, and the DPCD editor's range check.</summary>
+    [Collection("Tester")]
+    public class ExerciserTests : IDisposable
+    {
+        private readonly Tester tester = new Tester();
+        private readonly TesterServer server;
+        private readonly BunitContext ctx = new BunitContext();
+        private readonly List<string> warnings = new List<string>();
+
+        public ExerciserTests()
+        {
+            if (Environment.GetEnvironmentVariable("TESTER_IP") == null)
+                Environment.SetEnvironmentVariable("TESTER_IP", "127.0.0.8");
+            if (FWAppObj.FWHost == null)
+                FWAppObj.FWHost = new Host(Path.Combine(Path.GetTempPath(), "SideBandApp.Tests." + Environment.ProcessId));
+            server = new TesterServer(tester);
+            server.Start(announce: false);
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            foreach (Type singleton in new[] { typeof(BaseModal), typeof(ExerciserModal), typeof(AnalyzerModal), typeof(ApexPlotModal), typeof(ConnectionModal), typeof(CCPacket), typeof(SpinnerService), typeof(SCDCSModel), typeof(PortInformation) })
+                ctx.Services.AddSingleton(singleton);
+            ToastService toasts = new ToastService();
+            toasts.OnShow += (level, message, heading) => { if (level == ToastLevel.Warning) warnings.Add(message); };
+            ctx.Services.AddSingleton<IToastService>(toasts);
+        }
+
+        public void Dispose()
+        {
+            ctx.Dispose();
+            server.Dispose();
+        }
+
+        private static AngleSharp.Dom.IElement ProductCode(IRenderedComponent<Exerciser> page) =>
+            page.FindAll("tr").Single(r => r.QuerySelector("td")?.TextContent == "ProductCode").QuerySelector("input");
+
+        [Fact]
+        public void HdmiSinkEdid_ReadEditedAndWritten_ReachesTheTester_AndIsReadBack()
+        {
+            AppController.SetIpAddress("192.168.255.1");
+            Assert.True(AppController.ConnectDMA());
+            FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
+            FWAppObj.FWHost.IsHdmiCableEnabled = false;
+            FWAppObj.FWHost.IsHdmiSrcEnabled = false;
+            FWAppObj.FWHost.IsHdmiSinkEnabled = true;
+            FWAppObj.FWHost.OperationModeSelect = OperationModeSelection.Sink;
+            AppController.objEthExecEngine.SrcsinkChange();
+            Dictionary<uint, byte> testerEdid = tester.Memory(StandInBank.Tester, StandInMemory.EDID);
+            IRenderedComponent<Exerciser> page = ctx.Render<Exerciser>();
+
+            page.FindAll("button").Single(b => b.TextContent == "Read").Click();
+            page.WaitForAssertion(() => Assert.Equal($"0x{testerEdid[10]:X2}, 0x{testerEdid[11]:X2}", ProductCode(page).GetAttribute("value")), TimeSpan.FromSeconds(20));
+
+            ProductCode(page).Change("0x34, 0x12");
+            page.FindAll("button").Single(b => b.TextContent == "Write").Click();
+            Assert.Equal(new byte[] { 0x34, 0x12 }, new[] { testerEdid[10], testerEdid[11] });
+
+            testerEdid[10] = 0x56;                                        // changed on the tester: Read must show it
+            page.FindAll("button").Single(b => b.TextContent == "Read").Click();
+            page.WaitForAssertion(() => Assert.Equal("0x56, 0x12", ProductCode(page).GetAttribute("value")), TimeSpan.FromSeconds(20));
+        }
+
+        [Fact]
+        public void DpcdField_ValueOutOfItsBits_IsRefused_AndAnAcceptedEditMarksTheAddressForWrite()
+        {
+            DPCDPldSubEle minorRevision = new DPCDPldSubEle(default, "Minor Revision number", 4, "", 0, 0, 3, 0, 15);
+            DPCDPldMainEle dpcdRev = new DPCDPldMainEle(default, 0x14, "", 0);
+            ExerciserModal exerciser = ctx.Services.GetRequiredService<ExerciserModal>();
+            IRenderedComponent<DPCDTextBox> box = ctx.Render<DPCDTextBox>(p => p
+                .Add(c => c.MacthingSubFld, new SubField { BitDescription = "B4-b3:0" })
+                .Add(c => c.DPCDSubField, minorRevision)
+                .Add(c => c.DPCDPldMainEle, dpcdRev));
+
+            box.Find("input").Input("1F");
+            Assert.Equal(4, minorRevision.Value);
+            Assert.Single(warnings);
+
+            box.Find("input").Input("2");
+            box.Find("input").Change("2");
+            Assert.Equal(2, minorRevision.Value);
+            Assert.Equal(new List<int> { 0 }, exerciser.DpcdAddressLoc);
+        }
+    
+        [Fact]
+        public void DpAuxConfig_ShowsEachAltModeField_AndKeepsAnEditedValue()
+        {
+            SubFieldDP pinAssignment = new SubFieldDP { SubFieldName = "UFP_U Pin Assignment [15:8]", FieldType = 1, Value = "04" };
+            SubFieldDP hpdState = new SubFieldDP { SubFieldName = "HPD State [7]", FieldType = 2, ComboBoxEntries = new Dictionary<string, string> { { "0b", "HPD_Low" }, { "1b", "HPD_High" } } };
+            List<AltModesFlds> fields = new List<AltModesFlds>
+            {
+                new AltModesFlds { FieldName = "DisplayPort Configuration", SubFields = new List<SubFieldDP> { pinAssignment } },
+                new AltModesFlds { FieldName = "DisplayPort Status", SubFields = new List<SubFieldDP> { hpdState } },
+            };
+            IRenderedComponent<DPAuxMain> editor = ctx.Render<DPAuxMain>(p => p.Add(c => c.modesFlds, fields));
+
+            Assert.Contains("DisplayPort Configuration", editor.Markup);
+            Assert.Equal(new[] { "HPD_Low", "HPD_High" }, editor.FindAll("select option").Select(o => o.TextContent));
+            Assert.Equal("04", editor.Find("input").GetAttribute("value"));
+
+            editor.Find("input").Change("08");
+            Assert.Equal("08", pinAssignment.Value);
+        }
+    }
+}
