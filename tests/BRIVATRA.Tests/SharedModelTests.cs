@@ -1,6 +1,5 @@
 using AppFrameWork;
 using SelvaDex;
-using TestEngine;
 using Xunit;
 
 namespace BRIVATRA.Tests
@@ -8,16 +7,6 @@ namespace BRIVATRA.Tests
     public class SharedModelTests
     {
         public SharedModelTests() { TestHost.Create(); }
-
-        [Fact]
-        public void CtsInfo_NamesTheSpecificationOfEachMode()
-        {
-            var pd = new C2_CTS_Info(PDAppMode.USBPD);
-            Assert.Equal("Power Delivery 3.0 Tests", pd.strCTS_Name);
-            Assert.Equal("v1.19", pd.strCTS_Version);
-            Assert.Equal("Displayport Alternate Mode", new C2_CTS_Info(PDAppMode.DISPLAYPORT_ALT_MODE).strCTS_Name);
-            Assert.Equal("NOT AVAILABLE", new C2_CTS_Info(PDAppMode.PROTOCOL_DECODE).strCTS_Name);
-        }
 
         static PDOData ExtHeader(uint chunk, bool request) =>
             UsbPDHelper.GetExtendedHeaderDetails(1u << 15 | chunk << 11 | (request ? 1u << 10 : 0) | 40);

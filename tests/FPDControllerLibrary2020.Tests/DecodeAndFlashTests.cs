@@ -20,48 +20,9 @@ namespace FPDControllerLibrary2020.Tests
 
         #region J20 CC-line DMA bytes -> PD messages
 
-        private static readonly int[] Data5b = { 0x1E, 0x09, 0x14, 0x15, 0x0A, 0x0B, 0x0E, 0x0F, 0x12, 0x13, 0x16, 0x17, 0x1A, 0x1B, 0x1C, 0x1D };
-        private const int Sync1 = 0x18, Sync2 = 0x11, Eop = 0x0D;
-
-        private static void Add5b(List<int> bits, int symbol) { for (int i = 0; i < 5; i++) bits.Add((symbol >> i) & 1); }
-
-        private static uint Crc32(IEnumerable<byte> data)
-        {
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in data)
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-            }
-            return ~crc;
-        }
-
-        /// <summary>
-        /// One captured PD message (USB PD 5.3-5.6: 64-bit preamble, SOP ordered set, 4b5b header/data objects/CRC-32
-        /// LSB first, EOP) packed LSB first, then the capture trailer: code word 0 + 16 ones + 0 (F0 FF 0F, bit 7 of
-        /// the last byte = sent by the tester), start and stop time (upper LE word first), Rp and sync (12 bytes).
-        /// </summary>
+        /// <summary>One captured PD message as the CC-line DMA holds it (NorveVo.Tests PdBits: USB PD 5.3-5.6 bits, capture trailer).</summary>
         private static List<byte> CapturedMessage(ushort header, uint[] dataObjects, bool tester, ulong start, ulong stop)
-        {
-            List<int> bits = Enumerable.Range(0, 64).Select(i => i & 1).ToList();
-            foreach (int k in new[] { Sync1, Sync1, Sync1, Sync2 }) Add5b(bits, k);
-            List<byte> bytes = new List<byte>() { (byte)header, (byte)(header >> 8) };
-            dataObjects.ToList().ForEach(d => bytes.AddRange(BitConverter.GetBytes(d)));
-            bytes.AddRange(BitConverter.GetBytes(Crc32(bytes)));
-            foreach (byte b in bytes) { Add5b(bits, Data5b[b & 0xF]); Add5b(bits, Data5b[b >> 4]); }
-            Add5b(bits, Eop);
-            List<byte> raw = new List<byte>();
-            for (int i = 0; i < bits.Count; i += 8)
-                raw.Add((byte)Enumerable.Range(0, 8).Sum(k => i + k < bits.Count ? bits[i + k] << k : 0));
-            raw.AddRange(new byte[] { 0xF0, 0xFF, (byte)(tester ? 0x8F : 0x0F) });
-            foreach (ulong t in new[] { start, stop })
-            {
-                raw.AddRange(BitConverter.GetBytes((uint)(t >> 32)));
-                raw.AddRange(BitConverter.GetBytes((uint)t));
-            }
-            raw.AddRange(new byte[12]);
-            return raw;
-        }
+            => NorveVo.Tests.PdBits.CapturePacket(NorveVo.Tests.PdBits.Message(header, dataObjects), tester, start, stop);
 
         /// <summary>DMA read of the CC line: 0xD0, valid count LE16, 13 header bytes, the captured bytes.</summary>
         private static byte[] CcLineDma(List<byte> captured)

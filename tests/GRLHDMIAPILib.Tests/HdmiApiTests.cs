@@ -185,6 +185,23 @@ namespace GRLHDMIAPILib.Tests
             Assert.Equal(written, api.ReadEDIDBlock(0, 256));
         }
 
+        [Fact]
+        public void J4_Write_ColorimetryDataBlock_ReplacesTheBlockInTheEDID()
+        {
+            byte[] colorimetry = { 0xE3, 0x05, 0x03, 0x00 };                             // extended tag 5: xvYCC601/709
+            string file = Path.Combine(Directory.CreateTempSubdirectory("colorimetry").FullName, "edid.bin");
+            File.WriteAllBytes(file, BuildEdid(VideoBlock(16), colorimetry, Hdmi14Vsdb).ToArray());
+            GRLEMAPI api = new GRLEMAPI();
+            api.ReadEDIDFile(file);
+
+            api.Write_ColorimetryDataBlock(new List<byte>() { 0x05, 0xC3, 0x01 });         // BT2020 YCC/RGB, xvYCC, MD0
+
+            byte[] edid = api.ReadEDIDBlock(0, 256);
+            Assert.Equal(new byte[] { 0xE3, 0x05, 0xC3, 0x01 }, edid.Skip(128 + 4 + 2).Take(4));
+            Assert.Equal(Hdmi14Vsdb, edid.Skip(128 + 4 + 2 + 4).Take(Hdmi14Vsdb.Length));
+            Assert.Equal(0, edid.Skip(128).Sum(b => b) % 256);
+        }
+
         [Theory]
         [InlineData(new byte[] { 16, 97 }, HDMIHelperMethds.DeepColor.DC_24Bits, 118, 118)]   // 594 MHz (VIC 97) > 340: both VSDBs, 594/5
         [InlineData(new byte[] { 16, 4 }, HDMIHelperMethds.DeepColor.DC_36Bits, 44, 0)]       // 148.5 MHz x 1.5 = 222.75 > 165: H14b only

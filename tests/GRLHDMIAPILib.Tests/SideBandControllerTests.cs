@@ -73,6 +73,9 @@ namespace GRLHDMIAPILib.Tests
 
             Assert.Equal(0, controller.WriteDPCDSpecificRegData(0x1E, DPCDFieldName.MAX_LINK_RATE, DPCDSubFields.MAXLINKRATE));
             Assert.Equal(0x1E, tester.Memory(Bank.Tester, Memory.DPCD)[0x01]);
+            controller.UpdateRegisterData(0x02, new List<byte>() { 0x82 }, true);   // raw address write
+            Assert.Equal(0, controller.WriteRegisterData(true));
+            Assert.Equal(0x82, tester.Memory(Bank.Tester, Memory.DPCD)[0x02]);
 
             controller.DefaultDPCDSet();
             Assert.Equal(new standin::TesterStandIn.Tester().Read(Bank.Tester, Memory.DPCD, 0, 16), tester.Read(Bank.Tester, Memory.DPCD, 0, 16));

@@ -19,8 +19,7 @@ namespace SideBandApp.Tests
     [Collection("Tester")]
     public class AnalyzerTests : IDisposable
     {
-        private readonly Tester tester = new Tester();
-        private readonly TesterServer server;
+        private readonly Tester tester;
         private readonly BunitContext ctx = new BunitContext();
 
         private sealed class WebHostEnvironment : IWebHostEnvironment
@@ -33,14 +32,9 @@ namespace SideBandApp.Tests
             public string EnvironmentName { get; set; } = "Test";
         }
 
-        public AnalyzerTests()
+        public AnalyzerTests(TesterFixture fixture)
         {
-            if (Environment.GetEnvironmentVariable("TESTER_IP") == null)
-                Environment.SetEnvironmentVariable("TESTER_IP", "127.0.0.8");
-            if (FWAppObj.FWHost == null)
-                FWAppObj.FWHost = new Host(Path.Combine(Path.GetTempPath(), "SideBandApp.Tests." + Environment.ProcessId));
-            server = new TesterServer(tester);
-            server.Start(announce: false);
+            tester = fixture.Tester;
             ctx.JSInterop.Mode = JSRuntimeMode.Loose;
             foreach (Type singleton in new[] { typeof(BaseModal), typeof(ExerciserModal), typeof(AnalyzerModal), typeof(ApexPlotModal), typeof(ConnectionModal), typeof(CCPacket), typeof(SpinnerService), typeof(BrowserService) })
                 ctx.Services.AddSingleton(singleton);
@@ -48,11 +42,7 @@ namespace SideBandApp.Tests
             ctx.Services.AddSingleton<IWebHostEnvironment>(new WebHostEnvironment());
         }
 
-        public void Dispose()
-        {
-            ctx.Dispose();
-            server.Dispose();
-        }
+        public void Dispose() => ctx.Dispose();
 
         [Fact]
         public void HdmiCapture_StartedOnThePage_ListsTheDdcTransactionsOfADutRead_AndStops()

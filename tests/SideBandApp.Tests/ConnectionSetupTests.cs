@@ -1,4 +1,3 @@
-extern alias standin;
 using AppFrameWork;
 using Bunit;
 using Microsoft.Extensions.DependencyInjection;
@@ -8,44 +7,26 @@ using SideBandApp.Models.Connection;
 using SideBandApp.Models.Exerciser;
 using SideBandApp.Pages;
 using Xunit;
-using standin::TesterStandIn;
 
 namespace SideBandApp.Tests
 {
-    [CollectionDefinition("Tester", DisableParallelization = true)]
-    public class TesterCollection { }
-
     /// <summary>J32: the ConnectionSetup page (route "/") against the tester stand-in on TESTER_IP (SideBandApp.runsettings: 127.0.0.8).</summary>
     [Collection("Tester")]
     public class ConnectionSetupTests : IDisposable
     {
-        private readonly Tester tester = new Tester { SerialNumber = "SB-TEST-0816", FirmwareVersion = "9.8.7.6" };
-        private readonly TesterServer server;
         private readonly BunitContext ctx = new BunitContext();
 
-        static ConnectionSetupTests()
+        public ConnectionSetupTests(TesterFixture fixture)
         {
-            if (Environment.GetEnvironmentVariable("TESTER_IP") == null)
-                Environment.SetEnvironmentVariable("TESTER_IP", "127.0.0.8");
-            if (FWAppObj.FWHost == null)
-                FWAppObj.FWHost = new Host(Path.Combine(Path.GetTempPath(), "SideBandApp.Tests." + Environment.ProcessId));
-        }
-
-        public ConnectionSetupTests()
-        {
-            server = new TesterServer(tester);
-            server.Start(announce: false);
+            fixture.Tester.SerialNumber = "SB-TEST-0816";
+            fixture.Tester.FirmwareVersion = "9.8.7.6";
             ctx.JSInterop.Mode = JSRuntimeMode.Loose;
             foreach (Type singleton in new[] { typeof(BaseModal), typeof(ExerciserModal), typeof(AnalyzerModal), typeof(ApexPlotModal), typeof(ConnectionModal), typeof(CCPacket), typeof(SpinnerService) })
                 ctx.Services.AddSingleton(singleton);
             ctx.Services.AddSingleton<IToastService, ToastService>();
         }
 
-        public void Dispose()
-        {
-            ctx.Dispose();
-            server.Dispose();
-        }
+        public void Dispose() => ctx.Dispose();
 
         [Fact]
         public void Connect_ShowsTheTestersFirmwareAndSerial_AndKeepsTheAddressInTheHistory()

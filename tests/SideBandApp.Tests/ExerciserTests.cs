@@ -24,19 +24,13 @@ namespace SideBandApp.Tests
     [Collection("Tester")]
     public class ExerciserTests : IDisposable
     {
-        private readonly Tester tester = new Tester();
-        private readonly TesterServer server;
+        private readonly Tester tester;
         private readonly BunitContext ctx = new BunitContext();
         private readonly List<string> warnings = new List<string>();
 
-        public ExerciserTests()
+        public ExerciserTests(TesterFixture fixture)
         {
-            if (Environment.GetEnvironmentVariable("TESTER_IP") == null)
-                Environment.SetEnvironmentVariable("TESTER_IP", "127.0.0.8");
-            if (FWAppObj.FWHost == null)
-                FWAppObj.FWHost = new Host(Path.Combine(Path.GetTempPath(), "SideBandApp.Tests." + Environment.ProcessId));
-            server = new TesterServer(tester);
-            server.Start(announce: false);
+            tester = fixture.Tester;
             ctx.JSInterop.Mode = JSRuntimeMode.Loose;
             foreach (Type singleton in new[] { typeof(BaseModal), typeof(ExerciserModal), typeof(AnalyzerModal), typeof(ApexPlotModal), typeof(ConnectionModal), typeof(CCPacket), typeof(SpinnerService), typeof(SCDCSModel), typeof(PortInformation) })
                 ctx.Services.AddSingleton(singleton);
@@ -45,11 +39,7 @@ namespace SideBandApp.Tests
             ctx.Services.AddSingleton<IToastService>(toasts);
         }
 
-        public void Dispose()
-        {
-            ctx.Dispose();
-            server.Dispose();
-        }
+        public void Dispose() => ctx.Dispose();
 
         private static AngleSharp.Dom.IElement ProductCode(IRenderedComponent<Exerciser> page) =>
             page.FindAll("tr").Single(r => r.QuerySelector("td")?.TextContent == "ProductCode").QuerySelector("input");

@@ -1,9 +1,11 @@
 namespace AppFrameWork
 {
+    // Names other folders use are aliases of the members here. Their order is on purpose: it keeps ToString() on the original name (where such a name stands first, X then ORIGINAL = X, likewise).
     public enum PropertyItem
     {
         CS_LicenseList,
         CS_C2IpAddress,
+        IPAddress = CS_C2IpAddress,
         CS_C2PortNumber,
         CS_TesterStatus,
         CS_FirmwareVersion,
@@ -31,6 +33,9 @@ namespace AppFrameWork
         RG_Manufacturer,
         RG_Model_Number,
         RG_Serial_Number,
+        TestLab = RG_Test_Lab,
+        RecentIPs = CS_IPAddressHistory,
+        SerialNumber = RG_Serial_Number,
         RG_Test_Lab,
         RG_Test_Engineer,
         RG_Remarks,
@@ -97,16 +102,12 @@ namespace AppFrameWork
         HSADC_OFFSET_POS,
         HSADC_OFFSET_NEG,
         GRD_CAL_METHOD,
-        IPAddress = CS_C2IpAddress,
-        RecentIPs = CS_IPAddressHistory,
         ManufacturerName = RG_Manufacturer,
         ModelNumber = RG_Model_Number,
-        SerialNumber = RG_Serial_Number,
-        TestLab = RG_Test_Lab,
         TestEngineer = RG_Test_Engineer,
         Remarks = RG_Remarks,
-        ReportFolderPath = RG_ReportPath,
         SpyBufferSize = ETHERNET_BUFFER_SIZE,
+        ReportFolderPath = RG_ReportPath,
 
     }
 }

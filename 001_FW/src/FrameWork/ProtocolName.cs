@@ -1,5 +1,6 @@
 namespace AppFrameWork
 {
+    // Names other folders use are aliases of the members here. Their order is on purpose: it keeps ToString() on the original name (where such a name stands first, X then ORIGINAL = X, likewise).
     public enum ProtocolName
     {
         None = 0,
@@ -7,6 +8,15 @@ namespace AppFrameWork
         ,
         PD
         ,
+        E_LSHDTX = HDMI,
+        TypeC_DP = DPAltModeTypeC,
+        DP_AltMode = DPAltModeTypeC,
+        DP_alt_mode = DPAltModeTypeC,
+        DP_Alt_Mode = DPAltModeTypeC,
+        E_LSUSB4HOSTBRIDGE = DPAltModeTypeC,
+        DisplayPort = DPAltModeTypeC,
+        DISPLAYPORT = DPAltModeTypeC,
+        E_LSUSB4HOST = PD,
         DPAltModeTypeC
         ,
         DPLegacy
@@ -22,24 +32,15 @@ namespace AppFrameWork
         G3_Sniffer,
         Programmable_load,
         E_LSUSB3HOST,
-        E_LSHDTX = HDMI,
-        E_LSUSB4HOST = PD,
-        E_LSUSB4HOSTBRIDGE = DPAltModeTypeC,
         C2PD = PD,
         UsbPD = PD,
         PD_PDO = PD,
-        DP = DPAltModeTypeC,
-        DisplayPort = DPAltModeTypeC,
-        DISPLAYPORT = DPAltModeTypeC,
-        TypeC_DP = DPAltModeTypeC,
-        DP_AltMode = DPAltModeTypeC,
-        DP_Alt_Mode = DPAltModeTypeC,
-        DP_alt_mode = DPAltModeTypeC,
         DP_Legacy = DPLegacy,
         DP_Legacy_Mode = DPLegacy,
         DP_leg_mode = DPLegacy,
         Legacy_DP = DPLegacy,
         LEGACY_DP = DPLegacy,
-        Legacy = DPLegacy
+        Legacy = DPLegacy,
+        DP = DPAltModeTypeC,
     }
 }

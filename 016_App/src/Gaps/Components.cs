@@ -207,7 +207,7 @@ namespace SideBandApp.Components
                 Cell(builder, "0x" + dataHDMI.Address.ToString("X2"));
                 Cell(builder, dataHDMI.txnType);
                 Cell(builder, dataHDMI.txnOper);
-                Cell(builder, dataHDMI.MsgDesc);
+                Cell(builder, dataHDMI.txnType == TelviNor.TxnType.HPD ? dataHDMI.MsgDesc : dataHDMI.GetPayloadData());
             }
         }
     }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Reflection.PortableExecutable;
 using System.Security.Principal;
 using System.Reflection.Emit;
-using AppFrameWork.AccessLayer.DISPLAY;
 
 namespace HDMIExerciser
 {

@@ -161,13 +161,11 @@ namespace SideBandApp.Pages
             }
         }
 
-        /// <summary>Custom DPCD read of the address popup (start address and byte count in FWHost).</summary>
+        /// <summary>Custom DPCD read of the address popup (start address and byte count in FWHost); the popup's × closes it.</summary>
         protected void ReadCustomDPCD()
         {
             try
             {
-                BaseModal.displayPopup = false;
-                BaseModal.setPageDisable(null);
                 FWAppObj.FWHost.isCustomReadClicked = true;
                 AppController.RegisterReadDpcd(true);
                 LoadDecodedData(false);

@@ -671,7 +671,7 @@ namespace SideBandApp.Pages
             try
             {
 
-                String DpFileName = "AppData\\DPAux.json";
+                String DpFileName = Path.Combine(AppContext.BaseDirectory, "AppData", "DPAux.json");
                 AnalyzerModal.AltFlds = ReadJsonData(DpFileName, AnalyzerModal.AltFlds);
             }
             catch (Exception e)
@@ -853,6 +853,15 @@ namespace SideBandApp.Pages
                 }
             }));
             builder.CloseComponent();
+            if (!BaseModal.hideOverViews["hideAuxConfig"])
+            {
+                builder.OpenElement(86, "div");
+                builder.AddAttribute(87, "class", "dp-aux-config");
+                builder.OpenComponent<SideBandApp.Components.DPAuxConfig.DPAuxMain>(88);
+                builder.AddAttribute(89, "modesFlds", AnalyzerModal.AltFlds);
+                builder.CloseComponent();
+                builder.CloseElement();
+            }
             builder.CloseElement();
             builder.CloseElement();
         }

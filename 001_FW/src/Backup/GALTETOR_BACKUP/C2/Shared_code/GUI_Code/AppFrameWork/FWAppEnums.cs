@@ -120,26 +120,27 @@ namespace AppFrameWork
         PortA_HSADC,
         PortB_HSADC
     }
+    // Names other folders use are aliases of the members here. Their order is on purpose: it keeps ToString() on the original name (where such a name stands first, X then ORIGINAL = X, likewise).
     public enum C2Gen2_LSADC_Channel
     {
-        PortB_VBUS_CURRENT,                                     //1
+        LSADC_0_Layout_2_PortA,                                 //1
         PortB_CC2_CURRENT,                                      //2
         PortB_CC1_CURRENT,                                      //3
         PORTA_VBUS_VOLTAGE,                                     //4
         PORTA_CC2_VOLTAGE,                                      //5
         PORTA_CC1_VOLTAGE,                                      //6
         PORTA_EXT_VBUS_SENSE_VOLTAGE,                           //7
-        FREE_CHANNEL_1,                                         //8
+        LSADC_1_Layout_2_PortA,                                 //8
         PORTA_VBUS_CURRENT,                                     //9
         PORTA_CC2_CURRENT,                                      //10
         PORTA_CC1_CURRENT,                                      //11
         PortB_VBUS_VOLTAGE,                                     //12
         PortB_CC2_VOLTAGE,                                      //13
-        PortB_CC1_VOLTAGE,                                      //14
+        LSADC_Port2Port1CC_QD_C2,                               //14
         PORTB_EXT_VBUS_SENSE_VOLTAGE,                           //15
-        PORTA_FUNC_OUT,                                         //16
-        PORTA_D_PLUS,                                           //17
-        PORTA_D_MINUS,                                          //18
+        LSADC_2_Layout_2_PortB,                                 //16
+        LSADC_Port2Port1VBUS_QD_C4,                             //17
+        LSADC_Port2Port1VBUS_QD_C5,                             //18
         PORTA_D_PLUS_CURRENT,                                   //19 - RESTART
         EXT_CONNECTOR,                                          //20
         PORTB_MA_ADC,                                           //21
@@ -147,24 +148,24 @@ namespace AppFrameWork
         FREE_ADC_2,                                             //23
         FREE_ADC_3,                                             //24
         // Layout names: the value is the slot, LSADC0 0-7, LSADC1 8-15, LSADC2 16-23
-        LSADC_0_Layout_2_PortA = 0,
         LSADC_0_Layout_1_PortB = 1,
+        PortB_VBUS_CURRENT = LSADC_0_Layout_2_PortA,
         LSADC_1_Layout_2_PortB = 2,
         LSADC_1_Layout_1_PortA = 3,
         LSADC_0_Layout_1_PortA = 4,
         LSADC_Port2Port1CC_QD_C1 = 5,
         LSADC_Port2Port1CC_QD_C3 = 6,
-        LSADC_1_Layout_2_PortA = 7,
+        FREE_CHANNEL_1 = LSADC_1_Layout_2_PortA,
         LSADC_2_Layout_2_PortA = 8,
         LSADC_2_Layout_1_PortB = 9,
         LSADC_3_Layout_2_PortA = 10,
+        LSADC_3_Layout_2_PortB = 14,
+        PortB_CC1_VOLTAGE = LSADC_Port2Port1CC_QD_C2,
         LSADC_3_Layout_1_PortB = 11,
         LSADC_2_Layout_1_PortA = 12,
-        LSADC_Port2Port1CC_QD_C2 = 13,
-        LSADC_3_Layout_2_PortB = 14,
-        LSADC_2_Layout_2_PortB = 15,
-        LSADC_Port2Port1VBUS_QD_C4 = 16,
-        LSADC_Port2Port1VBUS_QD_C5 = 17,
+        PORTA_FUNC_OUT = LSADC_2_Layout_2_PortB,
+        PORTA_D_PLUS = LSADC_Port2Port1VBUS_QD_C4,
+        PORTA_D_MINUS = LSADC_Port2Port1VBUS_QD_C5,
         LSADC_Port2Port1VBUS_QD_C6 = 18
     }
     public enum AppType
