@@ -31,7 +31,7 @@ namespace TesterStandIn
         public Dictionary<byte, byte> Streaming { get; } = new Dictionary<byte, byte>();
 
         private int framReadOffset, framReadLength;
-        private uint sampleTick;
+        private ulong sampleTick = 128 * 2000;
 
         /// <summary>Handles one command; returns the reply for a read-type command, else null.</summary>
         public List<byte> Handle(byte[] command)
@@ -143,8 +143,9 @@ namespace TesterStandIn
 
         /// <summary>DMA read reply: 16-byte header (0xD0 + DMA, valid count LE16, 13 x 0) and the data: for DMA 0 the CC-line
         /// capture taken since the last read; while the LSADC
-        /// DMA streams (DMA 2) the data are LSADC samples of the VBUS voltage it sources: a timestamp (four 12-bit
-        /// fragments, channel nibble 0xF) and 16 samples of channel 3 (12-bit count of VBUS / 11 on a 3.3 V reference).</summary>
+        /// DMA streams (DMA 2) the data are LSADC samples of the VBUS voltage it sources, as the C2Gen2 decoder
+        /// (GRLRTDataManager.DecodeLSADCRawDataForC2Gen2) reads them: two packets of FF FF FF FF, a 7-byte LE timestamp
+        /// (10 ns ticks, 50 kS/s), channel 5 (VBUS) and 128 LE16 samples (12-bit count of VBUS / 11 on a 3.3 V reference).</summary>
         private List<byte> DmaRead(byte dma)
         {
             List<byte> data = new List<byte>();
@@ -156,19 +157,15 @@ namespace TesterStandIn
             }
             else if (dma == 2 && lsadcOn)
             {
-                uint tick = sampleTick;
-                for (int i = 0; i < 4; i++, tick >>= 12)
-                {
-                    data.Add((byte)tick);
-                    data.Add((byte)(0xF0 | (tick >> 8) & 0x0F));
-                }
                 int count = Math.Min(0xFFF, VbusMilliVolts * 4096 / 11 / 3300);
-                for (int i = 0; i < 16; i++)
+                for (int packet = 0; packet < 2; packet++, sampleTick += 128 * 2000)
                 {
-                    data.Add((byte)count);
-                    data.Add((byte)(3 << 4 | count >> 8));
+                    data.AddRange(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF });
+                    data.AddRange(BitConverter.GetBytes(sampleTick).Take(7));
+                    data.Add(5);
+                    for (int i = 0; i < 128; i++)
+                        data.AddRange(new[] { (byte)count, (byte)(count >> 8) });
                 }
-                sampleTick += 16 * 1650;
             }
             List<byte> reply = new List<byte>() { (byte)(0xD0 + dma), (byte)data.Count, (byte)(data.Count >> 8) };
             reply.AddRange(new byte[13]);

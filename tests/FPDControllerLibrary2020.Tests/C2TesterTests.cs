@@ -240,8 +240,9 @@ namespace FPDControllerLibrary2020.Tests
             byte[] stream = File.ReadAllBytes(FilePathConfig.Lsadc_Streamer_Data);
             int count = 5000 * 4096 / 11 / 3300;
             int first = Array.IndexOf(stream, (byte)0xD2);
-            Assert.True(first >= 0 && stream[first + 1] == 40, "LSADC DMA frame from the tester in the streamer file");
-            Assert.Equal(new byte[] { (byte)count, (byte)(0x30 | count >> 8) }, stream.Skip(first + 16 + 8).Take(2).ToArray());
+            Assert.True(first >= 0 && (stream[first + 1] | stream[first + 2] << 8) == 2 * 268, "LSADC DMA frame from the tester in the streamer file");
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF }, stream.Skip(first + 16).Take(4).ToArray());
+            Assert.Equal(new byte[] { 5, (byte)count, (byte)(count >> 8) }, stream.Skip(first + 16 + 11).Take(3).ToArray());
             PDMessage sent = Assert.Single(service.GetCCLineMsg);
             Assert.Equal((MsgType.Get_Source_Cap, true, SOP_TYPE.SOP), (sent.msgType, sent.IsTesterMsg, sent.sopType));
             string csvPath = "";

@@ -121,9 +121,6 @@ namespace GRLHDMIAPILib.Tests
 
             // capture: the CC-line messages the tester's PD controller (C2 link) sends are decoded and listed
             using standin::TesterStandIn.C2Link link = standin::TesterStandIn.C2Link.Start(IPAddress.Parse(Environment.GetEnvironmentVariable("TESTER_IP")));
-            PD_Controller.ControllerComm = ControllerCommSelect.C2_Ethernet_Comm;
-            PD_Controller.ClearBRIVATRAControllerEthernetConfig();
-            PD_Controller.UpdateBRIVATRAControllerConfig(0, "192.168.255.1");
             try
             {
                 PD_Controller pd = new PD_Controller();

@@ -32,8 +32,9 @@ namespace SBAPIScripts.Tests
                 UseShellExecute = false,
             };
             start.Environment["TESTER_IP"] = ip;
-            // the console's Host("") folder (LocalApplicationData) goes to a folder of this run
-            start.Environment["XDG_DATA_HOME"] = Directory.CreateTempSubdirectory("SBAPIScripts.Tests.").FullName;
+            // the console's Host("") folder (LocalApplicationData) and its working folder: a folder of this run
+            start.WorkingDirectory = Directory.CreateTempSubdirectory("SBAPIScripts.Tests.").FullName;
+            start.Environment["XDG_DATA_HOME"] = start.WorkingDirectory;
 
             using Process console = Process.Start(start);
             Task<string> output = console.StandardOutput.ReadToEndAsync();

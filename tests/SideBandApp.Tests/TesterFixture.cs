@@ -10,6 +10,7 @@ namespace SideBandApp.Tests
     {
         public Tester Tester { get; } = new Tester();
         public TesterServer Server { get; }
+        public C2Link C2 { get; }
 
         public TesterFixture()
         {
@@ -19,9 +20,14 @@ namespace SideBandApp.Tests
                 FWAppObj.FWHost = new Host(Path.Combine(Path.GetTempPath(), "SideBandApp.Tests." + Environment.ProcessId));
             Server = new TesterServer(Tester);
             Server.Start(announce: false);
+            C2 = C2Link.Start(Server.Address);
         }
 
-        public void Dispose() => Server.Dispose();
+        public void Dispose()
+        {
+            C2.Dispose();
+            Server.Dispose();
+        }
     }
 
     [CollectionDefinition("Tester", DisableParallelization = true)]

@@ -578,6 +578,7 @@ namespace BeltaRex
 
         public void DPStartStreamer()
         {
+            m_objTester.InitBRIVATRAEthernetlink();
 
             WritePacketDatatoFile.Resetpreviousdata();
             TriggerCClineMsgRead = true;
@@ -606,6 +607,7 @@ namespace BeltaRex
         {
             try
             {
+                m_objTester.InitBRIVATRAEthernetlink();
                 WritePacketDatatoFile.Resetpreviousdata();
                 m_EnablePortB = EnablePortB;
                 TriggerCClineMsgRead = true;

@@ -20,7 +20,6 @@ namespace SideBandApp.Pages
         [Inject] protected BaseModal BaseModal { get; set; }
         [Inject] protected IToastService toastService { get; set; }
         [Inject] protected SpinnerService _spinnerService { get; set; }
-        [Inject] protected CCPacket CCPacket { get; set; }
 
         protected static ProtocolName Protocol => FWAppObj.FWHost.ProtocolName;
 

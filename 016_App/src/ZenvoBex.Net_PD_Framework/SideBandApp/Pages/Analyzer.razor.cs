@@ -851,6 +851,17 @@ namespace SideBandApp.Pages
                     }));
                     mainArea.CloseComponent();
                 }
+                if (BaseModal.hideOverViews["hideAnalyzerTestSummary"])
+                {
+                    mainArea.OpenComponent<SplitPane>(82);
+                    mainArea.AddAttribute(83, "ChildContent", (RenderFragment)(summaryPane =>
+                    {
+                        summaryPane.OpenComponent<AnalyzerTestSummary>(84);
+                        summaryPane.AddAttribute(85, "OnClick", EventCallback.Factory.Create<string>(this, HideOrShowOverview));
+                        summaryPane.CloseComponent();
+                    }));
+                    mainArea.CloseComponent();
+                }
             }));
             builder.CloseComponent();
             if (!BaseModal.hideOverViews["hideAuxConfig"])

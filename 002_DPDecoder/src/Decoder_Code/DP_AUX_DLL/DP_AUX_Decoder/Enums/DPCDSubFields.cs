@@ -8,8 +8,10 @@ namespace DPAuxDecoder.Enums
     {
         RESERVED,
         MinorRevisionnumber,
+        MINOR_REVISION_NUMBER = MinorRevisionnumber,
         MajorRevisionnumber,
         MAXLINKRATE,
+        MAX_LINK_RATE = MAXLINKRATE,
         MAXLANECOUNT,
         POSTLTADJREQSUPPORTED,
         TPS3SUPPORTED,
@@ -327,8 +329,6 @@ namespace DPAuxDecoder.Enums
         FECPHYREPEATER8CONFIGURATIONANDSTATUSFIELD,
         RESFORMYDPSPECIFIC,
         MYDPPOWERCAP,
-        Link_Training_Field,
-        MAX_LINK_RATE,
-        MINOR_REVISION_NUMBER
+        Link_Training_Field = TESTREQUEST       // the 015 scripts' names are aliases, placed where each value still prints its metadata name
     }
 }
