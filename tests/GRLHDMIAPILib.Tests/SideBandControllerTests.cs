@@ -136,6 +136,9 @@ namespace GRLHDMIAPILib.Tests
                 Assert.Equal((MsgType.Get_Source_Cap, true), (sent.msgType, sent.IsTesterMsg));
                 Assert.Equal(1, controller.GetCaptureStatus());
                 Assert.Equal(StreamerThreadState.STOP, Brivatra.AppController.AppController.ObjCtrlrHlpr.LSADCState);
+                string trace = Path.Combine(FWAppObj.FWHost.PD_TraceFiles, FWAppObj.FWHost.StreamerTimestamp + ".grltrace");
+                using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(trace))
+                    Assert.Contains(zip.Entries, e => e.Name.EndsWith(".csv"));             // the saved trace holds the decoded messages
             }
             finally
             {

@@ -6,7 +6,7 @@ namespace AppFrameWork
     /// <summary>
     /// Names and locations of the files the capture, decode and exerciser layers read and write,
     /// under the application folder (Host.DefaultRootDirectory); the metadata the decoders ship sits beside
-    /// the program (RegisterMetaData, SBMetaData).
+    /// the program (RegisterMetaData, SBMetaData, AppData/TestCase_List.json).
     /// </summary>
     public static class FilePathConfig
     {
@@ -28,7 +28,7 @@ namespace AppFrameWork
         public static string PD_Streamer_Data = AppData + "PD_Streamer_Data.bin";
         public static string DPCD_File = AppData + "DPCD_File.bin";
         public static string EDID_File = AppData + "EDID_File.bin";
-        public static string TestCase_List = AppData + "TestCase_List.json";
+        public static string TestCase_List = Path.Combine(AppContext.BaseDirectory, "AppData", "TestCase_List.json");
         public static string DPCDMetaData = Path.Combine(AppContext.BaseDirectory, "RegisterMetaData", "DPCDMetaData.json");
         public static string EDIDMetaData = Path.Combine(AppContext.BaseDirectory, "RegisterMetaData", "EDIDMetaData.json");
         public static string EDIDCEAMetaData = Path.Combine(AppContext.BaseDirectory, "RegisterMetaData", "EDIDCEAMetaData.json");

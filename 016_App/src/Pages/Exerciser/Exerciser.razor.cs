@@ -253,6 +253,7 @@ namespace SideBandApp.Pages
                     port.RowCntEDIDSrc = rawData.RawDataEDID.Count / 7 + 1;
                     port.scdcsRawdataModelSrc = rawData.RawDataSCDCS;
                     port.RowCntSCDCSSrc = rawData.RawDataSCDCS.Count / 7 + 1;
+                    ExerciserModal.SrcArea = true;
                 }
                 else
                 {
@@ -260,6 +261,7 @@ namespace SideBandApp.Pages
                     port.RowCntEDIDSink = rawData.RawDataEDID.Count / 7 + 1;
                     port.scdcsRawdataModelSink = rawData.RawDataSCDCS;
                     port.RowCntSCDCSSink = rawData.RawDataSCDCS.Count / 7 + 1;
+                    ExerciserModal.SinkArea = true;
                 }
                 toastService.ShowSuccess((isSrc ? "Source" : "Sink") + " EDID and SCDCS are read", "");
             }

@@ -21,6 +21,8 @@ namespace AppFrameWork
         Cable = CableTesting,
         HDMI_CableTesting = CableTesting,
         OperationMode_CableMode = CableTesting,
+        RMCAT = CableTesting,           // the cable panes' per-port editors (EDIDComponent, SCDCSEditorHeader)
+        ExerciserMode = CableTesting,
         DP_DFP,             // third tester role, PacketCapture.TesterRole 3
         Capture = DP_DFP,
         Operation_Mode_2 = DP_DFP,
@@ -29,9 +31,7 @@ namespace AppFrameWork
         Designer,
         OfflineMode,
         PassiveSniff,
-        RMCAT,
         Analyzer,
-        ExerciserMode,
         Inactive
     }
 }

@@ -433,7 +433,7 @@ namespace Brivatra.AppController
                 string jsonString = JsonConvert.SerializeObject(packetCapture);
                 File.WriteAllText(FilePathConfig.Testing_MetaData, jsonString);
 
-                string TempFolderPath = FWAppObj.FWHost.PD_Capture_Folder + "\\" + FWAppObj.FWHost.StreamerTimestamp;
+                string TempFolderPath = Path.Combine(FWAppObj.FWHost.PD_Capture_Folder, FWAppObj.FWHost.StreamerTimestamp);
                 Directory.CreateDirectory(TempFolderPath);
 
                 string[] filesList = new string[] { };
@@ -453,7 +453,7 @@ namespace Brivatra.AppController
                     filesList = new string[] { FWAppObj.FWHost.m_pdsaveLocation , CSV_FilePath, FilePathConfig.Testing_MetaData };
                 }
 
-                filesList.ToList().ForEach(i => File.Copy(i, TempFolderPath + "\\" + Path.GetFileName(i)));
+                filesList.ToList().ForEach(i => File.Copy(i, Path.Combine(TempFolderPath, Path.GetFileName(i))));
 
                 // Compress the directory to a zip file and then delete the directory
                 CommonHelper.CompressToZipFile(FWAppObj.FWHost.PD_TraceFiles, FWAppObj.FWHost.StreamerTimestamp, TempFolderPath);
