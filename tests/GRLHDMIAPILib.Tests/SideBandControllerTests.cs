@@ -133,6 +133,8 @@ namespace GRLHDMIAPILib.Tests
                     Thread.Sleep(200);
                 controller.StopCapture();
                 PDMessage sent = Assert.Single(controller.GetMessages(false));
+                Assert.NotEmpty(controller.GetMessages());
+                Assert.Equal(controller.GetMessages().Count, Brivatra.AppController.AppController.GetPacketCount());   // what the analyzer table pages through
                 Assert.Equal((MsgType.Get_Source_Cap, true), (sent.msgType, sent.IsTesterMsg));
                 Assert.Equal(1, controller.GetCaptureStatus());
                 Assert.Equal(StreamerThreadState.STOP, Brivatra.AppController.AppController.ObjCtrlrHlpr.LSADCState);

@@ -63,7 +63,7 @@ namespace Brivatra.AppController
         {
             long pktCount = 0;
 
-            if ((FWAppObj.FWHost.ProtocolName == ProtocolName.USB4 || FWAppObj.FWHost.ProtocolName == ProtocolName.DisplayPort || FWAppObj.FWHost.ProtocolName == ProtocolName.MIPI))
+            if ((FWAppObj.FWHost.ProtocolName == ProtocolName.USB4 || FWAppObj.FWHost.ProtocolName == ProtocolName.PD || FWAppObj.FWHost.ProtocolName == ProtocolName.DisplayPort || FWAppObj.FWHost.ProtocolName == ProtocolName.MIPI))
                 pktCount = ObjCtrlrHlpr.m_objCClinestreamer_PortA.TotalmsgList.Count;
             else if (FWAppObj.FWHost.ProtocolName == ProtocolName.HDMI)
                 pktCount = dMAStream.decodeDma.TotalmsgList.Count;
