@@ -72,6 +72,8 @@ namespace SideBandApp.Tests
             page.WaitForAssertion(() => Assert.NotEmpty(packets.tableDataPD), TimeSpan.FromSeconds(15));   // live PD table
             var row = Assert.Single(packets.tableDataPD);
             Assert.Equal((SelvaDex.MsgType.Get_Source_Cap, true, SelvaDex.SOP_TYPE.SOP), (row.msgType, row.IsTesterMsg, row.sopType));
+            page.WaitForAssertion(() => page.Find("table tbody tr").Click(), TimeSpan.FromSeconds(5));   // packet details
+            page.WaitForAssertion(() => Assert.Contains("Get_Source_Cap; Header = 0x", page.Markup), TimeSpan.FromSeconds(5));
 
             page.Find("button.btn-img-custom").Click();                       // stop
             page.WaitForAssertion(() => Assert.Equal(HostState.Idle, FWAppObj.FWHost.HostState), TimeSpan.FromSeconds(10));
