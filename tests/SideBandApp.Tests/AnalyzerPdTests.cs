@@ -2,9 +2,7 @@ extern alias standin;
 using AppFrameWork;
 using Brivatra.AppController;
 using Bunit;
-using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.FileProviders;
 using SideBandApp.Models;
 using SideBandApp.Models.Analyzer;
 using SideBandApp.Models.Connection;
@@ -22,27 +20,12 @@ namespace SideBandApp.Tests
     {
         private readonly TesterFixture fixture;
         private readonly ITestOutputHelper output;
-        private readonly BunitContext ctx = new BunitContext();
-
-        private sealed class WebHostEnvironment : IWebHostEnvironment
-        {
-            public string WebRootPath { get; set; } = Path.GetTempPath();
-            public IFileProvider WebRootFileProvider { get; set; } = new NullFileProvider();
-            public string ApplicationName { get; set; } = "SideBandApp";
-            public IFileProvider ContentRootFileProvider { get; set; } = new NullFileProvider();
-            public string ContentRootPath { get; set; } = Path.GetTempPath();
-            public string EnvironmentName { get; set; } = "Test";
-        }
+        private readonly BunitContext ctx = AnalyzerTests.NewAnalyzerContext();
 
         public AnalyzerPdTests(TesterFixture fixture, ITestOutputHelper output)
         {
             this.fixture = fixture;
             this.output = output;
-            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-            foreach (Type singleton in new[] { typeof(BaseModal), typeof(ExerciserModal), typeof(AnalyzerModal), typeof(ApexPlotModal), typeof(ConnectionModal), typeof(CCPacket), typeof(SpinnerService), typeof(BrowserService) })
-                ctx.Services.AddSingleton(singleton);
-            ctx.Services.AddSingleton<IToastService, ToastService>();
-            ctx.Services.AddSingleton<IWebHostEnvironment>(new WebHostEnvironment());
         }
 
         public void Dispose() => ctx.Dispose();

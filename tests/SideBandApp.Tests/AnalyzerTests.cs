@@ -20,7 +20,7 @@ namespace SideBandApp.Tests
     public class AnalyzerTests : IDisposable
     {
         private readonly Tester tester;
-        private readonly BunitContext ctx = new BunitContext();
+        private readonly BunitContext ctx = NewAnalyzerContext();
 
         private sealed class WebHostEnvironment : IWebHostEnvironment
         {
@@ -32,14 +32,21 @@ namespace SideBandApp.Tests
             public string EnvironmentName { get; set; } = "Test";
         }
 
-        public AnalyzerTests(TesterFixture fixture)
+        /// <summary>A bUnit context with the services the Analyzer page injects (as Program.cs registers them).</summary>
+        internal static BunitContext NewAnalyzerContext()
         {
-            tester = fixture.Tester;
+            BunitContext ctx = new BunitContext();
             ctx.JSInterop.Mode = JSRuntimeMode.Loose;
             foreach (Type singleton in new[] { typeof(BaseModal), typeof(ExerciserModal), typeof(AnalyzerModal), typeof(ApexPlotModal), typeof(ConnectionModal), typeof(CCPacket), typeof(SpinnerService), typeof(BrowserService) })
                 ctx.Services.AddSingleton(singleton);
             ctx.Services.AddSingleton<IToastService, ToastService>();
             ctx.Services.AddSingleton<IWebHostEnvironment>(new WebHostEnvironment());
+            return ctx;
+        }
+
+        public AnalyzerTests(TesterFixture fixture)
+        {
+            tester = fixture.Tester;
         }
 
         public void Dispose() => ctx.Dispose();
