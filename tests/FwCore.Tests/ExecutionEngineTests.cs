@@ -179,6 +179,20 @@ namespace FwCore.Tests
         }
 
         [Fact]
+        public void DPLegacyBar_SstMst_SetLegacyRolesAndReadTesterEdid()
+        {
+            List<byte> edid = BuildEdid(0x3C);
+            tester.Write(Bank.Tester, Memory.EDID, 0, edid);
+            ExecutionEngine engine = SetRole(Connect(), ProtocolName.DPLegacy, OperationModeSelection.SST);
+            Assert.Equal((int)SC_Type.DPLegacy, (int)tester.Protocol);
+            Assert.Equal((byte)OperationRole.Sink, tester.Role);
+            Assert.Equal(edid, engine.DPCD_EDID_RegisterRead(0, 2, false));
+
+            SetRole(engine, ProtocolName.DPLegacy, OperationModeSelection.MST);
+            Assert.Equal((byte)OperationRole.Source, tester.Role);
+        }
+
+        [Fact]
         public void WriteSCDCS_Sink_WritesBothHalvesToTester()
         {
             List<byte> scdcs = Pattern(256, 77);

@@ -71,6 +71,28 @@ namespace SideBandApp.Tests
         }
 
         [Fact]
+        public void HdmiCableSourcePane_ReadShowsItsFieldEditor_AndAnEditIsWrittenToTheTester()
+        {
+            AppController.SetIpAddress("192.168.255.1");
+            Assert.True(AppController.ConnectDMA());
+            FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
+            FWAppObj.FWHost.IsHdmiCableEnabled = true;
+            FWAppObj.FWHost.OperationModeSelect = OperationModeSelection.CableTesting;
+            AppController.objEthExecEngine.SrcsinkChange();
+            Dictionary<uint, byte> testerEdid = tester.Memory(StandInBank.Tester, StandInMemory.EDID);
+            IRenderedComponent<Exerciser> page = ctx.Render<Exerciser>();
+
+            page.FindAll("button").First(b => b.TextContent == "Read").Click();           // the source pane
+            page.WaitForAssertion(() => page.FindAll("span").First(s => s.TextContent.Trim() == "EDID Field Editor Src").Click(), TimeSpan.FromSeconds(20));
+            page.WaitForAssertion(() => Assert.Equal($"0x{testerEdid[10]:X2}, 0x{testerEdid[11]:X2}", ProductCode(page).GetAttribute("value")), TimeSpan.FromSeconds(5));
+
+            ProductCode(page).Change("0x78, 0x56");
+            page.FindAll("button").First(b => b.TextContent == "Write").Click();
+            Assert.Equal(new byte[] { 0x78, 0x56 }, new[] { testerEdid[10], testerEdid[11] });
+            FWAppObj.FWHost.IsHdmiCableEnabled = false;
+        }
+
+        [Fact]
         public void DpcdField_ValueOutOfItsBits_IsRefused_AndAnAcceptedEditMarksTheAddressForWrite()
         {
             DPCDPldSubEle minorRevision = new DPCDPldSubEle(default, "Minor Revision number", 4, "", 0, 0, 3, 0, 15);

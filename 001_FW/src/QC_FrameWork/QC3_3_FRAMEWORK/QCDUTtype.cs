@@ -1,4 +1,3 @@
-using AppFrameWork.Class_Files;
 using System.ComponentModel;
 using System.Net.Security;
 

@@ -1,4 +1,3 @@
-using Spectral;
 using System;
 using System.Collections.Generic;
 

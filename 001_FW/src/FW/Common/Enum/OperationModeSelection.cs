@@ -6,6 +6,7 @@ namespace AppFrameWork
         DP_Sink = Sink,
         SinkMode = Sink,
         E_SINK = Sink,
+        SST = Sink,                     // DP legacy bar: SINK side of its toggle
         Operation_Mode_1 = Sink,
         HDMI_SinkTesting = Sink,
         OperationMode_SinkMonitor = Sink,
@@ -16,6 +17,7 @@ namespace AppFrameWork
         SourceMode = Source,
         DP_Source = Source,
         E_SOURCE = Source,
+        MST = Source,                   // DP legacy bar: SOURCE side
         CableTesting,
         CableSinkMode = CableTesting,
         Cable = CableTesting,
@@ -26,8 +28,6 @@ namespace AppFrameWork
         DP_DFP,             // third tester role, PacketCapture.TesterRole 3
         Capture = DP_DFP,
         Operation_Mode_2 = DP_DFP,
-        SST,
-        MST,
         Designer,
         OfflineMode,
         PassiveSniff,

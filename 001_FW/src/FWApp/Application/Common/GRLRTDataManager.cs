@@ -1,4 +1,3 @@
-using BrivatraAppFw;
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;

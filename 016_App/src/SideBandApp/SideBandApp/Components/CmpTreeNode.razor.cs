@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Text.Json;
 using System.Transactions;
 using AppFrameWork;
-using AppFrameWork.FWHelper;
 
 
 namespace SideBandApp.Components

@@ -1,14 +1,10 @@
 using C2MoiConfigurations = AppFrameWork.C2MoiConfigurations;
 using AppFrameWork;
-using AppFrameWork.Code.DataItems.Settings.TestContext;
-using AppFrameWork.DataItems.Settings.TestContext;
-using AppFrameWork.TestExecution;
 using Brivatra.AppController;
 using Microsoft.AspNetCore.Cors;
 using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
-using static AppFrameWork.ExecResData;
 namespace SideBandApp.Controller
 {
     [Route("api/[controller]")]

@@ -20,8 +20,6 @@ using System.Text.Json;
 using System.Reflection.Metadata.Ecma335;
 using static System.Runtime.InteropServices.JavaScript.JSType;
 using Brivatra.Core.ConnectionManager;
-using AppFrameWork.Models;
-using AppFrameWork.Pages;
 using BeltaRex;
 using static BeltaRex.PD_Helper;
 using static Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers;
@@ -33,7 +31,6 @@ using DPDecoder;
 using static SideBandApp.Models.BaseModal;
 using SelvaDex;
 using SideBandApp.Data;
-using static AppFrameWork.DeviceUpdateProgress;
 
 namespace SideBandApp.Pages
 {
