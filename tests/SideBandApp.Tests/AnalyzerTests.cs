@@ -54,12 +54,7 @@ namespace SideBandApp.Tests
         [Fact]
         public void HdmiCapture_StartedOnThePage_ListsTheDdcTransactionsOfADutRead_AndStops()
         {
-            AppController.SetIpAddress("192.168.255.1");
-            Assert.True(AppController.ConnectDMA());
-            FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
-            FWAppObj.FWHost.IsHdmiSrcEnabled = true;
-            FWAppObj.FWHost.OperationModeSelect = OperationModeSelection.Source;
-            AppController.objEthExecEngine.SrcsinkChange();
+            TesterFixture.ConnectHdmi(OperationModeSelection.Source);
             CCPacket packets = ctx.Services.GetRequiredService<CCPacket>();
             IRenderedComponent<Analyzer> page = ctx.Render<Analyzer>();
 

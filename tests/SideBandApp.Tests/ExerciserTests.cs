@@ -47,14 +47,7 @@ namespace SideBandApp.Tests
         [Fact]
         public void HdmiSinkEdid_ReadEditedAndWritten_ReachesTheTester_AndIsReadBack()
         {
-            AppController.SetIpAddress("192.168.255.1");
-            Assert.True(AppController.ConnectDMA());
-            FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
-            FWAppObj.FWHost.IsHdmiCableEnabled = false;
-            FWAppObj.FWHost.IsHdmiSrcEnabled = false;
-            FWAppObj.FWHost.IsHdmiSinkEnabled = true;
-            FWAppObj.FWHost.OperationModeSelect = OperationModeSelection.Sink;
-            AppController.objEthExecEngine.SrcsinkChange();
+            TesterFixture.ConnectHdmi(OperationModeSelection.Sink);
             Dictionary<uint, byte> testerEdid = tester.Memory(StandInBank.Tester, StandInMemory.EDID);
             IRenderedComponent<Exerciser> page = ctx.Render<Exerciser>();
 
@@ -73,12 +66,7 @@ namespace SideBandApp.Tests
         [Fact]
         public void HdmiCableSourcePane_ReadShowsItsFieldEditor_AndAnEditIsWrittenToTheTester()
         {
-            AppController.SetIpAddress("192.168.255.1");
-            Assert.True(AppController.ConnectDMA());
-            FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
-            FWAppObj.FWHost.IsHdmiCableEnabled = true;
-            FWAppObj.FWHost.OperationModeSelect = OperationModeSelection.CableTesting;
-            AppController.objEthExecEngine.SrcsinkChange();
+            TesterFixture.ConnectHdmi(OperationModeSelection.CableTesting);
             Dictionary<uint, byte> testerEdid = tester.Memory(StandInBank.Tester, StandInMemory.EDID);
             IRenderedComponent<Exerciser> page = ctx.Render<Exerciser>();
 
@@ -89,7 +77,6 @@ namespace SideBandApp.Tests
             ProductCode(page).Change("0x78, 0x56");
             page.FindAll("button").First(b => b.TextContent == "Write").Click();
             Assert.Equal(new byte[] { 0x78, 0x56 }, new[] { testerEdid[10], testerEdid[11] });
-            FWAppObj.FWHost.IsHdmiCableEnabled = false;
         }
 
         [Fact]

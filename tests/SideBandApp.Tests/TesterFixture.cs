@@ -1,5 +1,6 @@
 extern alias standin;
 using AppFrameWork;
+using Brivatra.AppController;
 using Xunit;
 using standin::TesterStandIn;
 
@@ -21,6 +22,19 @@ namespace SideBandApp.Tests
             Server = new TesterServer(Tester);
             Server.Start(announce: false);
             C2 = C2Link.Start(Server.Address);
+        }
+
+        /// <summary>Connects the app's engine to the stand-in (the product's default address; TESTER_IP points it here) in an HDMI tester role.</summary>
+        public static void ConnectHdmi(OperationModeSelection role)
+        {
+            AppController.SetIpAddress("192.168.255.1");
+            Assert.True(AppController.ConnectDMA());
+            FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
+            FWAppObj.FWHost.IsHdmiCableEnabled = role == OperationModeSelection.CableTesting;
+            FWAppObj.FWHost.IsHdmiSrcEnabled = role == OperationModeSelection.Source;
+            FWAppObj.FWHost.IsHdmiSinkEnabled = role == OperationModeSelection.Sink;
+            FWAppObj.FWHost.OperationModeSelect = role;
+            AppController.objEthExecEngine.SrcsinkChange();
         }
 
         public void Dispose()
