@@ -1,4 +1,5 @@
 using Brivatra.Core.CC.Decode;
+using NorveVo.Tests;
 using Xunit;
 
 namespace SonarQubeCppDMs.Tests;
@@ -10,7 +11,7 @@ public class CCDecodeHelperTests
     [Fact] // J16: header fields, data objects, vendor name, CRC-32
     public void J16_HeaderPayloadVendorAndCrc()
     {
-        ushort hdr = CcLine.Header(0x01, 1, 1, 1, 5); // Source_Capabilities, Rev 3.0, Source/DFP, MessageID 5
+        ushort hdr = PdBits.Header(0x01, true, true, 5, 1); // Source_Capabilities, Rev 3.0, Source/DFP, MessageID 5
         PDOData h = CCDecodeHelper.GetHeaderDetails(hdr, SOP_TYPE.SOP, MsgType.SourceCap);
         Assert.Equal(1u, h.GetPDOElement(PDOEnum.Message_Type).ParamValue);
         Assert.Equal("[4:0]", h.GetPDOElement(PDOEnum.Message_Type).BitIndexRange);
@@ -39,7 +40,7 @@ public class CCDecodeHelperTests
         uint residue = crc.FindCRC(crcIn);
         var wire = new List<byte> { (byte)hdr, (byte)(hdr >> 8) };
         wire.AddRange(bytes);
-        Assert.Equal(CcLine.Crc32(wire), crc.m_CRCComp);
+        Assert.Equal(PdBits.Crc32(wire), crc.m_CRCComp);
         Assert.Equal(0xC704DD7Bu, residue);
     }
 
@@ -59,7 +60,7 @@ public class CCDecodeHelperTests
     [Fact] // extended message: extended type table, extended header, PPS Status Data Block (PD 3.x 6.5.10)
     public void ExtendedPpsStatus()
     {
-        uint hdr = 0x8000u | (2u << 12) | CcLine.Header(0x0C, 0, 1, 1, 0); // PPS_Status, 2 data objects
+        uint hdr = 0x8000u | (2u << 12) | PdBits.Header(0x0C, true, true, 0, 0); // PPS_Status, 2 data objects
         PDOData h = CCDecodeHelper.GetHeaderDetails(hdr, SOP_TYPE.SOP, MsgType.PPS_Status);
         Assert.Equal(MsgType.PPS_Status, CCDecodeHelper.GetPD_MsgType(0x0C, 2, 2, 1));
         Assert.Equal(MsgType.Revision, CCDecodeHelper.GetPD_MsgType(0x0C, 1, 2, 0));

@@ -1,4 +1,5 @@
 using Brivatra.Core.CC.Decode;
+using NorveVo.Tests;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)] // CCDecodeHelper keeps the last Source_Capabilities in statics
@@ -18,11 +19,19 @@ public class CCDecodePacketTests
 
     static void AssertCrcGood(PDMessage msg, List<byte> crcBytes)
     {
-        Assert.Equal(CcLine.Crc32(crcBytes), msg.m_CRCPkt);
+        Assert.Equal(PdBits.Crc32(crcBytes), msg.m_CRCPkt);
         Assert.Equal(msg.m_CRCPkt, msg.m_CRCComp);
         Assert.Equal(0xC704DD7Bu, msg.m_CRCResidue);
         Assert.Empty(msg.msgErrorLst);
         Assert.Equal("", msg.ErrorTypeDesc);
+    }
+
+    /// <summary>The decoder's input: the BMC-decoded bits packed LSB first, at least 12 bytes, then a zero byte.</summary>
+    static List<byte> Packed(List<int> bits)
+    {
+        while (bits.Count % 8 != 0 || bits.Count < 64 + 20 + 8) bits.Add(0);
+        bits.AddRange(new int[8]);
+        return Enumerable.Range(0, bits.Count / 8).Select(i => (byte)Enumerable.Range(0, 8).Sum(k => bits[8 * i + k] << k)).ToList();
     }
 
     static List<byte> Bytes(ushort hdr, params uint[] dos)
@@ -36,8 +45,8 @@ public class CCDecodePacketTests
     public void J15_DecodesSourceCapRequestGoodCrc()
     {
         uint pdo5V3A = (1u << 26) | (100u << 10) | 300, pdo9V3A = (180u << 10) | 300;
-        ushort capHdr = CcLine.Header(0x01, 2, 1, 1, 3);
-        var cap = Decode(CcLine.Packet(CcLine.SOP, capHdr, new[] { pdo5V3A, pdo9V3A }), out string capType);
+        ushort capHdr = PdBits.Header(0x01, true, true, 3, 2);
+        var cap = Decode(Packed(PdBits.Message(capHdr, new[] { pdo5V3A, pdo9V3A })), out string capType);
 
         Assert.Equal("SourceCap", capType);
         Assert.Equal(SOP_TYPE.SOP, cap.sopType);
@@ -55,8 +64,8 @@ public class CCDecodePacketTests
         Assert.Equal("FS: 5V 3A; FS: 9V 3A; ", cap.MsgDesc);
 
         uint rdo = (2u << 28) | (150u << 10) | 300;
-        ushort reqHdr = CcLine.Header(0x02, 1, 0, 0, 4);
-        var req = Decode(CcLine.Packet(CcLine.SOP, reqHdr, new[] { rdo }), out string reqType);
+        ushort reqHdr = PdBits.Header(0x02, false, false, 4, 1);
+        var req = Decode(Packed(PdBits.Message(reqHdr, new[] { rdo })), out string reqType);
         Assert.Equal("Request", reqType);
         Assert.Equal(Port_Power_Role.Sink, req.msgPwrRole);
         Assert.Equal(PD_PORT_Type.UFP, req.msgDataRole);
@@ -65,8 +74,8 @@ public class CCDecodePacketTests
         Assert.Equal(1.5, req.PdoList[0].GetPDOElement(PDOEnum.Operational_Current).DecValue);
         Assert.Equal(3.0, req.PdoList[0].GetPDOElement(PDOEnum.Max_Current).DecValue);
 
-        ushort ackHdr = CcLine.Header(0x01, 0, 1, 1, 4);
-        var good = Decode(CcLine.Packet(CcLine.SOP, ackHdr, Array.Empty<uint>()), out string goodType);
+        ushort ackHdr = PdBits.Header(0x01, true, true, 4, 0);
+        var good = Decode(Packed(PdBits.Message(ackHdr, Array.Empty<uint>())), out string goodType);
         Assert.Equal("GoodCRC", goodType);
         Assert.Equal(4, good.msgID);
         Assert.Empty(good.PdoByteList);
@@ -79,8 +88,8 @@ public class CCDecodePacketTests
         uint vdmHdr = (0xFF00u << 16) | (1u << 15) | (1u << 13) | (1u << 6) | 0x01;
         uint idHdr = (3u << 27) | (3u << 21) | 0x05AC; // passive cable, Type-C plug, VID 0x05AC
         uint cert = 0x00000123, product = 0x12340100;
-        ushort hdr = CcLine.Header(0x0F, 4, 1, 0, 1);
-        var msg = Decode(CcLine.Packet(CcLine.SOPPrime, hdr, new[] { vdmHdr, idHdr, cert, product }), out string type);
+        ushort hdr = PdBits.Header(0x0F, false, true, 1, 4);
+        var msg = Decode(Packed(PdBits.Message(hdr, new[] { vdmHdr, idHdr, cert, product }, sop: new[] { PdBits.Sync1, PdBits.Sync1, PdBits.Sync3, PdBits.Sync3 })), out string type);
 
         Assert.Equal("VendorDefined", type);
         Assert.Equal(SOP_TYPE.SOP1, msg.sopType);
@@ -98,11 +107,11 @@ public class CCDecodePacketTests
     public void CorruptedCrcIsFlagged()
     {
         uint rdo = (1u << 28) | (300u << 10) | 300;
-        ushort hdr = CcLine.Header(0x02, 1, 0, 0, 0);
-        var msg = Decode(CcLine.Packet(CcLine.SOP, hdr, new[] { rdo }, crcXor: 0x00010000), out string type);
+        ushort hdr = PdBits.Header(0x02, false, false, 0, 1);
+        var msg = Decode(Packed(PdBits.Message(hdr, new[] { rdo }, crcXor: 0x00010000)), out string type);
 
         Assert.Equal("Request", type);
-        Assert.Equal(CcLine.Crc32(Bytes(hdr, rdo)), msg.m_CRCComp);
+        Assert.Equal(PdBits.Crc32(Bytes(hdr, rdo)), msg.m_CRCComp);
         Assert.NotEqual(msg.m_CRCComp, msg.m_CRCPkt);
         Assert.Contains(msg.msgErrorLst, e => e.PDErrType == PDErrorType.CRC_ERROR);
         Assert.Contains(PDErrorType.CRC_ERROR.ToString(), msg.ErrorTypeDesc);
@@ -112,10 +121,10 @@ public class CCDecodePacketTests
     public void RequestForBatteryPdoIsDecodedAsPower()
     {
         uint fixed5V = (100u << 10) | 300, battery = (1u << 30) | (400u << 20) | (100u << 10) | 240;
-        Decode(CcLine.Packet(CcLine.SOP, CcLine.Header(0x01, 2, 1, 1, 0), new[] { fixed5V, battery }), out _);
+        Decode(Packed(PdBits.Message(PdBits.Header(0x01, true, true, 0, 2), new[] { fixed5V, battery })), out _);
 
         uint rdo = (2u << 28) | (200u << 10) | 240;
-        var req = Decode(CcLine.Packet(CcLine.SOP, CcLine.Header(0x02, 1, 0, 0, 0), new[] { rdo }), out _);
+        var req = Decode(Packed(PdBits.Message(PdBits.Header(0x02, false, false, 0, 1), new[] { rdo })), out _);
         Assert.Equal(50.0, req.PdoList[0].GetPDOElement(PDOEnum.Operational_Power).DecValue);
         Assert.Equal(60.0, req.PdoList[0].GetPDOElement(PDOEnum.Max_Power).DecValue);
         Assert.Equal(PDOEnum.Unknown, req.PdoList[0].GetPDOElement(PDOEnum.Operational_Current).PdoType);
@@ -124,7 +133,7 @@ public class CCDecodePacketTests
     [Fact] // Hard Reset ordered set: no header, no CRC
     public void HardResetOrderedSet()
     {
-        var msg = Decode(CcLine.Packet(CcLine.HardReset, 0, Array.Empty<uint>()), out string type);
+        var msg = Decode(Packed(PdBits.OrderedSet(PdBits.Rst1, PdBits.Rst1, PdBits.Rst1, PdBits.Rst2)), out string type);
         Assert.Equal("Hard_Reset", type);
         Assert.Equal(SOP_TYPE.HARD_RESET, msg.sopType);
         Assert.Empty(msg.msgErrorLst);
