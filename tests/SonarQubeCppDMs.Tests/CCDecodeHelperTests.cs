@@ -6,7 +6,7 @@ namespace SonarQubeCppDMs.Tests;
 
 public class CCDecodeHelperTests
 {
-    public CCDecodeHelperTests() => TestHost.Init();
+    public CCDecodeHelperTests() => TestHost.Ensure();
 
     [Fact] // J16: header fields, data objects, vendor name, CRC-32
     public void J16_HeaderPayloadVendorAndCrc()

@@ -2,13 +2,11 @@ using Brivatra.Core.CC.Decode;
 using NorveVo.Tests;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)] // CCDecodeHelper keeps the last Source_Capabilities in statics
-
 namespace SonarQubeCppDMs.Tests;
 
 public class CCDecodePacketTests
 {
-    public CCDecodePacketTests() => TestHost.Init();
+    public CCDecodePacketTests() => TestHost.Ensure();
 
     static PDMessage Decode(List<byte> raw, out string type, int idx = 0)
     {
