@@ -123,12 +123,6 @@ namespace AppFrameWork
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "BRIVATRA", "SideBand"); }
         }
 
-        /// <summary>Returns the shared host, creating it when none exists yet.</summary>
-        public static Host GetHostObject()
-        {
-            return FWAppObj.FWHost ?? (FWAppObj.FWHost = new Host(""));
-        }
-
         public bool WriteToDebugLogger(DebugModeType mode, string message)
         {
             return WriteLog(mode, message, DebLogIdentifierHost.NONE, null);

@@ -20,11 +20,14 @@ namespace BeltaRex.SysRead
     }
 }
 
-namespace BeltaRex.SysData
+namespace BeltaRex
 {
-    /// <summary>The board's system data as loaded from FRAM (C2SystemData.LoadSysDataFromFRAM).</summary>
     public static class PD_Helper
     {
-        public static C2SystemData BoardCaliData { get; set; } = new C2SystemData();
+        /// <summary>The board's system data as loaded from FRAM (C2SystemData.LoadSysDataFromFRAM).</summary>
+        public static SysData.C2SystemData BoardCaliData { get; set; } = new SysData.C2SystemData();
+
+        /// <summary>The manual steps shown when the firmware copy to the controller's SD card fails (016 FirmwareUpdateManager).</summary>
+        public static string ManualFWUpdateDesc = "\nCopy BOOT.BIN, image.ub, start.sh and the folders of the application's Firmware_Files folder to the SD card of the controller, then power cycle the controller.";
     }
 }

@@ -35,15 +35,6 @@ namespace SideBandApp.Components.DPAuxConfig.AUXModel
     }
 }
 
-namespace BeltaRex
-{
-    public static class PD_Helper
-    {
-        /// <summary>The manual steps shown when the firmware copy to the controller's SD card fails (FirmwareUpdateManager).</summary>
-        public static string ManualFWUpdateDesc = "\nCopy BOOT.BIN, image.ub, start.sh and the folders of the application's Firmware_Files folder to the SD card of the controller, then power cycle the controller.";
-    }
-}
-
 namespace DPAuxDecoder.Models
 {
     /// <summary>Field names of a decoded EDID: the whole-EDID payload is the container DecodeI2CAuxPayload makes with I2CFieldId.None.</summary>
