@@ -69,14 +69,12 @@ namespace TesterStandIn
                 client.NoDelay = true;
                 NetworkStream stream = client.GetStream();
                 byte[] header = new byte[FirmwareFrame.RequestHeaderSize];
-                while (ReadAll(stream, header))
+                while (true)
                 {
+                    stream.ReadExactly(header);
                     byte[] request = new byte[FirmwareFrame.RequestHeaderSize + FirmwareFrame.RequestPayloadLength(header)];
                     header.CopyTo(request, 0);
-                    byte[] payload = new byte[request.Length - FirmwareFrame.RequestHeaderSize];
-                    if (!ReadAll(stream, payload))
-                        break;
-                    payload.CopyTo(request, FirmwareFrame.RequestHeaderSize);
+                    stream.ReadExactly(request, FirmwareFrame.RequestHeaderSize, request.Length - FirmwareFrame.RequestHeaderSize);
                     byte[] reply;
                     try { reply = Tester.Handle(request); }
                     catch (Exception ex)
@@ -94,19 +92,6 @@ namespace TesterStandIn
                 client.Dispose();
                 lock (clients) clients.Remove(client);
             }
-        }
-
-        private static bool ReadAll(NetworkStream stream, byte[] buffer)
-        {
-            int read = 0;
-            while (read < buffer.Length)
-            {
-                int n = stream.Read(buffer, read, buffer.Length - read);
-                if (n <= 0)
-                    return false;
-                read += n;
-            }
-            return true;
         }
 
         public void Dispose()
