@@ -65,7 +65,9 @@ namespace GRLHDMIAPILib.Tests
         [Fact]
         public void J4_EDID_ReadEditWriteBackReread_SaveAndLoadFiles()
         {
-            List<byte> edid = BuildEdid(VideoBlock(16, 4), Hdmi14Vsdb);
+            List<byte> edid = BuildEdid(VideoBlock(16, 4), Hdmi14Vsdb, new byte[] { 0x23, 0x09, 0x07, 0x07 });   // audio: L-PCM 2 ch
+            edid[24] = 0x06;                                                     // feature support: sRGB, preferred timing
+            edid[127] = Checksum(edid.Take(127));
             tester.Write(Bank.Tester, Memory.EDID, 0, edid);
             GRLEMAPI api = Connect();
             api.SetHDMIMode(OperationModeSelection.HDMI_SinkTesting);
@@ -76,8 +78,12 @@ namespace GRLHDMIAPILib.Tests
             Assert.Equal(new byte[] { 16, 4 }, api.GetSupportedVICs());
 
             api.Set_HDMI14DeepColor(0x30);                                       // DC_36bit | DC_30bit, VSDB byte 6
+            api.SetColorEncoding(0x02);                                          // YCbCr 4:2:2 only: base byte 24 bits 4-3, CTA byte 3 bits 5-4
+            api.UpdateAudioDataBlock(new List<byte>() { 0x09, 0x7F, 0x07 });    // SAD byte 2: 32 to 192 kHz
             byte[] edited = api.ReadEDIDBlock(0, 256);
             Assert.Equal(0x30, edited[128 + 4 + 3 + 6]);
+            Assert.Equal((0x16, 0x50, 0x7F), (edited[24], edited[128 + 3], edited[128 + 4 + 3 + 7 + 2]));
+            Assert.Equal(0, edited.Take(128).Sum(b => b) % 256);
             Assert.Equal(0, edited.Skip(128).Sum(b => b) % 256);                 // checksum recalculated
             Assert.True(api.WriteEDIDToTester());
             Assert.Equal(edited, tester.Read(Bank.Tester, Memory.EDID, 0, 256));
@@ -186,19 +192,21 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J4_Write_ColorimetryDataBlock_ReplacesTheBlockInTheEDID()
+        public void J4_Write_ColorimetryAnd420CapabilityDataBlocks_ReplaceTheBlocksInTheEDID()
         {
             byte[] colorimetry = { 0xE3, 0x05, 0x03, 0x00 };                             // extended tag 5: xvYCC601/709
             string file = Path.Combine(Directory.CreateTempSubdirectory("colorimetry").FullName, "edid.bin");
-            File.WriteAllBytes(file, BuildEdid(VideoBlock(16), colorimetry, Hdmi14Vsdb).ToArray());
+            File.WriteAllBytes(file, BuildEdid(VideoBlock(16), colorimetry, Hdmi14Vsdb, new byte[] { 0xE2, 0x0F, 0x00 }).ToArray());
             GRLEMAPI api = new GRLEMAPI();
             api.ReadEDIDFile(file);
 
             api.Write_ColorimetryDataBlock(new List<byte>() { 0x05, 0xC3, 0x01 });         // BT2020 YCC/RGB, xvYCC, MD0
+            api.Write_420VideoCapabilityDataBlock(new List<byte>() { 0x01 });              // extended tag 15: SVD 1 also 4:2:0
 
             byte[] edid = api.ReadEDIDBlock(0, 256);
             Assert.Equal(new byte[] { 0xE3, 0x05, 0xC3, 0x01 }, edid.Skip(128 + 4 + 2).Take(4));
             Assert.Equal(Hdmi14Vsdb, edid.Skip(128 + 4 + 2 + 4).Take(Hdmi14Vsdb.Length));
+            Assert.Equal(new byte[] { 0xE2, 0x0F, 0x01 }, edid.Skip(128 + 4 + 2 + 4 + Hdmi14Vsdb.Length).Take(3));
             Assert.Equal(0, edid.Skip(128).Sum(b => b) % 256);
         }
 

@@ -494,7 +494,7 @@ namespace LanriNex.BRIVATRA_API_Lib
                                             {
                                                 MainBlockBytes[++index] = blockData[i];
                                             }
-                                            return;
+                                            break;
                                         }                                           
                                         index += NoOFBits;
                                     }
@@ -514,7 +514,8 @@ namespace LanriNex.BRIVATRA_API_Lib
         public void SetColorEncoding(byte ColorEncodingValue)
         {
             MainBlockBytes = _hdmiHelperMethds.RawDataEDID.Values.ToArray();
-            MainBlockBytes[24] = (byte)(MainBlockBytes[24] & (ColorEncodingValue << 3));
+            MainBlockBytes[24] = (byte)((MainBlockBytes[24] & ~0x18) | ((ColorEncodingValue & 0x03) << 3));
+            _hdmiHelperMethds.CalculateCheckSum(0);
             int index = 128;
             int blockCount = MainBlockBytes[126];
             for (var counter = 0; counter < blockCount; counter++)
@@ -537,7 +538,7 @@ namespace LanriNex.BRIVATRA_API_Lib
                         {
                             MainBlockBytes[index] = (byte)(MainBlockBytes[index] & ~0x20);
                         }
-                        if ((ColorEncodingValue & 0x10) > 0)
+                        if ((ColorEncodingValue & 0x02) > 0)
                         {
                             MainBlockBytes[index] = (byte)(MainBlockBytes[index] | 0x10);
                         }
@@ -660,7 +661,7 @@ namespace LanriNex.BRIVATRA_API_Lib
             try
             {
                 MainBlockBytes = _hdmiHelperMethds.RawDataEDID.Values.ToArray();
-                blockData.Insert(0, 0xF0);
+                blockData.Insert(0, 0x0F);
                 var blockCount = MainBlockBytes[126];
                 if (blockCount >= 1)
                 {
