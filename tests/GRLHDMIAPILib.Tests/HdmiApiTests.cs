@@ -257,5 +257,53 @@ namespace GRLHDMIAPILib.Tests
                 HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = false;
             }
         }
+
+        [Fact]
+        public void J11_HDMI20SinkEDID_3DAudio_ACATZeroFails()
+        {
+            // HDMI Audio Data Block (extended tag 18): one 3D audio descriptor (L-PCM) and the 3D speaker allocation, ACAT = 0
+            byte[] hdmiAudio = { 0xEB, 0x12, 0x00, 0x01, 0x01, 0x07, 0x07, 0x07, 0x03, 0x00, 0x00, 0x00 };
+            string file = Path.Combine(Directory.CreateTempSubdirectory("cts").FullName, "acat0.bin");
+            File.WriteAllBytes(file, BuildEdid(VideoBlock(16), Hdmi14Vsdb, hdmiAudio).ToArray());
+            HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_3D_AUDI0 = true;
+            try
+            {
+                GRLEMAPI api = new GRLEMAPI();
+                Assert.True(api.InitializeTestEngine(true));
+                api.ReadEDIDFile(file);
+
+                List<TestReturnValue> results = api.HDMI20_Sink_EDID_3D_and_MultiStream_Audio_Data_Block();
+                TestReturnValue failed = Assert.Single(results, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+                Assert.Equal("Check HDMI 3D Speaker Allocation Descriptor Byte 3", failed.TestStepName);
+            }
+            finally
+            {
+                HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_3D_AUDI0 = false;
+            }
+        }
+
+        [Fact]
+        public void J11_HDMI20SinkEDID_VideoFormatDeclaration_VSDBBeforeVideoBlockPasses()
+        {
+            // H14b VSDB with HDMI_Video_Present and HDMI_VIC 1 (4K30), before the video data block that lists its VIC 95
+            byte[] h14bHdmiVic = { 0x6B, 0x03, 0x0C, 0x00, 0x10, 0x00, 0x00, 0x00, 0x20, 0x00, 0x20, 0x01 };
+            string file = Path.Combine(Directory.CreateTempSubdirectory("cts").FullName, "hdmivic.bin");
+            File.WriteAllBytes(file, BuildEdid(h14bHdmiVic, VideoBlock(16, 95)).ToArray());
+            HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_ABOVE_340 = true;
+            try
+            {
+                GRLEMAPI api = new GRLEMAPI();
+                Assert.True(api.InitializeTestEngine(true));
+                api.ReadEDIDFile(file);
+
+                List<TestReturnValue> results = api.HDMI20_Sink_EDID_Video_Format_Declaration_Test();
+                Assert.DoesNotContain(results, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+                Assert.Equal(HDMIHelperMethds.TestResult.PASS, results[3].Result);
+            }
+            finally
+            {
+                HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_ABOVE_340 = false;
+            }
+        }
     }
 }

@@ -1144,7 +1144,7 @@ namespace LanriNex
                                             {
                                                 result[17] = new TestReturnValue(TestString, TestResult.FAIL, "Speaker Descriptor byte 4 bits 3, 2, 1, and 0 are not equal to 0", CheckSpeakerAllocationDescriptorByte3);
                                             }
-                                            else
+                                            else if (ACAT_Var == 1 || ACAT_Var == 2 || ACAT_Var == 3)
                                             {
                                                 result[17] = new TestReturnValue(TestString, TestResult.PASS, "", CheckSpeakerAllocationDescriptorByte3);
                                             }
@@ -1885,15 +1885,15 @@ namespace LanriNex
                                             hdmi_present_not_set = true;
                                             AdditionalByte = AdditionalByte + 2;
 
-                                            Byte_Index_EDID = Byte_Index_EDID + 8 + AdditionalByte;
+                                            int HDMI_VIC_Index = Byte_Index_EDID + 8 + AdditionalByte;
 
-                                            int NumberOfHMDIVDFormats = (HDMIHelperMethds.MainBlockBytes[Byte_Index_EDID] & 0xE0) >> 5;
+                                            int NumberOfHMDIVDFormats = (HDMIHelperMethds.MainBlockBytes[HDMI_VIC_Index] & 0xE0) >> 5;
 
-                                            Byte_Index_EDID = Byte_Index_EDID + 1;
+                                            HDMI_VIC_Index = HDMI_VIC_Index + 1;
 
                                             for (int k = 0; k < NumberOfHMDIVDFormats; k++)
                                             {
-                                                HDMI_VIC.Add((int)HDMIHelperMethds.MainBlockBytes[Byte_Index_EDID + k]);
+                                                HDMI_VIC.Add((int)HDMIHelperMethds.MainBlockBytes[HDMI_VIC_Index + k]);
                                             }
 
                                         }
