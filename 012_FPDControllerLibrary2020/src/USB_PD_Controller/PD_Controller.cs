@@ -342,57 +342,57 @@ namespace BeltaRex
                 ///channel 2 and 3 delta
 
                 byte[] ConfigureLsadcSubSampeRegistre4 = new byte[] { 0xFE, 0x81, 0x02, 0x24, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                ConfigureLsadcSubSampeRegistre4[7] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre4[8] = (byte)((ch01 >> 8) & 0xFF);
-                ConfigureLsadcSubSampeRegistre4[9] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre4[10] = (byte)((ch01 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre4[7] = (byte)(ch23 & 0xFF);
+                ConfigureLsadcSubSampeRegistre4[8] = (byte)((ch23 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre4[9] = (byte)(ch23 & 0xFF);
+                ConfigureLsadcSubSampeRegistre4[10] = (byte)((ch23 >> 8) & 0xFF);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcSubSampeRegistre4, ConfigureLsadcSubSampeRegistre4.Length, "Set Sub Sampling Ration for Channel");
 
                 ///Channel 4 and 5 delta
                 byte[] ConfigureLsadcSubSampeRegistre5 = new byte[] { 0xFE, 0x81, 0x02, 0x28, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                ConfigureLsadcSubSampeRegistre5[7] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre5[8] = (byte)((ch01 >> 8) & 0xFF);
-                ConfigureLsadcSubSampeRegistre5[9] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre5[10] = (byte)((ch01 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre5[7] = (byte)(ch45 & 0xFF);
+                ConfigureLsadcSubSampeRegistre5[8] = (byte)((ch45 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre5[9] = (byte)(ch45 & 0xFF);
+                ConfigureLsadcSubSampeRegistre5[10] = (byte)((ch45 >> 8) & 0xFF);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcSubSampeRegistre5, ConfigureLsadcSubSampeRegistre5.Length, "Set Sub Sampling Ration for Channel");
 
                 ///Channel 6 and 7 delta
                 byte[] ConfigureLsadcSubSampeRegistre6 = new byte[] { 0xFE, 0x81, 0x02, 0x2C, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                ConfigureLsadcSubSampeRegistre6[7] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre6[8] = (byte)((ch01 >> 8) & 0xFF);
-                ConfigureLsadcSubSampeRegistre6[9] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre6[10] = (byte)((ch01 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre6[7] = (byte)(ch67 & 0xFF);
+                ConfigureLsadcSubSampeRegistre6[8] = (byte)((ch67 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre6[9] = (byte)(ch67 & 0xFF);
+                ConfigureLsadcSubSampeRegistre6[10] = (byte)((ch67 >> 8) & 0xFF);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcSubSampeRegistre6, ConfigureLsadcSubSampeRegistre6.Length, "Set Sub Sampling Ration for Channel");
 
                 ///set delta for Port B
                 ///chanel 8&9 delta
                 byte[] ConfigureLsadcSubSampeRegistre7 = new byte[] { 0xFE, 0x81, 0x02, 0x30, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                ConfigureLsadcSubSampeRegistre7[7] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre7[8] = (byte)((ch01 >> 8) & 0xFF);
-                ConfigureLsadcSubSampeRegistre7[9] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre7[10] = (byte)((ch01 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre7[7] = (byte)(ch89 & 0xFF);
+                ConfigureLsadcSubSampeRegistre7[8] = (byte)((ch89 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre7[9] = (byte)(ch89 & 0xFF);
+                ConfigureLsadcSubSampeRegistre7[10] = (byte)((ch89 >> 8) & 0xFF);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcSubSampeRegistre7, ConfigureLsadcSubSampeRegistre7.Length, "Set Sub Sampling Ration for Channel");
 
                 ///chanel 10 and 11 delta
                 byte[] ConfigureLsadcSubSampeRegistre8 = new byte[] { 0xFE, 0x81, 0x02, 0x34, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                ConfigureLsadcSubSampeRegistre8[7] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre8[8] = (byte)((ch01 >> 8) & 0xFF);
-                ConfigureLsadcSubSampeRegistre8[9] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre8[10] = (byte)((ch01 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre8[7] = (byte)(ch1011 & 0xFF);
+                ConfigureLsadcSubSampeRegistre8[8] = (byte)((ch1011 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre8[9] = (byte)(ch1011 & 0xFF);
+                ConfigureLsadcSubSampeRegistre8[10] = (byte)((ch1011 >> 8) & 0xFF);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcSubSampeRegistre8, ConfigureLsadcSubSampeRegistre8.Length, "Set Sub Sampling Ration for Channel");
 
                 ///chanel 12 and 13 delta
                 byte[] ConfigureLsadcSubSampeRegistre9 = new byte[] { 0xFE, 0x81, 0x02, 0x38, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                ConfigureLsadcSubSampeRegistre9[7] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre9[8] = (byte)((ch01 >> 8) & 0xFF);
-                ConfigureLsadcSubSampeRegistre9[9] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre9[10] = (byte)((ch01 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre9[7] = (byte)(ch1213 & 0xFF);
+                ConfigureLsadcSubSampeRegistre9[8] = (byte)((ch1213 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre9[9] = (byte)(ch1213 & 0xFF);
+                ConfigureLsadcSubSampeRegistre9[10] = (byte)((ch1213 >> 8) & 0xFF);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcSubSampeRegistre9, ConfigureLsadcSubSampeRegistre9.Length, "Set Sub Sampling Ration for Channel");
 
                 ///chanel 14 delta
                 byte[] ConfigureLsadcSubSampeRegistre10 = new byte[] { 0xFE, 0x81, 0x02, 0x3C, 0x02, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-                ConfigureLsadcSubSampeRegistre10[7] = (byte)(ch01 & 0xFF);
-                ConfigureLsadcSubSampeRegistre10[8] = (byte)((ch01 >> 8) & 0xFF);
+                ConfigureLsadcSubSampeRegistre10[7] = (byte)(ch14 & 0xFF);
+                ConfigureLsadcSubSampeRegistre10[8] = (byte)((ch14 >> 8) & 0xFF);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcSubSampeRegistre10, ConfigureLsadcSubSampeRegistre10.Length, "Set Sub Sampling Ration for Channel");
 
             }
