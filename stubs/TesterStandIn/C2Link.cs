@@ -157,7 +157,7 @@ namespace TesterStandIn
             }
             else if (dma == 2 && lsadcOn)
             {
-                int count = Math.Min(0xFFF, VbusMilliVolts * 4096 / 11 / 3300);
+                int count = LsadcCount(VbusMilliVolts);
                 for (int packet = 0; packet < 2; packet++, sampleTick += 128 * 2000)
                 {
                     data.AddRange(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF });
@@ -172,6 +172,9 @@ namespace TesterStandIn
             reply.AddRange(data);
             return reply;
         }
+
+        /// <summary>12-bit LSADC count of a voltage it sources (VBUS or VCONN): the voltage / 11 on a 3.3 V reference.</summary>
+        public static int LsadcCount(int milliVolts) => Math.Min(0xFFF, milliVolts * 4096 / 11 / 3300);
     }
 
     public class C2Link : IDisposable

@@ -4,6 +4,8 @@ using AppFrameWork;
 using BeltaRex;
 using BeltaRex.SysData;
 using BeltaRex.SysData.C2SysData;
+using Brivatra.Core.Connection;
+using EthernetRead;
 using PrivoFen.C2Gen2;
 using SelvaDex;
 using Xunit;
@@ -103,6 +105,41 @@ namespace FPDControllerLibrary2020.Tests
             Assert.Equal(new[] { sent[0], sent[0], sent[1], sent[2], sent[5], sent[6], sent[7], sent[8], sent[9] }, group.Skip(1));
             Assert.Equal(new byte[] { 0xFE, 0x01, 0x00, 0x03 }, sent[9]);
             Assert.Equal("Reset DMA :DMA3_HSADC_AND_LSADC_QD", messages.msgList[9].strmsgtype);
+        }
+
+        [Fact]
+        public void J29_LsadcRegisterRead_DecodesTheVbusSet()
+        {
+            using TesterServer server = new TesterServer(new Tester() { C2Side = Tester });
+            server.Start(announce: false);
+            DataHandle handle = DataHandle.Instance;
+            handle.FwAdapterType = FirmwareAdapterType.Ethernet;
+            handle.IPAddress = "192.168.255.1";
+            handle.CreateFirmwareAPI();
+            handle.Open();
+            Dictionary<LSADCChannel, CalibrationData> calibration = FWAppObj.FWHost.RTDataManager.ChannelCalibrationInfo;
+            CalibrationData uncalibrated = calibration[LSADCChannel.VBUS];
+            calibration[LSADCChannel.VBUS] = new CalibrationData(LSADCChannel.VBUS, 0, 4096.0 / 11 / 3.3);   // the stand-in's VBUS / 11 on a 3.3 V reference
+            try
+            {
+                PD_Controller pd = new PD_Controller();
+                List<double> read = new List<double>();
+                foreach (double volts in new[] { 9.0, 15.0 })
+                {
+                    Assert.True(pd.SetTesterVBUSVoltage(0, volts, 1));
+                    SentBeforeRead();   // the C2 side has the setting before the LSADC read on TCP 5002
+                    // the channel goes out and is decoded as its LSADCChannel number (VBUS 5)
+                    read.Add(pd.ReadLSADCregisters_withoutAbs(new List<LSADC_Channel>() { (LSADC_Channel)LSADCChannel.VBUS }).Single().dValue);
+                }
+
+                Assert.Equal(9.0, read[0], 0.01);
+                Assert.Equal(15.0, read[1], 0.01);
+            }
+            finally
+            {
+                calibration[LSADCChannel.VBUS] = uncalibrated;
+                handle.Close();
+            }
         }
 
         [Fact]
