@@ -80,6 +80,28 @@ namespace SideBandApp.Tests
         }
 
         [Fact]
+        public void DpcdDefault_AfterACustomReadFrom0x100_StartsAtDpcdRevAgain()
+        {
+            AppController.SetIpAddress("192.168.255.1");
+            Assert.True(AppController.ConnectDMA());
+            FWAppObj.FWHost.ProtocolName = ProtocolName.DPLegacy;
+            FWAppObj.FWHost.isDPCDSelected = false;
+            ExerciserModal exerciser = ctx.Services.GetRequiredService<ExerciserModal>();
+            exerciser.isDPCD = true;
+            exerciser.DPCDDefaultRawData = Enumerable.Repeat((byte)0x14, 16).ToList();   // the bytes of the last default read
+            IRenderedComponent<Exerciser> page = ctx.Render<Exerciser>();
+
+            page.FindAll("input[type=checkbox]")[2].Click();                               // Custom Read
+            page.FindAll("a").Single(a => a.TextContent.Trim() == "Custoum Address Info").Click();
+            page.FindAll("input[type=text]")[0].Input("256");
+            page.FindAll("button").First(b => b.TextContent == "Read").Click();            // the popup's Read
+            page.WaitForAssertion(() => Assert.Equal(0x100, exerciser.dpcdRegList.First().Addr), TimeSpan.FromSeconds(20));
+
+            page.FindAll("input[type=checkbox]")[2].Click();                               // back to Default Read
+            Assert.Equal(DPAuxDecoder.Enums.DPCDFieldName.DPCD_REV, exerciser.dpcdRegList.First().MainFldName);
+        }
+
+        [Fact]
         public void DpcdField_ValueOutOfItsBits_IsRefused_AndAnAcceptedEditMarksTheAddressForWrite()
         {
             DPCDPldSubEle minorRevision = new DPCDPldSubEle(default, "Minor Revision number", 4, "", 0, 0, 3, 0, 15);
@@ -118,6 +140,8 @@ namespace SideBandApp.Tests
 
             editor.Find("input").Change("08");
             Assert.Equal("08", pinAssignment.Value);
+            editor.Find("select").Change("HPD_High");
+            Assert.Equal("1b", hpdState.Value);
         }
     }
 }

@@ -75,6 +75,7 @@ namespace SideBandApp.Pages
                 else
                 {
                     FWAppObj.FWHost.isCustomReadClicked = false;
+                    FWAppObj.FWHost.DPCDStartAddress = 0;
                     AppController.RegisterReadDpcd(ExerciserModal.isDPCD);
                     if (ExerciserModal.isDPCD)
                         ExerciserModal.DPCDDefaultRawData = DataHandle.Instance.DPAUXDataSnk.RawDataDPCD.Values.ToList();
@@ -180,6 +181,7 @@ namespace SideBandApp.Pages
         protected void RestoreDPCD()
         {
             FWAppObj.FWHost.isCustomReadClicked = false;
+            FWAppObj.FWHost.DPCDStartAddress = 0;
             AppController.UpdateDecodedData(true);
             LoadDecodedData(false);
         }

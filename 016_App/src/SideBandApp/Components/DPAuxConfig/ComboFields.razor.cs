@@ -56,6 +56,7 @@ namespace SideBandApp.Components.DPAuxConfig
             {
                 if(eachDictVal.Value == edidVal)
                 {
+                    MatchingSubfield.Value = eachDictVal.Key;
                     break;
                 }
             }
