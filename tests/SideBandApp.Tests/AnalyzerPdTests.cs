@@ -55,6 +55,9 @@ namespace SideBandApp.Tests
             page.WaitForAssertion(() => Assert.NotEmpty(packets.tableDataPD), TimeSpan.FromSeconds(15));   // live PD table
             var row = Assert.Single(packets.tableDataPD);
             Assert.Equal((SelvaDex.MsgType.Get_Source_Cap, true, SelvaDex.SOP_TYPE.SOP), (row.msgType, row.IsTesterMsg, row.sopType));
+            CClinePacket plotted = Assert.Single(new SideBandApp.Controller.PlotController().GetCCLinePackets(row.dStopTime, row.PlotIndex - 1));   // api/Plot
+            Assert.Equal(("Get_Source_Cap", row.PlotIndex), (plotted.PktType, plotted.Index));
+            Assert.Empty(new SideBandApp.Controller.PlotController().GetCCLinePackets(row.dStopTime, row.PlotIndex));
             page.WaitForAssertion(() => page.Find("table tbody tr").Click(), TimeSpan.FromSeconds(5));   // packet details
             page.WaitForAssertion(() => Assert.Contains("Get_Source_Cap; Header = 0x", page.Markup), TimeSpan.FromSeconds(5));
 

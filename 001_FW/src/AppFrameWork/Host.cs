@@ -106,7 +106,7 @@ namespace AppFrameWork
             PropertyBag = new PropertyBag(AppDataFolder);
             // the settings the application reads and writes, with their defaults; AppProperty.json overrides them
             foreach (PropertyItem item in new[] { PropertyItem.IPAddress, PropertyItem.ManufacturerName, PropertyItem.ModelNumber, PropertyItem.SerialNumber,
-                                                  PropertyItem.TestLab, PropertyItem.TestEngineer, PropertyItem.Remarks, PropertyItem.ReportFolderPath })
+                                                  PropertyItem.TestLab, PropertyItem.TestEngineer, PropertyItem.Remarks, PropertyItem.ReportFolderPath, PropertyItem.ProjectName })
                 PropertyBag.AddProperty(item, typeof(string), "", "");
             PropertyBag.AddProperty(PropertyItem.RecentIPs, typeof(List<string>), new List<string>(), new List<string>());
             PropertyBag.AddProperty(PropertyItem.SpyBufferSize, typeof(int), 62, 62);

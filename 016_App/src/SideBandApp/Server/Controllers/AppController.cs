@@ -111,7 +111,7 @@ namespace SideBandApp.Controller
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
-            return "";
+            return Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
 
         #region Project Folder Name
@@ -120,6 +120,7 @@ namespace SideBandApp.Controller
         public void PutProjectFolderName(string PutProjectFolderName)
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
+            _propertyBag.UpdateProperty(PropertyItem.ProjectName, PutProjectFolderName);
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
         }
 
@@ -130,7 +131,7 @@ namespace SideBandApp.Controller
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
             string ProjectName = "New Project";
 
-            ProjectName = "";
+            ProjectName = _propertyBag.GetPropertyValue(PropertyItem.ProjectName);
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
             return ProjectName;
         }

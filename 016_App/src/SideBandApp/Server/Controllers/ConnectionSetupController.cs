@@ -58,10 +58,19 @@ namespace SideBandApp.Controller
             {
                 List<string> ips = _propertyBag.GetPropertyValue(PropertyItem.RecentIPs);
 
-                if (!String.IsNullOrEmpty(IpAddress))
+                if (!String.IsNullOrEmpty(IpAddress) && IPAddress.TryParse(IpAddress, out IPAddress? ip) && IpAddress.Split('.').Count() == 4)
                 {
-                    if (IPAddress.TryParse(IpAddress, out IPAddress? ip) && IpAddress.Split('.').Count() == 4)
+                    connSetup.TesterIpAddress = IpAddress;
+                    Brivatra.AppController.AppController.SetIpAddress(IpAddress);
+                    if (Brivatra.AppController.AppController.ConnectDMA())
                     {
+                        connSetup.TesterStatus = "Connected";
+                        connSetup.FirmwareVersion = Brivatra.AppController.AppController.objEthExecEngine.FWVersion;
+                        connSetup.SerialNumber = Brivatra.AppController.AppController.objEthExecEngine.SerialNo;
+                        ips.Remove(IpAddress);
+                        ips.Insert(0, IpAddress);
+                        _propertyBag.UpdateProperty(PropertyItem.IPAddress, IpAddress);
+                        _propertyBag.UpdateProperty(PropertyItem.RecentIPs, ips);
                     }
                 }
                 else
@@ -89,8 +98,10 @@ namespace SideBandApp.Controller
             try
             {
                 string? ip = _propertyBag.GetPropertyValue(PropertyItem.IPAddress);
-                connSetup.TesterStatus = "Connected";
+                connSetup.TesterStatus = Brivatra.AppController.AppController.objEthExecEngine._dataHandleObj.IsDeviceConnected() ? "Connected" : "Disconnected";
                 connSetup.TesterIpAddress = ip;
+                connSetup.FirmwareVersion = Brivatra.AppController.AppController.objEthExecEngine.FWVersion;
+                connSetup.SerialNumber = Brivatra.AppController.AppController.objEthExecEngine.SerialNo;
             }
             catch (Exception ex)
             {

@@ -18,15 +18,18 @@ namespace SideBandApp.Controller
         public List<CClinePacket> GetCCLinePackets([FromQuery] double stopTime, [FromQuery] int lastPacketIndex)
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
-            
+            List<CClinePacket> packets = Brivatra.AppController.AppController.ObjCtrlrHlpr.m_objCClinestreamer_PortA.TotalmsgList.ToArray().Where(m => m.PlotIndex > lastPacketIndex && m.dStopTime <= stopTime)
+                .Select(m => new CClinePacket { Index = m.PlotIndex, StartTime = m.dStartTime, StopTime = m.dStopTime, IsTesterPkt = m.IsTesterMsg, PktType = m.msgType.ToString(), Description = m.MsgDesc, SOPType = m.sopType.ToString() }).ToList();
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
-            return new List<CClinePacket>();
+            return packets;
         }
 
         [HttpPut("PutWaveformFile")]
         public async void WaveformFilePut(IFormFile WaveformFile)
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
+            using (FileStream stream = new FileStream(Path.Combine(FWAppObj.FWHost.PD_TraceFiles, Path.GetFileName(WaveformFile.FileName)), FileMode.Create))
+                WaveformFile.CopyTo(stream);
 
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
         }
@@ -35,6 +38,7 @@ namespace SideBandApp.Controller
         public void PutLoadWaveformFile([FromBody] WaveformFile WaveformFile)
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
+            Brivatra.AppController.AppController.c2SnifferNew.ReloadSavedTrace(WaveformFile.FilePath);
 
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
         }
@@ -44,7 +48,7 @@ namespace SideBandApp.Controller
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
-            return HostState.Closed;
+            return Brivatra.AppController.AppController.c2SnifferNew.GetDataStoreHandle.SignalLoadstate;
         }
     }
 }
