@@ -4,7 +4,8 @@
 // endpoint 0x02 (0x04: streamer pipe); a read-type command gets one frame back from 0x81 (0x83); write-only
 // commands get none. USB writes are padded to 512 bytes, so commands are parsed by their own lengths.
 // State: the command log, FPGA registers, VBUS/VCONN source settings, the FRAM, DMA streaming, the PPS firmware version,
-// and the CC-line capture of the PD messages it sends (runtime commands 0x50), BMC-decoded bits as the CC-line decoder reads them.
+// and the CC-line capture of the PD messages it sends (runtime commands 0x50), BMC-decoded bits as the CC-line decoder reads them,
+// and of the DP hot-plug changes the Tester makes while its DP sniffer is on (the CC-line capture carries the DP AUX traffic).
 using System.Net;
 using System.Net.Sockets;
 
@@ -132,13 +133,32 @@ namespace TesterStandIn
             ulong stop = start + (ulong)bits.Count * 333;
             for (int i = 0; i < bits.Count; i += 8)
                 CcCapture.Add((byte)Enumerable.Range(0, 8).Sum(k => i + k < bits.Count ? bits[i + k] << k : 0));
+            CaptureTrailer(start, stop);
+        }
+
+        /// <summary>Records a DP hot-plug change (the firmware's assertion record 10 00 00 00 00 00 00 event: 02 HPD removed,
+        /// 03 HPD asserted) in the CC-line capture, which carries the DP AUX traffic in DP mode; afterMs: when, from now.</summary>
+        public void CaptureHpd(bool asserted, int afterMs)
+        {
+            lock (this)
+            {
+                ulong start = (ulong)(clock.Elapsed.Ticks * 10) + (ulong)afterMs * 100000;
+                CcCapture.AddRange(new byte[] { 0x10, 0, 0, 0, 0, 0, 0, asserted ? (byte)0x03 : (byte)0x02 });
+                CaptureTrailer(start, start + 64 * 333);
+            }
+        }
+
+        /// <summary>Code word F0 FF 8F (bit 7: sent by the tester), start and stop time (upper LE word first), Rp and sync bytes
+        /// and one more: the CC-line reader (CClineStreamerData) takes the next record to start 31 bytes after the FF.</summary>
+        private void CaptureTrailer(ulong start, ulong stop)
+        {
             CcCapture.AddRange(new byte[] { 0xF0, 0xFF, 0x8F });
             foreach (ulong t in new[] { start, stop })
             {
                 CcCapture.AddRange(BitConverter.GetBytes((uint)(t >> 32)));
                 CcCapture.AddRange(BitConverter.GetBytes((uint)t));
             }
-            CcCapture.AddRange(new byte[12]);
+            CcCapture.AddRange(new byte[13]);
         }
 
         /// <summary>DMA read reply: 16-byte header (0xD0 + DMA, valid count LE16, 13 x 0) and the data: for DMA 0 the CC-line

@@ -8,7 +8,7 @@ namespace TesterStandIn
         {
             using TesterServer server = new TesterServer(new Tester(), args.Length > 0 ? args[0] : null);
             server.Start();
-            using C2Link c2Link = C2Link.Start(server.Address);
+            using C2Link c2Link = C2Link.Start(server.Address, server.Tester.C2);
             Console.WriteLine($"Tester stand-in on {server.Address}:{TesterServer.Port}; announcing \"{server.Announcement}\" to {server.Address}:{TesterServer.DiscoveryPort}. Ctrl+C to stop.");
             ManualResetEvent done = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };

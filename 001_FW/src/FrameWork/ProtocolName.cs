@@ -9,11 +9,8 @@ namespace AppFrameWork
         PD
         ,
         E_LSHDTX = HDMI,
-        TypeC_DP = DPAltModeTypeC,
         DP_AltMode = DPAltModeTypeC,
-        DP_alt_mode = DPAltModeTypeC,
         DP_Alt_Mode = DPAltModeTypeC,
-        E_LSUSB4HOSTBRIDGE = DPAltModeTypeC,
         DisplayPort = DPAltModeTypeC,
         DISPLAYPORT = DPAltModeTypeC,
         E_LSUSB4HOST = PD,
@@ -26,7 +23,6 @@ namespace AppFrameWork
         TypeC,
         TBT,
         MHL,
-        DDC,
         SPD,
         SBTx,
         G3_Sniffer,
@@ -42,5 +38,9 @@ namespace AppFrameWork
         LEGACY_DP = DPLegacy,
         Legacy = DPLegacy,
         DP = DPAltModeTypeC,
+        DDC = DPAltModeTypeC,
+        E_LSUSB4HOSTBRIDGE = DPAltModeTypeC,
+        TypeC_DP = DPAltModeTypeC,
+        DP_alt_mode = DPAltModeTypeC,
     }
 }

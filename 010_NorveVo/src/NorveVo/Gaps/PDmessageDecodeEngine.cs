@@ -107,7 +107,11 @@ namespace NorveVo
                 }
                 else
                 {
-                    DPAuxPacket auxPkt = DecodeDPAuxPacket(raw.GetRange(0, cw), new DPAuxPacket());
+                    DPAuxPacket auxPkt = new DPAuxPacket();
+                    if (raw[0] == 0x10)     // the firmware's assertion record (hot plug, test control), not an AUX frame
+                        DecodeAssertionMessage(raw.GetRange(0, cw), auxPkt);
+                    else
+                        auxPkt = DecodeDPAuxPacket(raw.GetRange(0, cw), auxPkt);
                     m_AuxPacketList.Add(auxPkt);
                     msg.m_MsgCategory = MsgCatagory.DP_Aux_Packets;
                     msg.AUXPldInfo = auxPkt;

@@ -39,7 +39,7 @@ namespace SBAPIScripts
                 apiController.SetHPDON();
                 Thread.Sleep(3000);
                 apiController.SetHPDOFF();
-                objController.StopCapture();
+                apiController.StopCapture();
             }
         }
     }
