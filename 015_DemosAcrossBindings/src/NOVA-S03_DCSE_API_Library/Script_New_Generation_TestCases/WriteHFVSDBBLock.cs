@@ -21,6 +21,7 @@ namespace SBAPIScripts
             objController.ReadCompleteEDID();
             var testrs = new byte[] { 0x00, 0x11 };
             objController.WriteHF_VSDB_Block(testrs.ToList<byte>());
+            objController.WriteEDIDToTester();
         }
     }
 }
