@@ -88,6 +88,7 @@ namespace Brivatra.Core.APIController
         public int SetDefaultVDM() => Write(FirmwareCommand.DefaultVDM);
         public int ConfigureVDM(byte msb, byte lsb, OperationRole role) => Write(FirmwareCommand.ConfigureVDM, msb, lsb, (byte)role);
         public int Configure_VDM_Response(List<byte> response) => Write(FirmwareCommand.VDMResponse, response.ToArray());
+        public int EnterInFVT() => Write(FirmwareCommand.FVTMode);
         #endregion
 
         #region Hot plug

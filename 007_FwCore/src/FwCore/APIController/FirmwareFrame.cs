@@ -33,6 +33,7 @@ namespace Brivatra.Core.APIController
         DefaultVDM = 0x38,
         ConfigureVDM = 0x39,
         VDMResponse = 0x3A,
+        FVTMode = 0x3B,
 
         HDMIHPD = 0x40,
         AttentionVDMHPD = 0x41,

@@ -408,6 +408,10 @@ namespace LanriNex.BRIVATRA_API_Lib
         {
             return _dataHandleObj.FwAPI.SwitchToDpLegacy();
         }
+        public int EnterInFVT()
+        {
+            return _dataHandleObj.FwAPI.EnterInFVT();
+        }
 
         public object GetAssertionMessages()
         {
