@@ -539,7 +539,7 @@ namespace Brivatra.AppController
                         DecEngSnk.DecodeandUpdateEDIDRegData(0);
                 }
             }
-            else if (FWAppObj.FWHost.ProtocolName == ProtocolName.DisplayPort || FWAppObj.FWHost.ProtocolName == ProtocolName.MIPI || FWAppObj.FWHost.ProtocolName == ProtocolName.DPLegacy)
+            else if (FWAppObj.FWHost.ProtocolName == ProtocolName.DisplayPort || FWAppObj.FWHost.ProtocolName == ProtocolName.MIPI || FWAppObj.FWHost.ProtocolName == ProtocolName.DPLegacy || FWAppObj.FWHost.ProtocolName == ProtocolName.PD)
             {
                 if (isSCDCS)
                     DecEngSnk.DecodeandUpdateDPCDRegData(FWAppObj.FWHost.DPCDStartAddress, 

@@ -329,6 +329,7 @@ namespace DPAuxDecoder.Enums
         FECPHYREPEATER8CONFIGURATIONANDSTATUSFIELD,
         RESFORMYDPSPECIFIC,
         MYDPPOWERCAP,
-        Link_Training_Field = TESTREQUEST       // the 015 scripts' names are aliases, placed where each value still prints its metadata name
+        TESTLINKTRAINING,
+        Link_Training_Field = TESTLINKTRAINING       // the 015 scripts' names are aliases, placed where each value still prints its metadata name
     }
 }
