@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.IO.Compression;
+using System.Net;
 using Brivatra.Core.APIController;
 using TesterStandIn;
 using Xunit;
@@ -22,6 +24,95 @@ namespace SBAPIScripts.Tests
             Tester tester = server.Tester;
             List<byte> dutEdid = tester.Read(FirmwareBank.Dut, FirmwareMemory.EDID, 0, 256);
 
+            (string text, string errors, int exitCode, _) = await RunConsole(ip, "sourceedid\nSINKSCDCS\nno_such_script\n");
+            Assert.True(exitCode == 0, text + errors);
+
+            // SOURCEEDID (typed in lower case): the DUT EDID the stand-in holds, bytes 5..24, then byte 0x80
+            string[] lines = text.Split('\n').Select(l => l.Trim()).ToArray();
+            int first = Array.IndexOf(lines, dutEdid[5].ToString());
+            Assert.True(first >= 0, text);
+            Assert.Equal(dutEdid.Skip(5).Take(20).Append(dutEdid[0x80]).Select(b => b.ToString()), lines.Skip(first).Take(21));
+
+            // SINKSCDCS: the edits reach the stand-in's own SCDCS and are read back from it
+            Assert.Equal(new byte[] { 0xAA, 0xBB, 0xCC, 0xDD, 0xFE }, tester.Read(FirmwareBank.Tester, FirmwareMemory.SCDCS, 1, 5));
+            Assert.Contains("0xAA 0xBB 0xCC 0xDD 0xFE", text);
+            Assert.Equal(0x40, tester.Read(FirmwareBank.Tester, FirmwareMemory.SCDCS, 0x40, 1)[0] & 0x40);
+            Assert.Contains("FLT READY : 40", text);
+
+            // the unknown word is refused once, and the menu comes back after each of the three lines
+            Assert.Single(lines, Unknown);
+            Assert.Equal(4, lines.Count(l => l == "Write any one option and Click Enter"));
+        }
+
+        [Fact]
+        public async Task HotPlugScriptsSetTheTesterHpdAndSaveTheCapturedHotPlugEvents()
+        {
+            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
+            using TesterServer server = new TesterServer(new Tester(), ip);
+            server.Start(false);
+            using C2Link link = C2Link.Start(IPAddress.Parse(ip), server.Tester.C2);
+
+            (string text, string errors, int exitCode, string folder) = await RunConsole(ip, "DDCPACKETSCRIPT\nDDCPACKETSCRIPTHPDONOFF\n");
+            Assert.True(exitCode == 0, text + errors);
+
+            // one saved capture per script (DP alt mode, the mode DDC names), holding the hot-plug changes in their order; HPD ends low
+            List<string> events = Directory.GetFiles(Path.Combine(folder, "BRIVATRA", "SideBand", "TraceFiles")).Order()
+                .Select(f => string.Join(" ", ZipFile.OpenRead(f).Entries.Where(e => e.Name.EndsWith(".csv")).SelectMany(e => new StreamReader(e.Open()).ReadToEnd().Split('\n'))
+                    .Where(l => l.Contains("HPD_")).Select(l => l.Contains("HPD_Asserted") ? "on" : "off"))).ToList();
+            Assert.Equal(new[] { "off on", "off on off" }, events);
+            Assert.False(server.Tester.DpHpdHigh);
+        }
+
+        [Fact]
+        public async Task WriteHfVsdbBlockWritesTheScriptsBytesIntoTheTesterEdid()
+        {
+            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
+            using TesterServer server = new TesterServer(new Tester(), ip);
+            server.Start(false);
+            string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
+            byte[] edid = File.ReadAllBytes(Path.Combine(root, "015_DemosAcrossBindings", "EDID_FILES", "HDR_2.0.bin"));   // HF-VSDB at 0x99
+            server.Tester.Write(FirmwareBank.Tester, FirmwareMemory.EDID, 0, edid);
+
+            (string text, string errors, int exitCode, _) = await RunConsole(ip, "WRITEHF_VSDB_BLOCK\n");
+            Assert.True(exitCode == 0, text + errors);
+
+            List<byte> written = server.Tester.Read(FirmwareBank.Tester, FirmwareMemory.EDID, 0, 256);
+            Assert.Equal(new byte[] { 0x00, 0x11 }, written.Skip(0x9D).Take(2));
+            Assert.All(new[] { 0, 128 }, block => Assert.Equal(0, written.Skip(block).Take(128).Sum(b => b) % 256));
+        }
+
+        [Fact]
+        public async Task TestScriptPutsTheTesterInPdStandaloneAndFvtMode()
+        {
+            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
+            using TesterServer server = new TesterServer(new Tester(), ip);
+            server.Start(false);
+
+            (string text, string errors, int exitCode, _) = await RunConsole(ip, "TESTSCRIPT\n");
+            Assert.True(exitCode == 0, text + errors);
+
+            Assert.Equal((SC_Type.PD, OperationMode.STANDALONE, true), (server.Tester.ModeProtocol, server.Tester.Mode, server.Tester.FVTMode));
+            Assert.Contains("YCbCrCoeffSelecrion.YCbCr_709", text);
+        }
+
+        [Fact]
+        public async Task DefaultDpcdSetPrintsTheTestRequestBitAndItsOutOfRangeWriteIsRefused()
+        {
+            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
+            using TesterServer server = new TesterServer(new Tester(), ip);
+            server.Start(false);
+            server.Tester.Write(FirmwareBank.Tester, FirmwareMemory.DPCD, 0x218, new byte[] { 0x01 });   // TEST_LINK_TRAINING requested
+
+            (string text, string errors, int exitCode, _) = await RunConsole(ip, "DEFAULTDPCDSET\n");
+            Assert.True(exitCode == 0, text + errors);
+
+            string[] lines = text.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("0x") || l.StartsWith("Please")).ToArray();
+            Assert.Equal(new[] { "0x01", "Please enter inputs within valid range", "0x01" }, lines.Take(3));
+        }
+
+        /// <summary>Starts the console as its users start it, types input, waits for its end; folder: its working and data folder.</summary>
+        private static async Task<(string Text, string Errors, int ExitCode, string Folder)> RunConsole(string ip, string input)
+        {
             string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
             string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
             ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(root, "015_DemosAcrossBindings", "bin", config, "net10.0", "SBAPIScripts.dll"))
@@ -39,7 +130,7 @@ namespace SBAPIScripts.Tests
             using Process console = Process.Start(start);
             Task<string> output = console.StandardOutput.ReadToEndAsync();
             Task<string> errors = console.StandardError.ReadToEndAsync();
-            console.StandardInput.Write("sourceedid\nSINKSCDCS\nno_such_script\n");
+            console.StandardInput.Write(input);
             console.StandardInput.Close();
             using CancellationTokenSource timeout = new CancellationTokenSource(TimeSpan.FromMinutes(2));
             try
@@ -51,24 +142,7 @@ namespace SBAPIScripts.Tests
                 if (!console.HasExited)
                     console.Kill(true);
             }
-            string text = await output;
-            Assert.True(console.ExitCode == 0, text + await errors);
-
-            // SOURCEEDID (typed in lower case): the DUT EDID the stand-in holds, bytes 5..24, then byte 0x80
-            string[] lines = text.Split('\n').Select(l => l.Trim()).ToArray();
-            int first = Array.IndexOf(lines, dutEdid[5].ToString());
-            Assert.True(first >= 0, text);
-            Assert.Equal(dutEdid.Skip(5).Take(20).Append(dutEdid[0x80]).Select(b => b.ToString()), lines.Skip(first).Take(21));
-
-            // SINKSCDCS: the edits reach the stand-in's own SCDCS and are read back from it
-            Assert.Equal(new byte[] { 0xAA, 0xBB, 0xCC, 0xDD, 0xFE }, tester.Read(FirmwareBank.Tester, FirmwareMemory.SCDCS, 1, 5));
-            Assert.Contains("0xAA 0xBB 0xCC 0xDD 0xFE", text);
-            Assert.Equal(0x40, tester.Read(FirmwareBank.Tester, FirmwareMemory.SCDCS, 0x40, 1)[0] & 0x40);
-            Assert.Contains("FLT READY : 40", text);
-
-            // the unknown word is refused once, and the menu comes back after each of the three lines
-            Assert.Single(lines, Unknown);
-            Assert.Equal(4, lines.Count(l => l == "Write any one option and Click Enter"));
+            return (await output, await errors, console.ExitCode, start.WorkingDirectory);
         }
     }
 }
