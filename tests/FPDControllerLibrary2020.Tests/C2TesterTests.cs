@@ -110,7 +110,7 @@ namespace FPDControllerLibrary2020.Tests
         [Fact]
         public void J29_LsadcRegisterRead_DecodesTheVbusSet()
         {
-            using TesterServer server = new TesterServer(new Tester() { C2Side = Tester });
+            using TesterServer server = new TesterServer(new Tester() { C2 = Tester });
             server.Start(announce: false);
             DataHandle handle = DataHandle.Instance;
             handle.FwAdapterType = FirmwareAdapterType.Ethernet;
