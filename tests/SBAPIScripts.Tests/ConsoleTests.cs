@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.IO.Compression;
-using System.Net;
 using Brivatra.Core.APIController;
 using TesterStandIn;
 using Xunit;
@@ -18,14 +17,11 @@ namespace SBAPIScripts.Tests
         [Fact]
         public async Task TypedCommandsRunAgainstTheTesterAndTheLoopEndsAtEndOfInput()
         {
-            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
-            using TesterServer server = new TesterServer(new Tester(), ip);
-            server.Start(false);
+            using TesterServer server = StartTester();
             Tester tester = server.Tester;
             List<byte> dutEdid = tester.Read(FirmwareBank.Dut, FirmwareMemory.EDID, 0, 256);
 
-            (string text, string errors, int exitCode, _) = await RunConsole(ip, "sourceedid\nSINKSCDCS\nno_such_script\n");
-            Assert.True(exitCode == 0, text + errors);
+            string text = (await RunConsole(server, "sourceedid\nSINKSCDCS\nno_such_script\n")).Text;
 
             // SOURCEEDID (typed in lower case): the DUT EDID the stand-in holds, bytes 5..24, then byte 0x80
             string[] lines = text.Split('\n').Select(l => l.Trim()).ToArray();
@@ -47,13 +43,10 @@ namespace SBAPIScripts.Tests
         [Fact]
         public async Task HotPlugScriptsSetTheTesterHpdAndSaveTheCapturedHotPlugEvents()
         {
-            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
-            using TesterServer server = new TesterServer(new Tester(), ip);
-            server.Start(false);
-            using C2Link link = C2Link.Start(IPAddress.Parse(ip), server.Tester.C2);
+            using TesterServer server = StartTester();
+            using C2Link link = C2Link.Start(server.Address, server.Tester.C2);
 
-            (string text, string errors, int exitCode, string folder) = await RunConsole(ip, "DDCPACKETSCRIPT\nDDCPACKETSCRIPTHPDONOFF\n");
-            Assert.True(exitCode == 0, text + errors);
+            (string text, string folder) = await RunConsole(server, "DDCPACKETSCRIPT\nDDCPACKETSCRIPTHPDONOFF\n");
 
             // one saved capture per script (DP alt mode, the mode DDC names), holding the hot-plug changes in their order; HPD ends low
             List<string> events = Directory.GetFiles(Path.Combine(folder, "BRIVATRA", "SideBand", "TraceFiles")).Order()
@@ -66,15 +59,12 @@ namespace SBAPIScripts.Tests
         [Fact]
         public async Task WriteHfVsdbBlockWritesTheScriptsBytesIntoTheTesterEdid()
         {
-            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
-            using TesterServer server = new TesterServer(new Tester(), ip);
-            server.Start(false);
+            using TesterServer server = StartTester();
             string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
             byte[] edid = File.ReadAllBytes(Path.Combine(root, "015_DemosAcrossBindings", "EDID_FILES", "HDR_2.0.bin"));   // HF-VSDB at 0x99
             server.Tester.Write(FirmwareBank.Tester, FirmwareMemory.EDID, 0, edid);
 
-            (string text, string errors, int exitCode, _) = await RunConsole(ip, "WRITEHF_VSDB_BLOCK\n");
-            Assert.True(exitCode == 0, text + errors);
+            string text = (await RunConsole(server, "WRITEHF_VSDB_BLOCK\n")).Text;
 
             List<byte> written = server.Tester.Read(FirmwareBank.Tester, FirmwareMemory.EDID, 0, 256);
             Assert.Equal(new byte[] { 0x00, 0x11 }, written.Skip(0x9D).Take(2));
@@ -84,12 +74,9 @@ namespace SBAPIScripts.Tests
         [Fact]
         public async Task TestScriptPutsTheTesterInPdStandaloneAndFvtMode()
         {
-            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
-            using TesterServer server = new TesterServer(new Tester(), ip);
-            server.Start(false);
+            using TesterServer server = StartTester();
 
-            (string text, string errors, int exitCode, _) = await RunConsole(ip, "TESTSCRIPT\n");
-            Assert.True(exitCode == 0, text + errors);
+            string text = (await RunConsole(server, "TESTSCRIPT\n")).Text;
 
             Assert.Equal((SC_Type.PD, OperationMode.STANDALONE, true), (server.Tester.ModeProtocol, server.Tester.Mode, server.Tester.FVTMode));
             Assert.Contains("YCbCrCoeffSelecrion.YCbCr_709", text);
@@ -98,20 +85,26 @@ namespace SBAPIScripts.Tests
         [Fact]
         public async Task DefaultDpcdSetPrintsTheTestRequestBitAndItsOutOfRangeWriteIsRefused()
         {
-            string ip = Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7";
-            using TesterServer server = new TesterServer(new Tester(), ip);
-            server.Start(false);
+            using TesterServer server = StartTester();
             server.Tester.Write(FirmwareBank.Tester, FirmwareMemory.DPCD, 0x218, new byte[] { 0x01 });   // TEST_LINK_TRAINING requested
 
-            (string text, string errors, int exitCode, _) = await RunConsole(ip, "DEFAULTDPCDSET\n");
-            Assert.True(exitCode == 0, text + errors);
+            string text = (await RunConsole(server, "DEFAULTDPCDSET\n")).Text;
 
             string[] lines = text.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("0x") || l.StartsWith("Please")).ToArray();
             Assert.Equal(new[] { "0x01", "Please enter inputs within valid range", "0x01" }, lines.Take(3));
         }
 
-        /// <summary>Starts the console as its users start it, types input, waits for its end; folder: its working and data folder.</summary>
-        private static async Task<(string Text, string Errors, int ExitCode, string Folder)> RunConsole(string ip, string input)
+        /// <summary>The tester stand-in on this project's loopback address, without its discovery announcement.</summary>
+        private static TesterServer StartTester()
+        {
+            TesterServer server = new TesterServer(new Tester(), Environment.GetEnvironmentVariable("TESTER_IP") ?? "127.0.0.7");
+            server.Start(false);
+            return server;
+        }
+
+        /// <summary>Starts the console as its users start it, types input, waits for its end and checks that it ended well;
+        /// folder: its working and data folder.</summary>
+        private static async Task<(string Text, string Folder)> RunConsole(TesterServer server, string input)
         {
             string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
             string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
@@ -122,7 +115,7 @@ namespace SBAPIScripts.Tests
                 RedirectStandardError = true,
                 UseShellExecute = false,
             };
-            start.Environment["TESTER_IP"] = ip;
+            start.Environment["TESTER_IP"] = server.Address.ToString();
             // the console's Host("") folder (LocalApplicationData) and its working folder: a folder of this run
             start.WorkingDirectory = Directory.CreateTempSubdirectory("SBAPIScripts.Tests.").FullName;
             start.Environment["XDG_DATA_HOME"] = start.WorkingDirectory;
@@ -142,7 +135,9 @@ namespace SBAPIScripts.Tests
                 if (!console.HasExited)
                     console.Kill(true);
             }
-            return (await output, await errors, console.ExitCode, start.WorkingDirectory);
+            string text = await output;
+            Assert.True(console.ExitCode == 0, text + await errors);
+            return (text, start.WorkingDirectory);
         }
     }
 }
