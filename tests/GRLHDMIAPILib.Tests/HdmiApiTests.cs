@@ -232,30 +232,14 @@ namespace GRLHDMIAPILib.Tests
         [Fact]
         public void J11_HDMI20SinkEDID_HFVSDBRequirement_PassesAndFails()
         {
-            string dir = Directory.CreateTempSubdirectory("cts").FullName;
-            string good = Path.Combine(dir, "good.bin"), noScdc = Path.Combine(dir, "noscdc.bin");
-            File.WriteAllBytes(good, BuildEdid(VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x80)).ToArray());
-            File.WriteAllBytes(noScdc, BuildEdid(VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x00)).ToArray());
-            HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = true;
-            try
-            {
-                GRLEMAPI api = new GRLEMAPI();
-                Assert.True(api.InitializeTestEngine(true));
+            Action<bool> scdc = value => HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = value;
+            List<TestReturnValue> pass = RunSinkEdidCheck(scdc, api => api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test(), VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x80));
+            Assert.DoesNotContain(pass, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+            Assert.Contains(pass, r => r.TestStepName == "Check SCDC_Present in HF VSDB" && r.Result == HDMIHelperMethds.TestResult.PASS);
 
-                api.ReadEDIDFile(good);
-                List<TestReturnValue> pass = api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test();
-                Assert.DoesNotContain(pass, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
-                Assert.Contains(pass, r => r.TestStepName == "Check SCDC_Present in HF VSDB" && r.Result == HDMIHelperMethds.TestResult.PASS);
-
-                api.ReadEDIDFile(noScdc);
-                List<TestReturnValue> fail = api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test();
-                TestReturnValue failed = Assert.Single(fail, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
-                Assert.Equal("Check SCDC_Present in HF VSDB", failed.TestStepName);
-            }
-            finally
-            {
-                HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = false;
-            }
+            List<TestReturnValue> fail = RunSinkEdidCheck(scdc, api => api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test(), VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x00));
+            TestReturnValue failed = Assert.Single(fail, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+            Assert.Equal("Check SCDC_Present in HF VSDB", failed.TestStepName);
         }
 
         [Fact]
@@ -263,23 +247,10 @@ namespace GRLHDMIAPILib.Tests
         {
             // HDMI Audio Data Block (extended tag 18): one 3D audio descriptor (L-PCM) and the 3D speaker allocation, ACAT = 0
             byte[] hdmiAudio = { 0xEB, 0x12, 0x00, 0x01, 0x01, 0x07, 0x07, 0x07, 0x03, 0x00, 0x00, 0x00 };
-            string file = Path.Combine(Directory.CreateTempSubdirectory("cts").FullName, "acat0.bin");
-            File.WriteAllBytes(file, BuildEdid(VideoBlock(16), Hdmi14Vsdb, hdmiAudio).ToArray());
-            HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_3D_AUDI0 = true;
-            try
-            {
-                GRLEMAPI api = new GRLEMAPI();
-                Assert.True(api.InitializeTestEngine(true));
-                api.ReadEDIDFile(file);
-
-                List<TestReturnValue> results = api.HDMI20_Sink_EDID_3D_and_MultiStream_Audio_Data_Block();
-                TestReturnValue failed = Assert.Single(results, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
-                Assert.Equal("Check HDMI 3D Speaker Allocation Descriptor Byte 3", failed.TestStepName);
-            }
-            finally
-            {
-                HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_3D_AUDI0 = false;
-            }
+            List<TestReturnValue> results = RunSinkEdidCheck(value => HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_3D_AUDI0 = value,
+                api => api.HDMI20_Sink_EDID_3D_and_MultiStream_Audio_Data_Block(), VideoBlock(16), Hdmi14Vsdb, hdmiAudio);
+            TestReturnValue failed = Assert.Single(results, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+            Assert.Equal("Check HDMI 3D Speaker Allocation Descriptor Byte 3", failed.TestStepName);
         }
 
         [Fact]
@@ -287,22 +258,28 @@ namespace GRLHDMIAPILib.Tests
         {
             // H14b VSDB with HDMI_Video_Present and HDMI_VIC 1 (4K30), before the video data block that lists its VIC 95
             byte[] h14bHdmiVic = { 0x6B, 0x03, 0x0C, 0x00, 0x10, 0x00, 0x00, 0x00, 0x20, 0x00, 0x20, 0x01 };
-            string file = Path.Combine(Directory.CreateTempSubdirectory("cts").FullName, "hdmivic.bin");
-            File.WriteAllBytes(file, BuildEdid(h14bHdmiVic, VideoBlock(16, 95)).ToArray());
-            HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_ABOVE_340 = true;
+            List<TestReturnValue> results = RunSinkEdidCheck(value => HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_ABOVE_340 = value,
+                api => api.HDMI20_Sink_EDID_Video_Format_Declaration_Test(), h14bHdmiVic, VideoBlock(16, 95));
+            Assert.DoesNotContain(results, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+            Assert.Equal(HDMIHelperMethds.TestResult.PASS, results[3].Result);
+        }
+
+        /// <summary>Runs one HDMI 2.0 sink-EDID CTS check, offline, on an EDID file of these CTA blocks, with its CDF field set for the run.</summary>
+        private static List<TestReturnValue> RunSinkEdidCheck(Action<bool> cdfField, Func<GRLEMAPI, List<TestReturnValue>> check, params byte[][] blocks)
+        {
+            string file = Path.Combine(Directory.CreateTempSubdirectory("cts").FullName, "edid.bin");
+            File.WriteAllBytes(file, BuildEdid(blocks).ToArray());
+            cdfField(true);
             try
             {
                 GRLEMAPI api = new GRLEMAPI();
                 Assert.True(api.InitializeTestEngine(true));
                 api.ReadEDIDFile(file);
-
-                List<TestReturnValue> results = api.HDMI20_Sink_EDID_Video_Format_Declaration_Test();
-                Assert.DoesNotContain(results, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
-                Assert.Equal(HDMIHelperMethds.TestResult.PASS, results[3].Result);
+                return check(api);
             }
             finally
             {
-                HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_ABOVE_340 = false;
+                cdfField(false);
             }
         }
     }
