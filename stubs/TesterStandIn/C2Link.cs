@@ -165,7 +165,7 @@ namespace TesterStandIn
         /// capture taken since the last read; while the LSADC
         /// DMA streams (DMA 2) the data are LSADC samples of the VBUS voltage it sources, as the C2Gen2 decoder
         /// (GRLRTDataManager.DecodeLSADCRawDataForC2Gen2) reads them: two packets of FF FF FF FF, a 7-byte LE timestamp
-        /// (10 ns ticks, 50 kS/s), channel 5 (VBUS) and 128 LE16 samples (12-bit count of VBUS / 11 on a 3.3 V reference).</summary>
+        /// (10 ns ticks, 50 kS/s), channel 5 (VBUS) and 128 LE16 samples (count of VBUS on the LsadcCount scale).</summary>
         private List<byte> DmaRead(byte dma)
         {
             List<byte> data = new List<byte>();
@@ -193,8 +193,9 @@ namespace TesterStandIn
             return reply;
         }
 
-        /// <summary>12-bit LSADC count of a voltage it sources (VBUS or VCONN): the voltage / 11 on a 3.3 V reference.</summary>
-        public static int LsadcCount(int milliVolts) => Math.Min(0xFFF, milliVolts * 4096 / 11 / 3300);
+        /// <summary>LSADC count of a voltage it sources, on the Gen2 scale 001's ConvertADCToActualVoltage decodes:
+        /// 0.15625 mV a count behind the channel's divider (VBUS 6, VCONN 1).</summary>
+        public static int LsadcCount(int milliVolts, int divider = 6) => Math.Min(0xFFFF, milliVolts * 32 / 5 / divider);
     }
 
     public class C2Link : IDisposable

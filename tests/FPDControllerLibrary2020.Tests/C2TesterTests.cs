@@ -117,9 +117,6 @@ namespace FPDControllerLibrary2020.Tests
             handle.IPAddress = "192.168.255.1";
             handle.CreateFirmwareAPI();
             handle.Open();
-            Dictionary<LSADCChannel, CalibrationData> calibration = FWAppObj.FWHost.RTDataManager.ChannelCalibrationInfo;
-            CalibrationData uncalibrated = calibration[LSADCChannel.VBUS];
-            calibration[LSADCChannel.VBUS] = new CalibrationData(LSADCChannel.VBUS, 0, 4096.0 / 11 / 3.3);   // the stand-in's VBUS / 11 on a 3.3 V reference
             try
             {
                 PD_Controller pd = new PD_Controller();
@@ -137,7 +134,6 @@ namespace FPDControllerLibrary2020.Tests
             }
             finally
             {
-                calibration[LSADCChannel.VBUS] = uncalibrated;
                 handle.Close();
             }
         }
@@ -278,7 +274,7 @@ namespace FPDControllerLibrary2020.Tests
             Assert.Equal(3, Tester.Streaming[1]);
             Assert.Equal(StreamerThreadState.STOP, service.LSADCState);
             byte[] stream = File.ReadAllBytes(FilePathConfig.Lsadc_Streamer_Data);
-            int count = 5000 * 4096 / 11 / 3300;
+            int count = 5000 * 32 / 5 / 6;
             int first = Array.IndexOf(stream, (byte)0xD2);
             Assert.True(first >= 0 && (stream[first + 1] | stream[first + 2] << 8) == 2 * 268, "LSADC DMA frame from the tester in the streamer file");
             Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF }, stream.Skip(first + 16).Take(4).ToArray());

@@ -54,10 +54,10 @@ namespace FW.Tests
             Assert.Equal(new[] { T0, T0 + ChunkTicks }, dm.RTDataStore.Take(2).Select(c => c.TimeStamp));
             Assert.Equal(Ramp(1000, 8), dm.RTDataStore[0].ChannelInfo[5].Data);
 
-            // default calibration: 12-bit code over 2.5 V
-            Assert.Equal(1000 * 2.5 / 4096, dm.GetValueAtTime(5, T0), 6);
-            Assert.Equal(1004 * 2.5 / 4096, dm.GetValueAtTime(5, T0 + TicksPerSample / 2), 6);  // between samples 0 and 1
-            Assert.Equal(1508 * 2.5 / 4096, dm.GetAverageValue(5, T0, ChunkTicks), 6);
+            // default calibration: the Gen2 VBUS scale, 0.15625 mV a count behind the divider of 6
+            Assert.Equal(1000 * 6 * 0.15625 / 1000, dm.GetValueAtTime(5, T0), 6);
+            Assert.Equal(1004 * 6 * 0.15625 / 1000, dm.GetValueAtTime(5, T0 + TicksPerSample / 2), 6);  // between samples 0 and 1
+            Assert.Equal(1508 * 6 * 0.15625 / 1000, dm.GetAverageValue(5, T0, ChunkTicks), 6);
             Assert.Equal(T0 * 1e-8, dm.GetTimeForTicks(T0), 12);
         }
 
@@ -78,8 +78,8 @@ namespace FW.Tests
             Assert.True(read.ReadWaveform());
             Assert.Equal(256, read.RecordLength);
             Assert.Equal(T0, read.m_StartTickIndex);
-            Assert.Equal(1000 * 2.5 / 4096, read.GetSafeData(0), 6);
-            Assert.Equal(2032 * 2.5 / 4096, read.GetSafeData(129), 6);
+            Assert.Equal(1000 * 6 * 0.15625 / 1000, read.GetSafeData(0), 6);
+            Assert.Equal(2032 * 6 * 0.15625 / 1000, read.GetSafeData(129), 6);
         }
 
         [Fact]

@@ -3069,10 +3069,10 @@ namespace AppFrameWork
         {
             try
             {
-                // Uncalibrated default: 12-bit code over the 2.5 V ADC reference, no offset
+                // Uncalibrated default: the Gen2 scale of ConvertADCToActualVoltage, with which the live plot decodes the same counts
                 m_CalibrationData = new Dictionary<LSADCChannel, CalibrationData>();
                 foreach (LSADCChannel channel in Enum.GetValues(typeof(LSADCChannel)))
-                    m_CalibrationData[channel] = new CalibrationData(channel, 0, 4096 / 2.5);
+                    m_CalibrationData[channel] = new CalibrationData(channel, -ConvertADCToActualVoltage(channel, 0), 1 / (ConvertADCToActualVoltage(channel, 1) - ConvertADCToActualVoltage(channel, 0)));
             }
             catch (Exception ex)
             {
