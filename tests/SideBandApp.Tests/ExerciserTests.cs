@@ -142,6 +142,7 @@ namespace SideBandApp.Tests
             Assert.Equal("08", pinAssignment.Value);
             editor.Find("select").Change("HPD_High");
             Assert.Equal("1b", hpdState.Value);
+            Assert.Equal("HPD_High", ctx.Render<DPAuxMain>(p => p.Add(c => c.modesFlds, fields)).FindAll("select option").Single(o => o.HasAttribute("selected")).TextContent);   // the pane drawn anew shows the choice
         }
     }
 }

@@ -64,7 +64,7 @@ namespace SideBandApp.Components.DPAuxConfig
 
         public async Task<bool> matchTheComboBoxVal(KeyValuePair<string,string> eachDictVal)
         {
-            return true;
+            return MatchingSubfield.Value == eachDictVal.Key;
         }
     }
 }
