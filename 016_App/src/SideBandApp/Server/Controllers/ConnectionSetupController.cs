@@ -67,10 +67,7 @@ namespace SideBandApp.Controller
                         connSetup.TesterStatus = "Connected";
                         connSetup.FirmwareVersion = Brivatra.AppController.AppController.objEthExecEngine.FWVersion;
                         connSetup.SerialNumber = Brivatra.AppController.AppController.objEthExecEngine.SerialNo;
-                        ips.Remove(IpAddress);
-                        ips.Insert(0, IpAddress);
-                        _propertyBag.UpdateProperty(PropertyItem.IPAddress, IpAddress);
-                        _propertyBag.UpdateProperty(PropertyItem.RecentIPs, ips);
+                        ControllerHelper.RememberTesterAddress(_propertyBag, IpAddress);
                     }
                 }
                 else

@@ -25,5 +25,15 @@ namespace SideBandApp.Controller
                 return _mModuleHelper;
             }
         }
+
+        /// <summary>A tester address that connected: the address in use, and first in the recent addresses of these settings.</summary>
+        public static void RememberTesterAddress(PropertyBag propertyBag, string ipAddress)
+        {
+            List<string> recentIPs = new List<string>(propertyBag.GetPropertyValue(PropertyItem.RecentIPs) ?? new List<string>());
+            recentIPs.Remove(ipAddress);
+            recentIPs.Insert(0, ipAddress);
+            propertyBag.UpdateProperty(PropertyItem.IPAddress, ipAddress);
+            propertyBag.UpdateProperty(PropertyItem.RecentIPs, recentIPs);
+        }
     }
 }

@@ -106,11 +106,7 @@ namespace SideBandApp.Pages
                     ConModal.TesterConnectionStatus = "Connected";
                     ConModal.FWversion = AppController.objEthExecEngine.FWVersion;
                     ConModal.SerialNumber = AppController.objEthExecEngine.SerialNo;
-                    List<string> recentIPs = new List<string>(FWAppObj.FWHost.PropertyBag.GetPropertyValue(PropertyItem.RecentIPs) ?? new List<string>());
-                    recentIPs.Remove(BaseModel.IPAddress);
-                    recentIPs.Insert(0, BaseModel.IPAddress);
-                    FWAppObj.FWHost.PropertyBag.UpdateProperty(PropertyItem.IPAddress, BaseModel.IPAddress);
-                    FWAppObj.FWHost.PropertyBag.UpdateProperty(PropertyItem.RecentIPs, recentIPs);
+                    SideBandApp.Controller.ControllerHelper.RememberTesterAddress(FWAppObj.FWHost.PropertyBag, BaseModel.IPAddress);
                     if (!BaseModel.isHDMISelected)
                     {
                         FWAppObj.FWHost.ProtocolName = ProtocolName.HDMI;
