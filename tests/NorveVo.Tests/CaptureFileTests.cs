@@ -54,5 +54,19 @@ namespace NorveVo.Tests
             Assert.Equal(1.26e-3, msgs[0].dStopTime, 9);
             Assert.Equal(2, reader.GetCCLineData_SignalMask().Count);
         }
+
+        [Fact]
+        public void DpRowsAreNumberedInCaptureOrder()
+        {
+            TestHost.Create();
+            var engine = new PDmessageDecodeEngine(0);
+            foreach (byte state in new byte[] { 0x02, 0x03 })   // firmware assertion records: HPD removed, asserted
+            {
+                var bits = new byte[] { 0x10, 0, 0, 0, 0, 0, 0, state }.SelectMany(b => Enumerable.Range(0, 8).Select(k => (b >> k) & 1)).ToList();
+                engine.DecodeCClineInfo(Packet(bits, false, 1_000, 2_000, 0), out bool ok);
+                Assert.True(ok);
+            }
+            Assert.Equal(new[] { 1, 2 }, engine.GetCCLineData_SignalMask().Select(m => m.GlobalIndex));
+        }
     }
 }

@@ -112,6 +112,7 @@ namespace NorveVo
                         DecodeAssertionMessage(raw.GetRange(0, cw), auxPkt);
                     else
                         auxPkt = DecodeDPAuxPacket(raw.GetRange(0, cw), auxPkt);
+                    msg.GlobalIndex = m_AuxPacketList.Count;
                     m_AuxPacketList.Add(auxPkt);
                     msg.m_MsgCategory = MsgCatagory.DP_Aux_Packets;
                     msg.AUXPldInfo = auxPkt;
