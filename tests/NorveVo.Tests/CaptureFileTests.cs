@@ -60,13 +60,15 @@ namespace NorveVo.Tests
         {
             TestHost.Create();
             var engine = new PDmessageDecodeEngine(0);
-            foreach (byte state in new byte[] { 0x02, 0x03 })   // firmware assertion records: HPD removed, asserted
+            List<int> Assertion(byte state) => new byte[] { 0x10, 0, 0, 0, 0, 0, 0, state }.SelectMany(b => Enumerable.Range(0, 8).Select(k => (b >> k) & 1)).ToList();
+            // firmware assertion records (HPD removed, asserted) around a PD Accept: each kind is numbered among its own rows
+            foreach (List<int> bits in new[] { Assertion(0x02), PdBits.Message(PdBits.Header(3, true, true, 1, 0), new uint[0]), Assertion(0x03) })
             {
-                var bits = new byte[] { 0x10, 0, 0, 0, 0, 0, 0, state }.SelectMany(b => Enumerable.Range(0, 8).Select(k => (b >> k) & 1)).ToList();
                 engine.DecodeCClineInfo(Packet(bits, false, 1_000, 2_000, 0), out bool ok);
                 Assert.True(ok);
             }
-            Assert.Equal(new[] { 1, 2 }, engine.GetCCLineData_SignalMask().Select(m => m.GlobalIndex));
+            Assert.Equal(new[] { 1, 1, 2 }, engine.GetCCLineData_SignalMask().Select(m => m.GlobalIndex));
+            Assert.Equal(MsgType.Accept, engine.m_MsgList.Single().msgType);
         }
     }
 }
