@@ -41,5 +41,15 @@ namespace FW.Tests
             ResultsTable read = new ResultsTable(host.AppDataFolder + "AppData\\Saved.bin", "Saved", host, true, 5);
             Assert.Equal(new ArrayList { 3L, "pkt3", 1.5 }, read.GetTableRow(3));
         }
+
+        [Fact]
+        public void TableFile_InReadMode_ReadsRowsOfTheLaterChunks()
+        {
+            Host host = TestHost.Create();
+            Fill(host, "Chunked", 7, 3);
+
+            ResultsTable read = new ResultsTable(host.AppDataFolder + "AppData\\Chunked.bin", "Chunked", host, true, 7) { ChunkLength = 3 };
+            Assert.Equal(new ArrayList { 4L, "pkt4", 2.0 }, read.GetTableRow(4));
+        }
     }
 }

@@ -82,10 +82,11 @@ namespace AppFrameWork
             {
                 if (index == -1)
                 {
-                    index = (int)m_TotalRows;
+                    index = m_RowData.Count - 1;
                 }
 
                 m_RowData.RemoveAt(index);
+                m_TotalRows--;
                 return true;
             }
             catch (Exception)
@@ -214,6 +215,8 @@ namespace AppFrameWork
         protected List<double> m_StopIndexList = null;
         private bool IsReadMode = false;
         protected bool IsFirstChunk = true;
+        private static readonly object s_ResolveLock = new object();
+        private static bool s_ResolveHooked = false;
         #endregion
 
         #endregion
@@ -243,7 +246,14 @@ namespace AppFrameWork
 
                 m_ColumsMetaData = new List<ResultsColumnMetaData>();
                 InitializeTable(readMode, lPktCnt);
-                AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+                lock (s_ResolveLock)
+                {
+                    if (!s_ResolveHooked)
+                    {
+                        AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(ResolveLoadedAssembly);
+                        s_ResolveHooked = true;
+                    }
+                }
             }
             catch(Exception ex)
             {
@@ -272,6 +282,19 @@ namespace AppFrameWork
                 m_Host.WriteToDebugLogger(DebugModeType.DEBUG, "ResultsTable : CurrentDomain_AssemblyResolve() : ", ex);
             }
             return assemblyRequired;
+        }
+
+        private static Assembly ResolveLoadedAssembly(object sender, ResolveEventArgs args)
+        {
+            string strAssemblyName = args.Name.Split(',')[0];
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (strAssemblyName == assembly.FullName.Split(',')[0])
+                {
+                    return assembly;
+                }
+            }
+            return null;
         }
 
         public bool CreateFile()
@@ -342,6 +365,9 @@ namespace AppFrameWork
 
                 if (chunkIndexNeeded != m_CurrentChunkIndex)
                 {
+                    if (fileStream != null && fileStream.CanWrite)
+                        return null;
+
                     ReadResultFromFile(chunkIndexNeeded);
                     m_CurrentChunkIndex = chunkIndexNeeded;
 
@@ -459,6 +485,7 @@ namespace AppFrameWork
             catch (Exception e)
             {
                 m_Host.WriteToDebugLogger(DebugModeType.STATUS, "ResultsTable : WriteChunkRef() - ", e);
+                throw;
             }
         }
 
@@ -483,6 +510,7 @@ namespace AppFrameWork
             catch (Exception e)
             {
                 m_Host.WriteToDebugLogger(DebugModeType.STATUS, "ResultsTable : WriteChunkData() - ", e);
+                throw;
             }
         }
 
@@ -517,14 +545,14 @@ namespace AppFrameWork
 
             try
             {
-                if (index <= m_ChunkIndex)
+                if (IsReadMode || index <= m_ChunkIndex)
                 {
                     long offsetRefPostn = 0;
 
                     if (index > PARTIAL_CHUNK_COUNT)
                     {
-                        int divisible = m_ChunkIndex / (PARTIAL_CHUNK_COUNT + 1);
-                        int remainder = m_ChunkIndex % (PARTIAL_CHUNK_COUNT + 1);
+                        int divisible = index / (PARTIAL_CHUNK_COUNT + 1);
+                        int remainder = index % (PARTIAL_CHUNK_COUNT + 1);
 
                         fsRead = new FileStream(m_FileName, FileMode.Open, FileAccess.Read);
                         binRead = new BinaryReader(fsRead);
