@@ -19,7 +19,7 @@ namespace AppFrameWork
                     saveLocation = Path.Combine(saveLocation);
                     DataContractSerializer serializerObj = new DataContractSerializer(serObj.GetType());
                     FileMode fileMode = FileMode.Create;
-                    if (File.Exists(saveLocation)) fileMode = FileMode.Append;
+                    if (File.Exists(saveLocation)) fileMode = FileMode.Truncate;
                     using (FileStream stream = File.Open(saveLocation, fileMode))
                     {
                         serializerObj.WriteObject(stream, serObj);
