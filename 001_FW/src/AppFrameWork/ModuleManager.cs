@@ -159,7 +159,7 @@ namespace AppFrameWork
         /// <returns>true if module is loaded success fully otherwise false.</returns>
         public bool LoadModule(string moduleAppDisplayName)
         {
-            bool status = true;
+            bool status = false;
             try
             {
                 string[] filesName = Directory.GetFiles(m_ModuleDirectory);
@@ -188,6 +188,7 @@ namespace AppFrameWork
                                     if (!module.Initiaize(m_Host) || !module.CheckLicense())
                                         return false;
                                     ActiveModule = module;
+                                    status = true;
                                     for (int i = 0; i < m_Host.ModuleManager.m_Modules.Count; i++)
                                     {
                                         if (moduleAppDisplayName == m_Host.ModuleManager.m_Modules[i].AppDisplayName)
