@@ -273,7 +273,7 @@ namespace AppFrameWork
 
         public virtual bool ReadNextChunk()
         {
-            return true;
+            return ReadWaveform(m_ChunkEndIndex, m_DataChunkBuffer.Length);
         }
 
         public double GetSafeData(long index)
@@ -673,16 +673,16 @@ namespace AppFrameWork
                         }
                     }
 
-                    if (index == ChunkLength)
+                    if (index == ChunkLength - 1)
                     {
                         if (ReadNextChunk() == false)
                         {
                             // End of the File
                             break;
                         }
-                        // Note : Intentionally made to -1 because when index is incremented for the next loop,
-                        // iterator has to start in 0th position
-                        index = -1;
+                        // Note : Intentionally made to 0 because when index is incremented for the next loop,
+                        // iterator has to start in 1st position (the loop reads index - 1)
+                        index = 0;
                     }
 
                 } // end of for loop
@@ -1317,7 +1317,7 @@ namespace AppFrameWork
                 EdgeType curEdge = EdgeType.NO_EDGE;
                 EdgeType searchEdge;
 
-                if (startIndex > ChunkEndIndex
+                if (startIndex >= ChunkEndIndex
                     || startIndex < ChunkStartIndex)
                 {
                     if (startIndex > RecordLength)
@@ -1418,6 +1418,7 @@ namespace AppFrameWork
                         }
                         endIndex1 = 0;
                         endIndex1 = endIndex - ChunkStartIndex;
+                        index = 1;
                     }
 
                     // If the Current Edge is rising and the Present Sample is in the Rising Phase
@@ -1534,6 +1535,7 @@ namespace AppFrameWork
                 {
                     return EdgeType.NO_EDGE;
                 }
+                lSearchIndex = (long)(signalIndex) - m_ChunkStartIndex + 1;
             }
 
             // first point which crosses the limits
@@ -1589,6 +1591,17 @@ namespace AppFrameWork
 
                 for (; index < lSearchEnd; index++)
                 {
+                    if (index >= m_ChunkLength)
+                    {
+                        // Load Next Chunk if possible
+                        if (ReadNextChunk() == false)
+                        {
+                            break;
+                        }
+                        lSearchEnd = m_RecordLength - m_ChunkStartIndex;
+                        index = 0;
+                    }
+
                     if (edgeType == EdgeType.RISING && m_DataChunkBuffer[index] >= m_Edge.Reference)
                     {
                         if ((m_Edge.Type == EdgeType.BOTH) || (m_Edge.Type == EdgeType.RISING))
