@@ -22,7 +22,7 @@ namespace AppFrameWork
 
         public AgilentBINFormat(string fileName,bool isCalledFromBRIVATRAFmt = false) 
         {
-            bool signalHeaderFound = true;
+            bool signalHeaderFound = false;
             UpdateHighLow = true;
             UpdateMinMax = true;
             CreateDisplayBuffer = true;
@@ -74,7 +74,7 @@ namespace AppFrameWork
                     {
                         var nextHeaderPos = m_ADataHeader.EndOfDataHeaderPosition +
                                             m_ADataHeader.BufferSize;
-                        m_FileReader.BaseStream.Seek(nextHeaderPos, SeekOrigin.Current);
+                        m_FileReader.BaseStream.Seek(nextHeaderPos, SeekOrigin.Begin);
                     }
                    
                 }
@@ -340,7 +340,7 @@ namespace AppFrameWork
         {
             try
             {
-                m_RawFileStream = new FileStream(m_FileName, FileMode.Open);
+                m_RawFileStream = new FileStream(m_FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 m_FileReader = new BinaryReader(m_RawFileStream);
             }
             catch (Exception e)
