@@ -138,6 +138,10 @@ namespace AppFrameWork {
 			}
 			catch (Exception e) {
 				FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.STATUS, "CSVWfmFormat : ReadCSVWaveformHeader", e);
+				bRes = false;
+			}
+			if (m_FileDescriptor.SampleInterval == 0 && m_FileDescriptor.RecordLength == 0) {
+				bRes = false;
 			}
 			return bRes;
 		}
@@ -189,9 +193,16 @@ namespace AppFrameWork {
 				}
 
 				ChunkStartIndex = readStartIndex;
-				startOffset = m_FileDescriptor.DataStartOffset + m_FileDescriptor.NumberOfBytesPerSample * ChunkStartIndex;
+				startOffset = m_FileDescriptor.DataStartOffset;
 				values = DataChunkBuffer; // required to maintain mind sanity..
 				m_FileReader.BaseStream.Seek(startOffset, SeekOrigin.Begin);
+				j = 0;
+				while (j < ChunkStartIndex && !m_FileReader.EndOfStream) {
+					string[] skipItems = m_FileReader.ReadLine().Split(',');
+					if (Double.TryParse(skipItems[Math.Max(skipItems.Length - 2, 0)], out result)) {
+						j++;
+					}
+				}
 
 				if (readLength >= DataChunkBuffer.Length) {
 					ChunkEndIndex = ChunkStartIndex + DataChunkBuffer.Length - 1;
@@ -220,12 +231,14 @@ namespace AppFrameWork {
 							lineCount++;
 						}
 					}
-					if (lineCount > ChunkEndIndex) {
+					if (lineCount > ChunkEndIndex - ChunkStartIndex) {
 						break;
 					}
 				}
 
-				RecordLength = lineCount;
+				if (m_FileReader.EndOfStream) {
+					RecordLength = ChunkStartIndex + lineCount;
+				}
 				ChunkLength = lineCount;
 				numberOfSamplesRead = lineCount - 1;
 				CloseFile();
