@@ -45,6 +45,28 @@ namespace FW.Tests
         }
 
         [Fact]
+        public void BrivatraWfm_NextEdgeBeyondTheFirstChunk_IsFound()
+        {
+            Host host = TestHost.Create();
+            string file = Path.Combine(host.AppDataFolder, "Long.gwfm");
+            BRIVATRAWfm writer = new BRIVATRAWfm(file, true, BRIVATRAWfmType.AdcWaveForm);
+            writer.SetStreamProperties(-1, 1e6, 1, 0, 12, 0, 0, false, false, 5);
+            writer.ADCSampleRateTicks = 100;
+            writer.m_WfmHeader.AddCalibrationData(5, 0, 1000, 0);       // volts = code / 1000
+            for (int i = 0; i < 1100000; i++)                              // longer than the 1000000-sample chunk
+                writer.AddPoints(i < 1050000 ? 0 : 3000, -1);
+            writer.CloseWriteFile();
+
+            BRIVATRAWfm reader = new BRIVATRAWfm(file, false, BRIVATRAWfmType.AdcWaveForm);
+            Assert.True(reader.ReadWaveform());
+            double edge = 0;
+            EdgeType type = EdgeType.NO_EDGE;
+            Task<bool> search = Task.Run(() => reader.FindNextEdge(10, -1, new Edge(1.5, 0.2, EdgeType.BOTH), ref edge, ref type));
+            Assert.True(search.Wait(30000) && search.Result);
+            Assert.Equal((1049999.5, EdgeType.RISING), (edge, type));
+        }
+
+        [Fact]
         public void AgilentBin_ReadsSamplesAndEdges()
         {
             TestHost.Create();
@@ -100,6 +122,20 @@ namespace FW.Tests
             Assert.Equal(3.3, signal.MaxValue);
             Assert.Equal(3.3, signal.GetSafeData(12));
             Assert.Equal(new[] { 9.5, 19.5, 29.5, 39.5 }, Edges(signal, 0, Square.Length).Select(e => Math.Round(e.EdgeValue, 3)));
+        }
+
+        [Fact]
+        public void ScopeCsv_ChunkFromALaterSample_HoldsThoseSamples()
+        {
+            TestHost.Create();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            string[] header = { "Record Length," + Square.Length + ",Points", "Sample Interval,1e-06,s", "Trigger Point,0,Samples" };
+            File.WriteAllLines(file, Square.Select((v, i) => (i < header.Length ? header[i] : ",,") + "," + (i * 1e-6).ToString("R") + "," + v.ToString("R") + ","));
+
+            CsvWfmFormat signal = new CsvWfmFormat(file);
+            Assert.True(signal.ReadWaveform(25, 10));
+            Assert.Equal(new[] { 0.0, 3.3, 3.3 }, new[] { signal.GetSafeData(29), signal.GetSafeData(30), signal.GetSafeData(34) });
+            Assert.Equal(Square.Length, signal.RecordLength);
         }
 
         [Fact]

@@ -128,6 +128,7 @@ namespace AppFrameWork
                     m_WfmHeader.WfmType = wfmType;
                     m_WfmHeader.WriteHeaderInBuffer();
                     UpdateAndWriteFileHeader();
+                    CloseWriteFile();
 
                 }
                 else
@@ -492,7 +493,7 @@ namespace AppFrameWork
                 m_FileReader.BaseStream.Seek(offset, SeekOrigin.Begin);
                 List<ushort> data = new List<ushort>();
 
-                for (int i = 0; i < length - 1; i++)
+                for (int i = 0; i < length; i++)
                 {
                     data.Add(m_FileReader.ReadUInt16());
                 }
@@ -516,6 +517,7 @@ namespace AppFrameWork
             catch (Exception expFileLoad)
             {
                 FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.ERROR, "BRIVATRAWfm->Read12BitADCDataFile()" + expFileLoad, DebLogIdentifierHost.NONE);
+                return false;
             }
             return true;
         }
@@ -1535,7 +1537,7 @@ namespace AppFrameWork
                 for (long index = startSampleIndex; index < stopSampleIndex; index++)
                 {
                     double sampleVal = GetSafeData(index);
-                    if (sampleVal != -1)
+                    if (sampleVal != -1 && sampleVal != double.MinValue)
                     {
                         if (isPositiveMovement && sampleValue <= sampleVal)
                         {
@@ -1603,8 +1605,8 @@ namespace AppFrameWork
             {
                 minValue = double.MaxValue;
                 maxValue = double.MinValue;
-                var startIndexSample = getSampleIndex(startTime);
-                var endIndexSample = getSampleIndex(stopTime);
+                var startIndexSample = getUnsafeSampleIndex(startTime);
+                var endIndexSample = getUnsafeSampleIndex(stopTime);
                 for (long index = startIndexSample; index < endIndexSample; index++)
                 {
                     var dataVal = this.GetSafeData(index);
