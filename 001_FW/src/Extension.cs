@@ -264,7 +264,12 @@ namespace AppFrameWork
                         decimal decimalVal = decimal.Parse(tempVal, System.Globalization.NumberStyles.Float);
                         tempVal = Convert.ToString(decimalVal);
                     }
-                    returnVal = tempVal.Substring(0, noOfDigits);
+                    int sepIndex = tempVal.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, StringComparison.Ordinal);
+                    int keepLength = noOfDigits > 0 ? sepIndex + CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator.Length + noOfDigits : sepIndex;
+                    if (sepIndex < 0 || tempVal.Length <= keepLength)
+                        returnVal = tempVal;
+                    else
+                        returnVal = tempVal.Substring(0, keepLength);
                 }
             }
             catch (Exception ex)
