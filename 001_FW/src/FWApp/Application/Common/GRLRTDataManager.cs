@@ -843,7 +843,7 @@ namespace AppFrameWork
                     {
                         m_InvalidBuffCount++;
                         DisplayMessage("Error: Invalid buffer length reported in data streamer : " + iBufferLen.ToString() + " bytes,", m_InvalidBuffCount, "");
-                        iBufferLen = chDataArr.Count;
+                        iBufferLen = chDataArr.Count - LSADC_BUF_LEN_HDR;
                     }
 
                     int nextChannelByteIndex = LSADC_BUF_LEN_HDR + iBufferLen;
@@ -1965,8 +1965,8 @@ namespace AppFrameWork
 
                         tempSlewRate = tempSlewRate + currSlewRate;
 
-                        minSlewRate = slewRate;
-                        maxSlewRate = slewRate;
+                        minSlewRate = Math.Min(minSlewRate, currSlewRate);
+                        maxSlewRate = Math.Max(maxSlewRate, currSlewRate);
                         start++;
                         FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.STATUS, ":: Count " + (index + 1).ToString() + " ,currentSampleValue : " + currentSampleValue.ToString() + ",nextSampleValue : " + nextSampleValue.ToString() + ", currentSampleTime : " + currentSampleTime.ToString() + " , nextSampleTime : " + nextSampleTime.ToString() + " ,currSlewRate : " + currSlewRate.ToString(), DebLogIdentifierHost.NONE);
                     }
@@ -2370,7 +2370,7 @@ namespace AppFrameWork
 
             if (clockTime == 0)
             {
-                clockTime = GetClockTickForValue(channelNumber, startTime, 0, thresholdValue - (thresholdValue * lowerLimitPerc), false);
+                clockTime = GetClockTickForValue(channelNumber, startTime, 0, thresholdValue - (thresholdValue * lowerLimitPerc / 100.0), false);
             }
 
             return GetTimeForTicks(clockTime);
@@ -3240,7 +3240,7 @@ namespace AppFrameWork
                 for (int chunkIndex = 0; chunkIndex < (LastChunkIndex - 1); chunkIndex++)
                 {
                     RTDataChunk chunk = m_AdcDataStore[chunkIndex] as RTDataChunk;
-                    if (m_DictBrivatraWmfSignalData.ContainsKey(channel))
+                    if (chunk.ChannelInfo.ContainsKey(channel))
                     {
                         RTChannelData buffData = chunk.ChannelInfo[channel];
 
