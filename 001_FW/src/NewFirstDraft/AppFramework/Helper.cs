@@ -157,7 +157,7 @@ namespace AppFrameWork
         public static UInt16 GetUShortFromByteArray(Byte[] byteArray, int start, bool isLittleEndian)
         {
             UInt16 Int16 = 0;
-            if (isLittleEndian == false)
+            if (isLittleEndian == true)
             {
                 Int16 = byteArray[start];
                 Int16 += (UInt16)(byteArray[start + 1] << 8);
@@ -317,7 +317,7 @@ namespace AppFrameWork
                 fmtStr = fmtStr.PadRight(NO_DECIMAL_DIGITS, '0');  // prepare a template fmt based on input
 
                 // 5 more spaces beyond the decimal digits.
-                outStr = locV.ToString("#." + fmtStr + "E+0");
+                outStr = locV.ToString("0." + fmtStr + "E+0");
 
 
                 int minLength = NO_DECIMAL_DIGITS + 5;
