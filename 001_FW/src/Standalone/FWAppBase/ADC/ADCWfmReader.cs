@@ -43,7 +43,7 @@ namespace AppFrameWork
             {
                 if (m_RawFileStream == null)
                 {
-                    m_RawFileStream = new FileStream(m_Filename, FileMode.Open);
+                    m_RawFileStream = new FileStream(m_Filename, FileMode.Open, FileAccess.Read);
                     if (m_FileReader == null)
                         m_FileReader = new BinaryReader(m_RawFileStream);
                 }
@@ -128,8 +128,8 @@ namespace AppFrameWork
                             MinValue = current;
                             MaxValue = current;
                         }
-                        MinValue = Math.Min(MinValue, current);
-                        MaxValue = Math.Max(MaxValue, current);
+                        MinValue = Math.Min(MinValue, Math.Min(current, ChunkData[ChunkData.Count - 2]));
+                        MaxValue = Math.Max(MaxValue, Math.Max(current, ChunkData[ChunkData.Count - 2]));
                     }
                     else
                     {
@@ -142,8 +142,8 @@ namespace AppFrameWork
                             MinValue = voltage;
                             MaxValue = voltage;
                         }
-                        MinValue = Math.Min(MinValue, voltage);
-                        MaxValue = Math.Max(MaxValue, voltage);
+                        MinValue = Math.Min(MinValue, Math.Min(voltage, ChunkData[ChunkData.Count - 2]));
+                        MaxValue = Math.Max(MaxValue, Math.Max(voltage, ChunkData[ChunkData.Count - 2]));
                     }
                 }
                
