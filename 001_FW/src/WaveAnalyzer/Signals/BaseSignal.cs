@@ -430,13 +430,13 @@ namespace AppFrameWork
                             // reset the state machine
                         }
                     }
-                    if (i == ChunkLength)
+                    if (i == ChunkLength - 1)
                     {
                         if (!ReadNextChunk())
                         {
                             break;
                         }
-                        i = -1;
+                        i = 0;
                     }
                 }
             }
@@ -992,7 +992,7 @@ namespace AppFrameWork
                 // derive the edge type iot find the next edge
                 EdgeType prevEdge = EdgeType.NO_EDGE;// Previous edge that was seen.(rising or falling)
                 
-                if (startIndex > ChunkEndIndex)
+                if (startIndex >= ChunkEndIndex || startIndex < ChunkStartIndex)
                 {
                     if (startIndex > RecordLength)
                     {
@@ -1078,6 +1078,7 @@ namespace AppFrameWork
                         }
                         powerUpLength = 0;
                         powerUpLength = endIndex - ChunkStartIndex;
+                        i = 1;
                     }
                     if (currentState == EdgeType.RISING && data[i] >= refValue)
                     {
@@ -1292,6 +1293,15 @@ namespace AppFrameWork
                 for (; ii < powerUpLength; ii++)
                 {                   
 
+                    if (ii >= m_ChunkLength)
+                    {
+                        if (!ReadNextChunk())
+                        {
+                            return EdgeType.NO_EDGE;
+                        }
+                        powerUpLength = m_RecordLength - m_ChunkStartIndex;
+                        ii = 0;
+                    }
                     if (searchingFor == EdgeType.RISING && m_DataChunkBuffer[ii] >= m_Edge.Reference)
                     {
                         if (m_Edge.Type == EdgeType.BOTH || m_Edge.Type == EdgeType.RISING)
