@@ -120,7 +120,7 @@ namespace DPAuxDecoder.Decoder
                         }
                     }
                     //Update Current transaction                    
-                    HelperObj.TransactRef = new TransactionReference((int)address, auxPacket.MsgType, auxPacket.TransactType, auxPacket.CmdType, auxPacket.MOT);
+                    HelperObj.TransactRef = new TransactionReference(address ?? auxPacket.Address, auxPacket.MsgType, auxPacket.TransactType, auxPacket.CmdType, auxPacket.MOT);
                 }
 
                 //FOR TEST PURPOSE
