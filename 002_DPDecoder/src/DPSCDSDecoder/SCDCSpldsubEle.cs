@@ -22,6 +22,7 @@ namespace DPDecoder.Models
         public SCDCSpldsubEle()
         {
             Value = -1;
+            PldData = new List<byte>();
             Addr = -1;
             StBit = -1;
             EndBit = -1;
