@@ -66,6 +66,20 @@ namespace DPDecoder.Tests
         }
 
         [Fact]
+        public void NativeRead_SymbolErrorCounts_BothBytesOfEachLaneCarryTheLaneName()
+        {
+            var engine = NewSession();
+
+            Decode(engine, NativeRead(0x00210, 8));
+            DPAuxPacket rep = Decode(engine, Ack(new byte[] { 0x05, 0x80, 0x00, 0x00, 0x01, 0x00, 0x00, 0x00 }));
+
+            DPCDPayload pld = rep.FieldInfo;
+            Assert.Equal(new[] { DPCDFieldName.SYMBOL_ERROR_COUNT_LANE0, DPCDFieldName.SYMBOL_ERROR_COUNT_LANE0, DPCDFieldName.SYMBOL_ERROR_COUNT_LANE1, DPCDFieldName.SYMBOL_ERROR_COUNT_LANE1,
+                                 DPCDFieldName.SYMBOL_ERROR_COUNT_LANE2, DPCDFieldName.SYMBOL_ERROR_COUNT_LANE2, DPCDFieldName.SYMBOL_ERROR_COUNT_LANE3, DPCDFieldName.SYMBOL_ERROR_COUNT_LANE3 },
+                         pld.MainElements.Select(m => m.MainFldName));
+        }
+
+        [Fact]
         public void I2COverAuxEdidRead_RepliesDecodeIntoEdidFieldsAtTheRunningOffset()
         {
             var engine = NewSession();

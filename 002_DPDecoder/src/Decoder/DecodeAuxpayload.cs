@@ -885,25 +885,25 @@ namespace DPAuxDecoder.Decoder
                     dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE0;
                     break;
                 case 0x000211:
-                    dpcdfieldName = DPCDFieldName.SUPPORTED_LINK_RATES;
+                    dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE0;
                     break;
                 case 0x000212:
                     dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE1;
                     break;
                 case 0x000213:
-                    dpcdfieldName = DPCDFieldName.RECEIVER_ADVANCED_LINK_POWER_MANAGEMENT_CAPABILITIES;
+                    dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE1;
                     break;
                 case 0x000214:
                     dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE2;
                     break;
                 case 0x000215:
-                    dpcdfieldName = DPCDFieldName.SINK_DEVICE_AUX_FRAME_SYNC_CAPABILITY;
+                    dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE2;
                     break;
                 case 0x000216:
                     dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE3;
                     break;
                 case 0x000217:
-                    dpcdfieldName = DPCDFieldName.EDP_COMPRESSION_ALGORITHM_REVISION;
+                    dpcdfieldName = DPCDFieldName.SYMBOL_ERROR_COUNT_LANE3;
                     break;
                 case 0x000218:
                     dpcdfieldName = DPCDFieldName.TEST_REQUEST;
@@ -1575,7 +1575,7 @@ namespace DPAuxDecoder.Decoder
                     {
                         dpcdfieldName = DPCDFieldName.PHY_REPEATER3_CONFIGURATION_AND_STATUS_FIELD;
                     }
-                    else if (address >= 0x0F0010 && address <= 0x0F014F)
+                    else if (address >= 0x0F0010 && address <= 0x0F014F && !(address >= 0x0F0035 && address <= 0x0F0045))
                     {
                         dpcdfieldName = DPCDFieldName.TRAINING_PATTERN_SET_PHY_REPEATER1;
                     }
