@@ -289,6 +289,7 @@ namespace DPAuxDecoder
         {
             try
             {
+                EDIDMetaData_VarList.Clear();
                 int length = HelperObj.EDIDMetaData.Count;
                 for (int index = 0; index < length; index++)
                 {
@@ -322,13 +323,13 @@ namespace DPAuxDecoder
             int tempLen = (EdidRawData[BlockTagAdd] & 0b00011111);
             TotalLength = tempLen;
             if ((TagName == "#VDBSP") && (tempTags == 2))
-                EDIDMetaData_VarList.Add(TagName, BlockTagAdd + tempLen);
+                EDIDMetaData_VarList.TryAdd(TagName, BlockTagAdd + tempLen);
             else if ((TagName == "#ADBSP") && (tempTags == 1))
-                EDIDMetaData_VarList.Add(TagName, key + tempLen);
+                EDIDMetaData_VarList.TryAdd(TagName, key + tempLen);
             else if ((TagName == "#SABSP") && (tempTags == 4))
-                EDIDMetaData_VarList.Add(TagName, key + tempLen);
+                EDIDMetaData_VarList.TryAdd(TagName, key + tempLen);
             else if ((TagName == "#VSDBSP") && (tempTags == 3))
-                EDIDMetaData_VarList.Add(TagName, key + tempLen);
+                EDIDMetaData_VarList.TryAdd(TagName, key + tempLen);
             else
                 WriteToLogger(MethodBase.GetCurrentMethod().Name + " -> " + "Please Check the Edid File");
         }
@@ -339,7 +340,7 @@ namespace DPAuxDecoder
             if (EDIDMetaData_VarList.ContainsKey(CheckTagName))
             {
                 TagAdd = EDIDMetaData_VarList[CheckTagName];
-                EDIDMetaData_VarList.Add(TagName, TagAdd + count);
+                EDIDMetaData_VarList.TryAdd(TagName, TagAdd + count);
             }
         }
 
@@ -476,18 +477,18 @@ namespace DPAuxDecoder
                     {
                         int TotalLength;
                         AddToEDIDMetaData_VarList(data, ctr, address, 0, out TotalLength);
-                        EDIDMetaData_VarList.Add("VideoDataLength", TotalLength);
+                        EDIDMetaData_VarList.TryAdd("VideoDataLength", TotalLength);
                     }
 
                     else if (address == "#PBSP")
                     {
                         var keyValue = EDIDMetaData_VarList.ContainsKey("#PBST") ? EDIDMetaData_VarList["#PBST"] : 0;
                         if (keyValue > 0xFE) continue;
-                        EDIDMetaData_VarList.Add(address, 0xFE - keyValue + keyValue);
+                        EDIDMetaData_VarList.TryAdd(address, 0xFE - keyValue + keyValue);
                         var initpixeladr = EDIDMetaData_VarList.ContainsKey("#PBSP") ? EDIDMetaData_VarList["#PBSP"] : 0;
                         var pixelDataLength = initpixeladr - keyValue + 1;
                         if (pixelDataLength < 0) continue;
-                        EDIDMetaData_VarList.Add("#PDT", pixelDataLength);
+                        EDIDMetaData_VarList.TryAdd("#PDT", pixelDataLength);
                     }
                 }
             }
