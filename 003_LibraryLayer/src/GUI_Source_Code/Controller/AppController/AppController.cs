@@ -464,8 +464,9 @@ namespace Brivatra.AppController
                 if (File.Exists(FilePathConfig.Testing_MetaData)) File.Delete(FilePathConfig.Testing_MetaData);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Error, $"{GetCurrentMethod().Name}{ex}", DebLogIdentifierHost.AppController);
             }
         }
 
