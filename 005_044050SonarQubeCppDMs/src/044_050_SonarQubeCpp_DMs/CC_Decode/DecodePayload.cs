@@ -131,8 +131,8 @@ namespace Brivatra.Core.CC.Decode
 
                     UInt32 shared_PDP = ((pdoList[i] >> 31) & 0x1);
                     UInt32 reserved = ((pdoList[i] >> 30) & 0x7F);
-                    UInt32 port_max_PDP = ((pdoList[i] >> 24) & 0x7F);
-                    UInt32 port_present_PDP = ((pdoList[i] >> 16) & 0xFF);
+                    UInt32 port_max_PDP = ((pdoList[i] >> 16) & 0xFF);
+                    UInt32 port_present_PDP = ((pdoList[i] >> 8) & 0xFF);
                     UInt32 port_reported_PDP = ((pdoList[i]) & 0xFF);
 
                     string shared_PDP_index = "[31]";
@@ -178,8 +178,8 @@ namespace Brivatra.Core.CC.Decode
                 {
                     PDOData pdData = new PDOData();
                     pdData.PdoRawData = pdoList[i];
-                    //[30:28]-> Object position (we will decode the Request message)
-                    UInt32 rdoObjPos = ((pdoList[i] >> 28) & 0x7);
+                    //[31:28]-> Object position (we will decode the Request message)
+                    UInt32 rdoObjPos = ((pdoList[i] >> 28) & 0xF);
 
                     //Look up data structures for Object Position
                     PowerSupplyType Sourceps_pdoInd = Get_Supplytype_PDOind(CCDecodeHelper.m_DUT_src_capList, rdoObjPos);
