@@ -339,28 +339,6 @@ namespace Brivatra.Core.CC.Decode
                     {
                         retData.ElementList.Add(new PDOElement(PDOEnum.Max_VBUS_Voltage, Max_VBUS_Voltage, Max_VBUS_Voltage, Max_VBUS_Voltage_c5, Max_VBUS_Voltage_Log));
                     }
-                    else
-                    {
-                        retData.ElementList.Add(new PDOElement(PDOEnum.SSRX1_Directionality_Support, SSRX1_directionality, SSRX1_directionality, "", SSRX1_directionality_300_Log));
-                    }
-
-                    retData.ElementList.Add(new PDOElement(PDOEnum.Cable_Termination_Type, Cable_Termination, Cable_Termination, Cable_Termination_c5, Cable_Termination_Log));
-                    retData.ElementList.Add(new PDOElement(PDOEnum.Cable_Latency, Cable_Latency, Cable_Latency, Cable_Latency_c5, Cable_Latency_c5));
-                    if (specRev == 2)
-                        retData.ElementList.Add(new PDOElement(PDOEnum.Reserved, Reserved_0, Reserved_0, "", Reserved_Log));
-                    else
-                        retData.ElementList.Add(new PDOElement(PDOEnum.TypeC_Plug_To_TypeA_B_C_Captive, Cable_Type, Cable_Type, Cable_Type_Type_ABC_c5, Cable_Type_Log));
-
-
-
-                    if (specRev == 2)
-                    {
-                        retData.ElementList.Add(new PDOElement(PDOEnum.Reserved, Reserved, Reserved, "", Reserved_301_Log));
-                    }
-                    else
-                        retData.ElementList.Add(new PDOElement(PDOEnum.FW_Version, Type_Of_Responce, Type_Of_Responce, "", FW_Version_Log));
-
-                    retData.ElementList.Add(new PDOElement(PDOEnum.HW_Version, Attached_Devices, Attached_Devices, "", HW_Version_Log));
                 }
                 else
                 {
