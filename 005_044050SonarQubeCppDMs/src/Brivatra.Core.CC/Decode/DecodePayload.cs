@@ -320,7 +320,7 @@ public partial class DecodePayload
          uint invalidbattrefType = (batteryTypeByte & 0x01);
 
          string invalidbattrefTypeStr = "";
-         if (invalidbattrefType == 0)
+         if (invalidbattrefType == 1)
          {
             invalidbattrefTypeStr += "Invalid battery ref";
          }
@@ -587,7 +587,7 @@ public partial class DecodePayload
          double OutCurrentVal = (double)OutCurrent * 0.05;
 
          string OutCurrentStr = "";
-         if (OutCurrent == 0xffff)
+         if (OutCurrent == 0xff)
             OutCurrentStr = "Source Not support";
 
          PDOElement outCurrent = new PDOElement(PDOEnum.Output_Current, OutCurrent,
