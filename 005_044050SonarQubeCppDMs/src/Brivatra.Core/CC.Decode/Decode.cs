@@ -3978,20 +3978,24 @@ namespace Brivatra.Core.CC.Decode
 
             switch(uiPowVal)
             {
-                case 0x1:
+                case 0x0:
                     retVal = ">10mw";
                     break;
 
-                case 2:
+                case 1:
                     retVal = "5-10mw";
                     break;
 
-                case 3:
+                case 2:
                     retVal = "1-5mw";
                     break;
 
-                case 4:
+                case 3:
                     retVal = "0.5-1mw";
+                    break;
+
+                case 4:
+                    retVal = "0.2-0.5mw";
                     break;
 
                 case 5:
