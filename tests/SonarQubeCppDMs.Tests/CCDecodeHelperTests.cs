@@ -76,6 +76,28 @@ public class CCDecodeHelperTests
         Assert.Equal("Normal", list[1].GetPDOElement(PDOEnum.Real_time_Flags).GetPDOSub_Element(PDOEnum.Temperature).Desc);
     }
 
+    [Fact] // Source_Info data object (PD 3.1 6.4.11): [23:16] maximum, [15:8] present, [7:0] reported PDP
+    public void SourceInfoPdpFields()
+    {
+        ushort hdr = PdBits.Header(0x0B, true, true, 0, 1);
+        PDOData h = CCDecodeHelper.GetHeaderDetails(hdr, SOP_TYPE.SOP, MsgType.Source_Info);
+        uint sido = (1u << 31) | (100u << 16) | (60u << 8) | 45; // guaranteed port, 100 W max, 60 W present, 45 W reported
+        List<PDOData> list = CCDecodeHelper.GetPdoDataListRev3(h, SOP_TYPE.SOP, BitConverter.GetBytes(sido).ToList(), MsgType.Source_Info, false, new PDMessage());
+        Assert.Equal(100u, list[0].GetPDOElement(PDOEnum.PortMaximumPDP).ParamValue);
+        Assert.Equal(60u, list[0].GetPDOElement(PDOEnum.PortPresentPDP).ParamValue);
+        Assert.Equal(45u, list[0].GetPDOElement(PDOEnum.PortReportedPDP).ParamValue);
+    }
+
+    [Fact] // peak current field (PD 3.x Source_Capabilities_Extended): overload in 10 % steps, duty cycle in 5 % steps
+    public void PeakCurrentOverloadAndDutyCycle()
+    {
+        uint peak = (4u << 11) | (5u << 5) | 15; // 150 % overload for 100 ms at 20 % duty cycle
+        PDOElement pc = new DecodePayload().GetPeakCurrentElement(PDOEnum.Peak_Current, peak);
+        Assert.Equal(150.0, pc.GetPDOSub_Element(PDOEnum.Overload_percent).DecValue, 6);
+        Assert.Equal(0.1, pc.GetPDOSub_Element(PDOEnum.Overload_Time).DecValue, 6);
+        Assert.Equal(20.0, pc.GetPDOSub_Element(PDOEnum.Duty_Cycle).DecValue, 6);
+    }
+
     [Fact] // a loaded vendor list is asked before the built-in table
     public void VendorListHookComesFirst()
     {

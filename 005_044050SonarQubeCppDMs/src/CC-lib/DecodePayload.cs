@@ -703,7 +703,7 @@ namespace Brivatra.Core.CC.Decode
                 string PC3 = "";
                 string PC4 = "";
                 uint OLP = (uipeak & 0x1F);
-                double OLPdec = (double)OLP * 0.1;
+                double OLPdec = (double)OLP * 10.0;
                 if (OLP > 25)
                     OLPdec = 250.0;
                 PC1 = "OL_percent(" + OLPdec.ToString("#0.##") + "%);";
@@ -713,7 +713,7 @@ namespace Brivatra.Core.CC.Decode
                 PC2 = "OL_period(" + OLTdec.ToString("#0.###") + "s);";
 
                 uint DC = (uipeak >> 11) & 0xF;
-                double DCdec = (double)DC * 0.05;
+                double DCdec = (double)DC * 5.0;
                 PC3 = "DutyCycle%:(" + DCdec.ToString("#0.##") + "%);";
 
                 uint VBD = (uipeak >> 15) & 0x01;
