@@ -39,6 +39,14 @@ namespace Brivatra.Core.Connection
                     {
                         CloseConnection();
                     }
+                    else
+                    {
+                        SocketType socketType = _hwConnection.SocketType;
+                        ProtocolType protocolType = _hwConnection.ProtocolType;
+                        _hwConnection.Close();
+                        _hwConnection = new Socket(socketType, protocolType);
+                        _hwConnection.NoDelay = true;
+                    }
                     _hwConnection.Connect(_address, _port);
                     _isHwConnected = _hwConnection.Connected;
                 }
