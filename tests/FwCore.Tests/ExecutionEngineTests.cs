@@ -217,6 +217,19 @@ namespace FwCore.Tests
         }
 
         [Fact]
+        public void WriteDPCDDP_Connected_WritesEachChunkAtItsAddress()
+        {
+            List<byte> dpcd = Pattern(0x400, 41);
+            ExecutionEngine engine = SetRole(Connect(), ProtocolName.DP, OperationModeSelection.Sink);
+            engine._dataHandleObj.DPAUXDataSrc.RawDataDPCD.Clear();
+            engine._dataHandleObj.DPAUXDataSrc.AddDataToDPSinkRegisterDPCD(0, 0x400, dpcd, true);
+
+            engine.WriteDPCDDP();
+
+            Assert.Equal(dpcd, tester.Read(Bank.Tester, Memory.DPCD, 0, 0x400));
+        }
+
+        [Fact]
         public void CustoumDPCDWrite_Sink_WritesEachRunOfAddresses()
         {
             ExecutionEngine engine = SetRole(Connect(), ProtocolName.DP, OperationModeSelection.Sink);

@@ -645,7 +645,10 @@ namespace EthernetRead
                     for (int iCount = 0; iCount < 100; iCount++)
                     {
                         FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Verbose, $"DPCD Write start address:{st_adrs}", DebLogIdentifierHost.Controller);
-                        _dataHandleObj.FwAPI.SetDataToTesterDPCD(st_adrs, dtwrt.ToList(), 0);
+                        List<byte> chunk = dtwrt.Skip(iCount * 0x80).Take(0x80).ToList();
+                        if (chunk.Count == 0)
+                            break;
+                        _dataHandleObj.FwAPI.SetDataToTesterDPCD(st_adrs, chunk, 0);
                         st_adrs = st_adrs + 0x80;
                     }
                 }
@@ -744,7 +747,7 @@ namespace EthernetRead
                     if (custombytesOffline == null)
                     {
                         custombytesOffline = new List<byte>();
-                        custombytesOffline.AddRange(_dataHandleObj.DPAUXDataSnk.RawDataEDID.Values.ToList());
+                        custombytesOffline.AddRange(IsEdid ? _dataHandleObj.DPAUXDataSnk.RawDataEDID.Values.ToList() : _dataHandleObj.DPAUXDataSnk.RawDataDPCD.Values.ToList());
                     }
                     else
                     {
@@ -755,7 +758,8 @@ namespace EthernetRead
                         Directory.CreateDirectory(defaultFilePath);
                     defaultFilePath = defaultFilePath + (IsEdid ? "EDID" : "DPCD") + "_Reg_Data_" + CommonHelper.GetTimestampDetails() + ".gpkt";
                     CommonHelper.CreateNewFile(custombytesOffline, defaultFilePath);
-                    CommonHelper.CreateNewFile(custombytesOffline, FWAppObj.FWHost.DefaultEDIDFile);
+                    if (IsEdid)
+                        CommonHelper.CreateNewFile(custombytesOffline, FWAppObj.FWHost.DefaultEDIDFile);
                 }
             }
             catch (Exception ex)
