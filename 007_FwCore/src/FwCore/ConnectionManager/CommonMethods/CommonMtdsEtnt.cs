@@ -45,8 +45,8 @@ namespace Brivatra.Core.ConnectionManager
             {
                 if (!DmaRawdata.IsEmpty)
                 {
-                    DmaRawdata.TryDequeue(out Data);
-                    isData = true;
+                    isData = DmaRawdata.TryDequeue(out Data);
+                    if (!isData) Data = new List<byte>();
                 }
                 else
                 {

@@ -70,7 +70,7 @@ namespace EthernetRead
             {
                 if (!RawBytes.IsEmpty)
                 {
-                    RawBytes.TryDequeue(out returnData);
+                    if (!RawBytes.TryDequeue(out returnData)) returnData = new List<byte>();
                 }
             }
             catch (Exception ex)
