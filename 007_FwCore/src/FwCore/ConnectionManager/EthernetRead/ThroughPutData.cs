@@ -69,7 +69,12 @@ namespace EthernetRead
         public List<double?> OtProcTime { get; set; }
 
         public ThroughPutData()
-        { }
+        {
+            DataReadTime = new List<double?>();
+            DataRate = new List<double?>();
+            ByteCnts = new List<int?>();
+            OtProcTime = new List<double?>();
+        }
 
         /// <summary>
         /// Updates the data int class members
