@@ -44,8 +44,10 @@ namespace EthernetRead
                     {
                         Data.RawDataMod.RawBytes.TryDequeue(out Chunk);
                         NonDataCount = 0;
+                        int startUsed = Data.Validator.ChunkStart;
                         Validate(Chunk);
-                        Data.Validator.ChunkStart = 16;
+                        if (Data.Validator.ChunkStart == startUsed)
+                            Data.Validator.ChunkStart = 16;
                     }
                     else
                     {
