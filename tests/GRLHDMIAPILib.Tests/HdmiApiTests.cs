@@ -243,6 +243,15 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
+        public void J11_HDMI20SinkEDID_HFVSDBRequirement_NoH14bVSDBBeforeItFails()
+        {
+            List<TestReturnValue> results = RunSinkEdidCheck(value => HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = value,
+                api => api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test(), VideoBlock(16, 97), HfVsdb(0x80));
+            TestReturnValue failed = Assert.Single(results, r => r.Result == HDMIHelperMethds.TestResult.FAIL);
+            Assert.Equal("Check if HF VSDB is present after 1.4 VSDB", failed.TestStepName);
+        }
+
+        [Fact]
         public void J11_HDMI20SinkEDID_3DAudio_ACATZeroFails()
         {
             // HDMI Audio Data Block (extended tag 18): one 3D audio descriptor (L-PCM) and the 3D speaker allocation, ACAT = 0

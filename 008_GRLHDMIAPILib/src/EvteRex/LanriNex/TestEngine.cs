@@ -610,7 +610,7 @@ namespace LanriNex
                                         if (!hf_vsdb_found)
                                         {
                                             hf_vsdb_found = true;
-                                            result[2] = new TestReturnValue(TestString, TestResult.FAIL, "HF-VSDB is not immediately following the H14b-VSDB", "First CEA Timing Extension in the EDID Test");
+                                            result[3] = new TestReturnValue(TestString, TestResult.FAIL, "HF-VSDB is not immediately following the H14b-VSDB", "HF-VSDB must be located immediately following the H14b-VSDB");
                                         }
                                         if (DataBlockLength < 7)
                                         {
@@ -954,6 +954,7 @@ namespace LanriNex
                                 int TagCode = (HDMIHelperMethds.MainBlockBytes[Byte_Index_EDID] & 0xE0) >> 5;
                                 int DataBlockLength = (HDMIHelperMethds.MainBlockBytes[Byte_Index_EDID] & 0x1F);
                                 int TagCode2 = HDMIHelperMethds.MainBlockBytes[Byte_Index_EDID + 1];
+                                int Block_Start_Index = Byte_Index_EDID;
 
                                 if (TagCode2 == 0x12 & TagCode == 7)
                                 {
@@ -1160,7 +1161,7 @@ namespace LanriNex
                                 if (!hdmi_audio_block_found)
                                     Byte_Index_EDID = Byte_Index_EDID + DataBlockLength + 1;
                                 else
-                                    Byte_Index_EDID++;
+                                    Byte_Index_EDID = Block_Start_Index + DataBlockLength + 1;
                             }
                             if (hdmi_audio_block_found)
                             {
@@ -2075,7 +2076,7 @@ namespace LanriNex
                                     if (!hf_vsdb_found)
                                     {
                                         hf_vsdb_found = true;
-                                        result[2] = new TestReturnValue(TestString, TestResult.FAIL, "HF-VSDB is not immediately following the H14b-VSDB", "First CEA Timing Extension in the EDID Test");
+                                        result[3] = new TestReturnValue(TestString, TestResult.FAIL, "HF-VSDB is not immediately following the H14b-VSDB", CheckifHFVSDBPresentafter14VSDB);
                                     }
                                     if (DataBlockLength < 7)
                                     {
