@@ -18,18 +18,22 @@ namespace LanriNex
             byte VendorDataBlockLength = 0;
             byte VendorDataBlock2101Length = 0;
 
-            BlockStartIndex += 3;
+            BlockStartIndex += 2;
             DtdOffset = MainBlockBytes[BlockStartIndex];
 
             BlockStartIndex += 2;
 
             for (int j = 0; j < 4; j++)
             {
-                DataBlockTag = MainBlockBytes[BlockStartIndex] & 0xE0;
+                DataBlockTag = (MainBlockBytes[BlockStartIndex] & 0xE0) >> 5;
                 switch (DataBlockTag)
                 {
                     case 1:  //Check Audio
                         AudioDataBlockLength = (byte)(MainBlockBytes[BlockStartIndex] & 0x1F);
+                        if ((AudioDataBlockLength % 3) != 0)
+                        {
+                            ErrorValue = 3; //Audio Data Block Error in which size is not perfectly even integers of (n*3)
+                        }
                         if (IsAudioBlockPresent)
                         {
                             ErrorValue = 1;   //Multiple Occurance Of Same Data Block
@@ -44,10 +48,6 @@ namespace LanriNex
 
                     case 2:  //Check Video
                         VideoDataBlockLength = (byte)(MainBlockBytes[BlockStartIndex] & 0x1F);
-                        if ((VideoDataBlockLength % 3) != 0)
-                        {
-                            ErrorValue = 3; //Video Data Block Error in which size is not perfectly even integers of (n*3)
-                        }
                         if (IsVideoBlockPresent)
                         {
                             ErrorValue = 1;  //Multiple Occurance Of Same Data Block
