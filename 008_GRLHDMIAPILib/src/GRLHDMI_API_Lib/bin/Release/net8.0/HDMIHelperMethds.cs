@@ -646,9 +646,9 @@ namespace LanriNex
                             int CEARevisionNumber = byteValues[ExtensionDataStartIndex + 1];
                             if (CEARevisionNumber == 3)
                             {
-                                ExtensionDataStartIndex += 4;
                                 int CeaExtBlockIndex = ExtensionDataStartIndex + DtdOffset; // DataBlockCollection +DTD starting index
-                                while (ExtensionDataStartIndex <= CeaExtBlockIndex)
+                                ExtensionDataStartIndex += 4;
+                                while (ExtensionDataStartIndex < CeaExtBlockIndex)
                                 {
                                     int DataBlockTag = byteValues[ExtensionDataStartIndex] >> 5; // Divide by 32 ...
                                     int NoOfBytesToSkip = (byteValues[ExtensionDataStartIndex] & 0x1F) + 1;
@@ -657,7 +657,7 @@ namespace LanriNex
                                         byte[] output = new byte[byteValues.Count];
                                         int dataBlockLength = (byteValues[ExtensionDataStartIndex] & 0x1F);
                                         List<byte> remainingBlocks = new List<byte>();
-                                        remainingBlocks.AddRange(byteValues.GetRange(ExtensionDataStartIndex + dataBlockLength + 1, byteValues.Count - (ExtensionDataStartIndex + dataBlockLength + 1)));
+                                        remainingBlocks.AddRange(byteValues.GetRange(ExtensionDataStartIndex + dataBlockLength + 1, BlockStartIndex + 128 - (ExtensionDataStartIndex + dataBlockLength + 1)));
                                         remainingBlocks.RemoveAt(remainingBlocks.Count - 1);
                                         int start = 0;
                                         // copy the non-related bytes to the final output
@@ -674,8 +674,12 @@ namespace LanriNex
 
                                         for (int x = 0; x < remainingBlocks.Count; x++)
                                         {
-                                            if (ExtensionDataStartIndex + VICNumberArray.Length + 1 + x < output.Length)
+                                            if (ExtensionDataStartIndex + VICNumberArray.Length + 1 + x < BlockStartIndex + 127)
                                                 output[ExtensionDataStartIndex + VICNumberArray.Length + 1 + x] = (byte)remainingBlocks[x];
+                                        }
+                                        for (int y = BlockStartIndex + 127; y < byteValues.Count; y++)
+                                        {
+                                            output[y] = byteValues[y];
                                         }
 
                                         byteValues.Clear();
@@ -776,18 +780,22 @@ namespace LanriNex
             byte VendorDataBlockLength = 0;
             byte VendorDataBlock2101Length = 0;
 
-            BlockStartIndex += 3;
+            BlockStartIndex += 2;
             DtdOffset = MainBlockBytes[BlockStartIndex];
 
             BlockStartIndex += 2;
 
             for (int j = 0; j < 4; j++)
             {
-                DataBlockTag = MainBlockBytes[BlockStartIndex] & 0xE0;
+                DataBlockTag = (MainBlockBytes[BlockStartIndex] & 0xE0) >> 5;
                 switch (DataBlockTag)
                 {
                     case 1:  //Check Audio
                         AudioDataBlockLength = (byte)(MainBlockBytes[BlockStartIndex] & 0x1F);
+                        if ((AudioDataBlockLength % 3) != 0)
+                        {
+                            ErrorValue = 3; //Audio Data Block Error in which size is not perfectly even integers of (n*3)
+                        }
                         if (IsAudioBlockPresent)
                         {
                             ErrorValue = 1;   //Multiple Occurance Of Same Data Block
@@ -802,10 +810,6 @@ namespace LanriNex
 
                     case 2:  //Check Video
                         VideoDataBlockLength = (byte)(MainBlockBytes[BlockStartIndex] & 0x1F);
-                        if ((VideoDataBlockLength % 3) != 0)
-                        {
-                            ErrorValue = 3; //Video Data Block Error in which size is not perfectly even integers of (n*3)
-                        }
                         if (IsVideoBlockPresent)
                         {
                             ErrorValue = 1;  //Multiple Occurance Of Same Data Block
