@@ -1925,6 +1925,7 @@ namespace LanriNex.BRIVATRA_API_Lib
                         errorCount = 0;
                         validFlag = false;
                     }
+                    return true;
                 }
                 else
                     return false;
@@ -1987,6 +1988,7 @@ namespace LanriNex.BRIVATRA_API_Lib
                         else
                             errorCount += 0;
                     }
+                    return true;
                 }
                 else
                     return false;
