@@ -164,7 +164,7 @@ namespace PelvoTec
                 dataPoints.StartDataLongTime = chunkStart > inStartTime ? (long)(chunkStart / CLOCK_TICK_TIME) : (long)(inStartTime / CLOCK_TICK_TIME);
                 dataPoints.EndDataLongTime = inEndTime < chunkEnd ? (long)(inEndTime / CLOCK_TICK_TIME) : (long)(chunkEnd / CLOCK_TICK_TIME);
 
-                if (Gradient > 0)
+                if (Gradient >= 0)
                 {
                     dataPoints.YaxisMax = (int)Math.Ceiling(ConvertToNominalValues(m_Buffer1.YAxisMax));
                     dataPoints.YaxisMin = (int)Math.Floor(ConvertToNominalValues(m_Buffer1.YAxisMin));
@@ -219,9 +219,9 @@ namespace PelvoTec
             m_PreviousEndTime = inEndTime;
 
             ShortDisplayChunk displayChunk = new ShortDisplayChunk();
-            if (endTime > EndTime)
+            if (endTime > EndTime * CLOCK_TICK_TIME)
             {
-                endTime = EndTime;
+                endTime = EndTime * CLOCK_TICK_TIME;
             }
 
             long lStartTime = (long)(startTime / CLOCK_TICK_TIME);
@@ -302,9 +302,9 @@ namespace PelvoTec
             m_PreviousEndTime = inEndTime;
 
             ShortDisplayChunk displayChunk = new ShortDisplayChunk();
-            if (endTime > EndTime)
+            if (endTime > EndTime * CLOCK_TICK_TIME)
             {
-                endTime = EndTime;
+                endTime = EndTime * CLOCK_TICK_TIME;
             }
 
             long lStartTime = (long)(startTime / CLOCK_TICK_TIME);
@@ -344,7 +344,7 @@ namespace PelvoTec
                 normalizedDataPoints.AbsoluteEndTime = displayChunk.EndLongTime;
 
 
-                if (Gradient > 0)
+                if (Gradient >= 0)
                 {
                     normalizedDataPoints.YaxisMax = (int)Math.Ceiling(ConvertToNominalValues(m_Buffer1.YAxisMax));
                     normalizedDataPoints.YaxisMin = (int)Math.Floor(ConvertToNominalValues(m_Buffer1.YAxisMin));
@@ -373,7 +373,7 @@ namespace PelvoTec
             normalizedDataPoints.EndDataLongTime = m_Buffer3.EndTime;
             normalizedDataPoints.AbsoluteEndTime = m_Buffer3.StartTime + (m_L3SIZE * m_Buffer3.SampleIntervel * (m_Buffer3.SampleMultiplier / 2));
 
-			if (Gradient > 0)
+			if (Gradient >= 0)
 			{
                 normalizedDataPoints.YaxisMax = (int)Math.Ceiling(ConvertToNominalValues(m_Buffer3.YAxisMax));
                 normalizedDataPoints.YaxisMin = (int)Math.Floor(ConvertToNominalValues(m_Buffer3.YAxisMin));
