@@ -97,6 +97,7 @@ namespace PelvoTec
             try
             {
                 m_FileStreamStore = new FileStream(m_FileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                m_FileDataLength = (int)m_FileStreamStore.Length / m_NumberOfBytePerSample;
                 ReadFromFile(0, m_ReadBuffer.Length / 2);
             }
             catch (Exception e)
@@ -188,9 +189,8 @@ namespace PelvoTec
         {
             bool retVal = true;
 
-            if (m_IsFileLocked == false)
+            if (TryTakeFileLock())
             {
-                m_IsFileLocked = true;
                 return true;
             }
             else
@@ -208,8 +208,7 @@ namespace PelvoTec
                     {
 						return false;
                     }
-                } while (m_IsFileLocked == true);
-                m_IsFileLocked = true;
+                } while (!TryTakeFileLock());
                 return retVal;
 
             }
@@ -217,8 +216,22 @@ namespace PelvoTec
 
         private bool ReleaseFileLock()
         {
-            m_IsFileLocked = false;
+            lock (this)
+            {
+                m_IsFileLocked = false;
+            }
             return true;
+        }
+
+        private bool TryTakeFileLock()
+        {
+            lock (this)
+            {
+                if (m_IsFileLocked)
+                    return false;
+                m_IsFileLocked = true;
+                return true;
+            }
         }
 
         public bool AddData(List<ushort> newData,long inSampleInterval)
@@ -325,7 +338,7 @@ namespace PelvoTec
 					}
                     count++;
 
-                    if (count == sampleIntervalIndex)
+                    if (count >= sampleIntervalIndex)
                     {
 						if (firstValue > secondValue)
 						{
@@ -458,7 +471,7 @@ namespace PelvoTec
 
 
             CopyWriteBufferToReadBuffer(0, m_WriteBufferLength);
-			if ((m_ReadBufferStartIndex >= finalStart) && ((m_ReadBufferStartIndex + m_ReadBufferLength) <= finalEnd))
+			if ((m_ReadBufferStartIndex <= finalStart) && ((m_ReadBufferStartIndex + m_ReadBufferLength) >= finalEnd))
 			{
 				shortDisplayChunk = GetSubSampleArray(
 					finalStart - m_ReadBufferStartIndex,
@@ -517,7 +530,7 @@ namespace PelvoTec
 
                     if (leftEnd > (leftStart + BUFFER_SIZE))
                     {
-                        leftEnd = BUFFER_SIZE;
+                        leftEnd = leftStart + BUFFER_SIZE;
                     }
 
 					ReadFromFile(leftStart, leftEnd);
