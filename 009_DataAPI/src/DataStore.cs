@@ -644,7 +644,7 @@ namespace PelvoTec
                     if (isInt)
                     {
                         DataStream objPoints = (DataStream?)JSONSerializer.DeserializeData(fileName, typeof(DataStream));
-                        string bufferDisplayFilenames = displayBuffData.ToList().Find(x => x.Contains((channelName.ToString())));
+                        string bufferDisplayFilenames = displayBuffData.ToList().Find(x => Path.GetFileName(x) == "Rawch_" + channelName.ToString() + ".bin");
 
                         using (var ss = new FileStream(bufferDisplayFilenames, FileMode.Open, FileAccess.Read))
                         {
