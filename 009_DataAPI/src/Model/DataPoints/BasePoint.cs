@@ -80,8 +80,7 @@ namespace PelvoTec.DataPoints
             }
             else
             {
-                EndLongTime = chunk.EndLongTime;
-                DisplayDataChunk.AddRange(chunk.DisplayDataChunk);
+                return false;
             }
 
             return true;
