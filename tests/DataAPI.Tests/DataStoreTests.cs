@@ -78,6 +78,23 @@ public class DataStoreTests
         Assert.Equal(pktdata, File.ReadAllBytes(CcLineFile("pktdata.gpkt")));
     }
 
+    [Fact] // the display buffers the save empties take the next chunk and show it
+    public void SaveThenAddMoreData_DisplayShowsTheNewChunk()
+    {
+        DataStore store = Store(Samples());
+        File.WriteAllBytes(CcLineFile("mdata.gdat"), new byte[1]);
+        File.WriteAllBytes(CcLineFile("pktdata.gpkt"), new byte[1]);
+        Assert.True(store.SaveTrace(Path.Combine(Root, "Continued"), "continued"));
+
+        store.AddRawData(Channel, Enumerable.Repeat((ushort)2500, 10000).ToList(), Start + 30000 * Interval, Interval);
+
+        var display = store.GetDisplayPoints(Channel).DisplayDataChunk;
+        var fresh = new DataStore { TestApp = true };
+        fresh.AddRawData(Channel, Enumerable.Repeat((ushort)2500, 10000).ToList(), Start, Interval);
+        Assert.NotEmpty(display);
+        Assert.Equal(fresh.GetDisplayPoints(Channel).DisplayDataChunk[0], display.Last());
+    }
+
     [Fact] // a trace written by an older trace-file version is refused (PlotHelper.BRIVATRATraceFileVersion gate)
     public void OldTraceVersionIsNotLoaded()
     {

@@ -58,6 +58,12 @@ namespace PelvoTec
             if (m_InputBuffer.Count < m_SampleMultiplier)
                 return retVal;
 
+            if (m_Buffer.Length < BUFFER_SIZE)
+            {
+                m_Buffer = new ushort[BUFFER_SIZE];
+                m_Length = 0;
+            }
+
             foreach (var sample in m_InputBuffer)
             {
                 if (m_Length == BUFFER_SIZE)
@@ -231,7 +237,7 @@ namespace PelvoTec
             int startIndex = GetIndexFromTime(newStartLongTime);
             int endIndex = GetIndexFromTime(newEndLongTime);
 
-            if (startIndex < 0 || endIndex > m_Length)
+            if (startIndex < 0 || endIndex > m_Length || endIndex > m_Buffer.Length)
             {
                 return returnVal;
             }
@@ -305,7 +311,7 @@ namespace PelvoTec
                 DisplayDataChunk =new List<ushort>()
             };
 
-            for (int i = 0; i < m_Length; i++)
+            for (int i = 0; i < m_Length && i < m_Buffer.Length; i++)
             {
                 returnVal.DisplayDataChunk.Add(m_Buffer[i]);
             }
