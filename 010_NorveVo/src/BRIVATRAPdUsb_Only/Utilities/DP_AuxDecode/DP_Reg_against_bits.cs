@@ -41,7 +41,7 @@ namespace NorveVo.DP_Aux_Decode
         public static void GET_DECOMPRESSOR_BUFFER_SIZE_REG_DETAILS()
         {
             m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", (Convert.ToString(m_RegValues, 2)).PadLeft(8, '0') + " (Total Buffer Size (" +
-                m_RegValues.ToString() + (1).ToString() + " ))"));
+                (m_RegValues + 1).ToString() + " ))"));
         }
 
         public static void GET_PANEL_SELF_REFRESH_CAPABILITY_SUPPORTED_AND_VERSION_REG_DETAILS()
