@@ -23,7 +23,7 @@ namespace NorveVo.DP_Aux_Decode
                                 break;
                             case 2:m_PayloadDetailsList.Add(new BitsDiscription("Bits 4:0 : ", Convert.ToString(lnCntRegVal, 2).PadLeft(5, '0') + " (Max Lane Count(2 Lane))"));
                                 break;
-                            case 3:m_PayloadDetailsList.Add(new BitsDiscription("Bits 4:0 : ", Convert.ToString(lnCntRegVal, 2).PadLeft(5, '0') + " (Max Lane Count(4 Lane))"));
+                            case 4:m_PayloadDetailsList.Add(new BitsDiscription("Bits 4:0 : ", Convert.ToString(lnCntRegVal, 2).PadLeft(5, '0') + " (Max Lane Count(4 Lane))"));
                                 break;
                             default:m_PayloadDetailsList.Add(new BitsDiscription("Bits 4:0 : ", Convert.ToString(lnCntRegVal, 2).PadLeft(5, '0') + " (Max Lane Count(INVALID))"));
                                 break;
