@@ -255,17 +255,17 @@ namespace NorveVo.DP_Aux_Decode
             if (Bit3 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 3 : ", "0 (BACKLIGHT_FREQ_AUX_SET_ENABLE(No device action is needed))"));
             else m_PayloadDetailsList.Add(new BitsDiscription("Bit 3 : ", "1 (BACKLIGHT_FREQ_AUX_SET_ENABLE(Indicates that the panel supports the LCD_Self_Test eDP connector pin))"));
 
-            if (Bit4 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 4 : ", "0 (PANEL_SELF_TEST_AUX_ENABLE_CAPABLE(Panel does not supports the PANEL_SELF_TEST_ENABLE bit in the eDP_CONFIGURATION_SET registe))"));
-            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 4 : ", "1 (PANEL_SELF_TEST_AUX_ENABLE_CAPABLE(Panel supports the PANEL_SELF_TEST_ENABLE bit in the eDP_CONFIGURATION_SET registe))"));
+            if (Bit4 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 4 : ", "0 (DYNAMIC_BACKLIGHT_ENABLE(Disable dynamic backlight control))"));
+            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 4 : ", "1 (DYNAMIC_BACKLIGHT_ENABLE(Enable dynamic backlight control))"));
 
-            if (Bit5 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 5 : ", "0 (FRC_ENABLE_CAPABLE(Panel does not supports the FRC_ENABLE bit in the EDP_DISPLAY_CONTROL_REGISTER register))"));
-            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 5 : ", "1 (FRC_ENABLE_CAPABLE(Panel supports the FRC_ENABLE bit in the EDP_DISPLAY_CONTROL_REGISTER register))"));
+            if (Bit5 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 5 : ", "0 (REGIONAL_BACKLIGHT_ENABLE(Disable regional backlight control))"));
+            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 5 : ", "1 (REGIONAL_BACKLIGHT_ENABLE(Enable regional backlight control))"));
 
-            if (Bit6 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 6 : ", "0 (COLOR_ENGINE_CAPABLE(Sink device does not includes color engine capability))"));
-            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 6 : ", "1 (COLOR_ENGINE_CAPABLE(Sink device includes color engine capability))"));
+            if (Bit6 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 6 : ", "0 (UPDATE_REGION_BRIGHTNESS(No region brightness update))"));
+            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 6 : ", "1 (UPDATE_REGION_BRIGHTNESS(Update region brightness))"));
 
-            if (Bit7 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 7 : ", "0 (SET_POWER_CAPABLE(Indicates that the SET_POWER and SET_DP_PWR_VOLTAGE register))"));
-            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 7 : ", "1 (SET_POWER_CAPABLE(Indicates that the panel power state can be controlled through the SET_POWER & SET_DP_PWR_VOLTAGE))"));
+            if (Bit7 == 0) m_PayloadDetailsList.Add(new BitsDiscription("Bit 7 : ", "0 (RESERVED)"));
+            else m_PayloadDetailsList.Add(new BitsDiscription("Bit 7 : ", "1 (RESERVED)"));
         }
         public static void GET_EDP_BACKLIGHT_BRIGHTNESS_MSB_REG_DETAILS()
         {
