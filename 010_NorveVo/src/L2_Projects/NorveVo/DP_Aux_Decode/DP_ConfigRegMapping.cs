@@ -543,8 +543,8 @@ namespace NorveVo.DP_Aux_Decode
             bool IsZero = false;
             for (int i = 0; i < 16; i += 2)
             {
-                byte WordH = m_PayloadList[i];
-                byte WordL = m_PayloadList[i + 1];
+                byte WordH = m_PayloadList[i + 1];
+                byte WordL = m_PayloadList[i];
 
                 if (WordH == 0x00 & IsZero == false)
                 {
@@ -565,34 +565,34 @@ namespace NorveVo.DP_Aux_Decode
         }
         public static void GET_RECEIVER_ADVANCED_LINK_POWER_MANAGEMENT_CAPABILITIES_REG_DETAILS()
         {
-            uint Bit1 = (uint)((m_RegValues & 0x2) >> 1);
-            if (Bit1 == 0x00)
-                m_PayloadDetailsList.Add(new BitsDiscription("Bit 1 : ", "0 (Receiver does not support ALPM)"));
+            uint Bit0 = (uint)(m_RegValues & 0x1);
+            if (Bit0 == 0x00)
+                m_PayloadDetailsList.Add(new BitsDiscription("Bit 0 : ", "0 (Receiver does not support ALPM)"));
             else
-                m_PayloadDetailsList.Add(new BitsDiscription("Bit 1 : ", "1 (Receiver supports ALPM)"));
+                m_PayloadDetailsList.Add(new BitsDiscription("Bit 0 : ", "1 (Receiver supports ALPM)"));
 
             m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:1 : ", Convert.ToString((m_RegValues & 0xFE) >> 1, 2).PadLeft(7, '0') + " (RESERVED)"));
         }
 
         public static void GET_SINK_DEVICE_AUX_FRAME_SYNC_CAPABILITY_REG_DETAILS()
         {
-            uint Bit1 = (uint)((m_RegValues & 0x2) >> 1);
-            if (Bit1 == 0x00)
-                m_PayloadDetailsList.Add(new BitsDiscription("Bit 1 : ", "0 (AUX_FRAME_SYNC is not supported)"));
+            uint Bit0 = (uint)(m_RegValues & 0x1);
+            if (Bit0 == 0x00)
+                m_PayloadDetailsList.Add(new BitsDiscription("Bit 0 : ", "0 (AUX_FRAME_SYNC is not supported)"));
             else
-                m_PayloadDetailsList.Add(new BitsDiscription("Bit 1 : ", "1 (AUX_FRAME_SYNC is supported)"));
+                m_PayloadDetailsList.Add(new BitsDiscription("Bit 0 : ", "1 (AUX_FRAME_SYNC is supported)"));
 
             m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:1 : ", Convert.ToString((m_RegValues & 0xFE) >> 1, 2).PadLeft(7, '0') + " (RESERVED)"));
         }
         public static void GET_EDP_COMPRESSION_ALGORITHM_REVISION_REG_DETAILS()
         {
-            uint Bit1 = (uint)((m_RegValues & 0x2) >> 1);
+            uint Bit0 = (uint)(m_RegValues & 0x1);
             uint Bit7 = (uint)((m_RegValues & 0x80) >> 7);
 
-            if (Bit1 == 0x00)
-                m_PayloadDetailsList.Add(new BitsDiscription("Bit 1 : ", "0 (Decompression is not supported)"));
+            if (Bit0 == 0x00)
+                m_PayloadDetailsList.Add(new BitsDiscription("Bit 0 : ", "0 (Decompression is not supported)"));
             else
-                m_PayloadDetailsList.Add(new BitsDiscription("Bit 1 : ", "1 (Decompression is supported)"));
+                m_PayloadDetailsList.Add(new BitsDiscription("Bit 0 : ", "1 (Decompression is supported)"));
 
             m_PayloadDetailsList.Add(new BitsDiscription("Bits 6:1 : ", Convert.ToString((m_RegValues & 0x7E) >> 1, 2).PadLeft(6, '0') + " (RESERVED)"));
 
