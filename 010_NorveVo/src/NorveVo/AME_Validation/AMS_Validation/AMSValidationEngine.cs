@@ -107,7 +107,8 @@ namespace NorveVo.AMS_validation
                             {
                                 // Decodde Sop Message
                                 if (CurrSeq.SopType == SOP_TYPE.SOPPrime
-                                                && CurrSeq.BIsTesterInit.Value)
+                                                && CurrSeq.BIsTesterInit.Value
+                                                && CurrSeq.ExpAMS.AmsElement[0].ObtainedPDMsgIndex >= 0)
                                 {
                                     PDMessage req = msgList[CurrSeq.ExpAMS.AmsElement[0].ObtainedPDMsgIndex];
 
