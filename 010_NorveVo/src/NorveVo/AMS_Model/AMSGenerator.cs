@@ -43,6 +43,8 @@ namespace NorveVo.AMS_validation
 
                         List<AtomicMessageSequence> addtionalAMS;
                         at = GetAtomicMsgSeq(msgList, pdmsg, out addtionalAMS);
+                        if (at == null)
+                            continue;
                         globalSpIndex = at.GlobalSpIndex;
                         i = at.GlobalSpIndex;
                    
