@@ -540,7 +540,7 @@ namespace NorveVo.DP_Aux_Decode
 									{
 										foundMethodId = DPConfigRegisterMapping.PHY_REPEATER3_CONFIGURATION_AND_STATUS_FIELD;
 									}
-									else if ((RegisterAddress >= 0xF0010 && RegisterAddress <= 0xF014F))
+									else if ((RegisterAddress >= 0xF0010 && RegisterAddress <= 0xF014F) && !(RegisterAddress >= 0xF0035 && RegisterAddress <= 0xF0045))
 									{
 										foundMethodId = DPConfigRegisterMapping.TRAINING_PATTERN_SET_PHY_REPEATER1;
 									}
