@@ -27,77 +27,77 @@ namespace NorveVo.DP_Aux_Decode
         
         public static void GET_REGIONAL_BACKLIGHT_BASE_0_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+0(" + (m_RegValues/255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+0(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
         
         public static void GET_REGIONAL_BACKLIGHT_BASE_1_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+1(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+1(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
         
         public static void GET_REGIONAL_BACKLIGHT_BASE_2_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+2(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+2(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_3_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+3(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+3(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_4_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+4(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+4(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
         
         public static void GET_REGIONAL_BACKLIGHT_BASE_5_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+5(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+5(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_6_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+6(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+6(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_7_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+7(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+7(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_8_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+8(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+8(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_9_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+9(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+9(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_10_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+10(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+10(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_11_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+11(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+11(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_12_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+12(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+12(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
 
         public static void GET_REGIONAL_BACKLIGHT_BASE_13_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+13(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+13(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
         
         public static void GET_REGIONAL_BACKLIGHT_BASE_14_REG_DETAILS()
         {
-            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+14(" + (m_RegValues / 255).ToString() + "% brightness))"));
+            m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString(m_RegValues, 2).PadLeft(8, '0') + " (Scaled backlight brightness for the region REGIONAL_BACKLIGHT_BASE+14(" + (m_RegValues * 100 / 255).ToString() + "% brightness))"));
         }
         
         public static void GET_INVALID_REG_DETAILS()
