@@ -254,7 +254,7 @@ namespace NorveVo
 
                 string delayFormat = "";
                 delayFormat = delayFormat.PadRight(NO_DECIMAL_DIGITS, '0');
-                strValValue = tmpValue.ToString("#." + delayFormat + "E+0");
+                strValValue = tmpValue.ToString("0." + delayFormat + "E+0");
                 int splitIndex = NO_DECIMAL_DIGITS + 5;
 
                 if (strValValue.Length < splitIndex)
