@@ -191,6 +191,9 @@ namespace NorveVo.DP_Aux_Decode
 					case 0x80:
 						m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString((long)regVal, 2).PadLeft(8, '0') + " (I2C speed(RESERVED))"));
 						break;
+					default:
+						m_PayloadDetailsList.Add(new BitsDiscription("Bits 7:0 : ", Convert.ToString((long)regVal, 2).PadLeft(8, '0') + " (I2C speed(multiple speeds supported))"));
+						break;
 				}
 			}
 			catch (Exception ex)
