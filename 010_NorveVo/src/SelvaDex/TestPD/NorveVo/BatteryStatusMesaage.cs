@@ -48,6 +48,8 @@ namespace NorveVo
 
         public UInt32 BatteryInfoField(BatteryStatus batteryStatus, bool InvalidBatteryReference = false, bool BatteryisPresent = false)
         {
+            this.Battery_Info = 0;
+
             if (InvalidBatteryReference)
                 this.Battery_Info |= 0x1;
 
