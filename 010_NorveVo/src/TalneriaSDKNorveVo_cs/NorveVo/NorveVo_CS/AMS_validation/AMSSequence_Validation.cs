@@ -1251,7 +1251,7 @@ namespace NorveVo.AMS_validation
                         }
                         else if (ele.m_AMSName == AMSName.Power_Role_Swap)
                         {
-                            if (ele.AMSCompletionStatus == AMSStatus.COMPLETE && ele.SecAMSStat != AMSStatus_Secondary.SEQUENCE_REJECTED)
+                            if (ele.AMSCompletionStatus == AMSStatus.COMPLETE && ele.SecAMSStat != AMSStatus_Secondary.SEQUENCE_REJECTED && ele.SecAMSStat != AMSStatus_Secondary.COMPLETE_WAIT)
                             {
                                 IsPRSwaporSRPrevAMS = true;
                                 PowerDataRoles Role = new PowerDataRoles();
@@ -1268,7 +1268,7 @@ namespace NorveVo.AMS_validation
                         }
                         else if (ele.m_AMSName == AMSName.Data_Role_Swap)
                         {
-                            if (ele.AMSCompletionStatus == AMSStatus.COMPLETE && ele.SecAMSStat != AMSStatus_Secondary.SEQUENCE_REJECTED)
+                            if (ele.AMSCompletionStatus == AMSStatus.COMPLETE && ele.SecAMSStat != AMSStatus_Secondary.SEQUENCE_REJECTED && ele.SecAMSStat != AMSStatus_Secondary.COMPLETE_WAIT)
                             {
                                 PowerDataRoles Role = new PowerDataRoles();
                                 PD_PORT_Type powBhstn = PD_PORT_Type.UFP;
@@ -1314,7 +1314,7 @@ namespace NorveVo.AMS_validation
                             }
                         }
                         if ((ele.m_AMSName == AMSName.Power_Role_Swap || ele.m_AMSName == AMSName.Soft_Reset) 
-                                && ele.AMSCompletionStatus == AMSStatus.COMPLETE && ele.SecAMSStat != AMSStatus_Secondary.SEQUENCE_REJECTED)
+                                && ele.AMSCompletionStatus == AMSStatus.COMPLETE && ele.SecAMSStat != AMSStatus_Secondary.SEQUENCE_REJECTED && ele.SecAMSStat != AMSStatus_Secondary.COMPLETE_WAIT)
                         {
                             IsPRSwaporSRPrevAMS = true;
                             SRPRSwapInd = ele.GlobalSpIndex;
