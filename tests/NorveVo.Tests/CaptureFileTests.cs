@@ -56,6 +56,27 @@ namespace NorveVo.Tests
         }
 
         [Fact]
+        public void EndWriteAfterAFlushAppendsOnlyTheNewPackets()
+        {
+            Host host = TestHost.Create();
+            var accept = Packet(PdBits.Message(PdBits.Header(3, true, true, 1, 0), new uint[0]), false, 1_000, 2_000, 0);
+            var goodCrc = Packet(PdBits.Message(PdBits.Header(1, false, false, 1, 0), new uint[0]), true, 3_000, 4_000, 0);
+
+            var writer = new WritePacketDatatoFile_UT();
+            WritePacketDatatoFile_UT.Resetpreviousdata();
+            writer.DeletFilesifExits();
+            writer.CClineFiledata.Add(accept);
+            writer.FlushdatatoFile();
+            writer.CClineFiledata.Add(goodCrc);
+            writer.WriteEnddatatoFile();
+
+            byte[] meta = File.ReadAllBytes(host.AppDataFolder + @"SignalFiles\mdata.gdat");
+            Assert.Equal(20, meta.Length);
+            Assert.Equal(accept.Rawdatalst.Count + 1, BitConverter.ToInt32(meta, 10));
+            Assert.Equal(accept.Rawdatalst.Concat(goodCrc.Rawdatalst).ToArray(), File.ReadAllBytes(host.AppDataFolder + @"SignalFiles\pktdata.gpkt"));
+        }
+
+        [Fact]
         public void DpRowsAreNumberedInCaptureOrder()
         {
             TestHost.Create();

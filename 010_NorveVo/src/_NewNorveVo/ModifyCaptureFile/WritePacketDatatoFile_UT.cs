@@ -84,8 +84,6 @@ namespace NorveVo.ModifyCaptureFile
         /// </summary>
         public void FlushdatatoFile()
         {
-            iprevpktlen = 0;
-            prevPktCount = 0;
             WritedatatoFile();
         }
 
@@ -204,8 +202,6 @@ namespace NorveVo.ModifyCaptureFile
         /// </summary>
         public void WriteEnddatatoFile()
         {
-            prevPktCount = 0;
-            iprevpktlen = 0;
             FlushdatatoFile();
             CloseFile();
         }
