@@ -794,17 +794,20 @@ namespace SelvaDex
             string str = "Reserved";
             switch (uiPowVal)
             {
-                case 0x1:
+                case 0x0:
                     str = ">10mw";
                     break;
-                case 0x2:
+                case 0x1:
                     str = "5-10mw";
                     break;
-                case 0x3:
+                case 0x2:
                     str = "1-5mw";
                     break;
-                case 0x4:
+                case 0x3:
                     str = "0.5-1mw";
+                    break;
+                case 0x4:
+                    str = "0.2-0.5mw";
                     break;
                 case 0x5:
                     str = "50-200uw";
@@ -3853,19 +3856,19 @@ namespace SelvaDex
                         PortDataRole portPowerrole = (PortDataRole)(int)lmsg.ParamValue;
                         hdrElements.Add(new KeyValuePair<string, string>(lmsg.PdoType.ToString(), portPowerrole.ToString()));
                     }
-                    if (lmsg.PdoType == PDOEnum.Spec_Rev)
+                    else if (lmsg.PdoType == PDOEnum.Spec_Rev)
                     {
                         SpecRevision SpecRev = (SpecRevision)(int)lmsg.ParamValue;
                         hdrElements.Add(new KeyValuePair<string, string>(lmsg.PdoType.ToString(), SpecRev.ToString()));
                     }
 
-                    if (lmsg.PdoType == PDOEnum.Port_Power_Role)
+                    else if (lmsg.PdoType == PDOEnum.Port_Power_Role)
                     {
                         PortPowerRole portPowerrole = (PortPowerRole)(int)lmsg.ParamValue;
                         hdrElements.Add(new KeyValuePair<string, string>(lmsg.PdoType.ToString(), portPowerrole.ToString()));
                     }
 
-                    if (lmsg.PdoType == PDOEnum.Message_Type)
+                    else if (lmsg.PdoType == PDOEnum.Message_Type)
                     {
                         hdrElements.Add(new KeyValuePair<string, string>(lmsg.PdoType.ToString(), pdoMessage.msgType.ToString()));
                     }
@@ -3988,7 +3991,7 @@ namespace SelvaDex
 
                 string stPad = "";
                 stPad = stPad.PadRight(NO_DECIMAL_DIGITS, '0');
-                retStr = doubleValue.ToString("#." + stPad + "E+0");
+                retStr = doubleValue.ToString("0." + stPad + "E+0");
 
                 int val = NO_DECIMAL_DIGITS + 5;
                 if (retStr.Length < val)
