@@ -218,22 +218,23 @@ namespace SelvaDex
                     input_supply = (powersource_status >> 5) & 1;
                     powerlimit = (powersource_status >> 6) & 3;
                     string str_reserved = "Reserved";
-                    if (powersource_status == 1)
-                        str_reserved = "Source power limited due to cable supported current";
-                    if (powersource_status == 2)
-                        str_reserved = "Source power limited due to insufficient power available while sourcing other ports";
-                    if (powersource_status == 3)
-                        str_reserved = "Source power limited due to insufficient external power";
-                    if (powersource_status == 4)
-                        str_reserved = "Source power limited due to Event Flags in place (Event Flags must also be set)";
-                    if (powersource_status == 5)
-                        str_reserved = "Source power limited due to temperature";
+                    string str_cable = "", str_ports = "", str_ext = "", str_event = "", str_temp = "";
+                    if (thrmal_shutdown == 1)
+                        str_cable = "Source power limited due to cable supported current";
+                    if (over_current == 1)
+                        str_ports = "Source power limited due to insufficient power available while sourcing other ports";
+                    if (input_range == 1)
+                        str_ext = "Source power limited due to insufficient external power";
+                    if (uncons_pwr == 1)
+                        str_event = "Source power limited due to Event Flags in place (Event Flags must also be set)";
+                    if (input_supply == 1)
+                        str_temp = "Source power limited due to temperature";
                     var PDOEle_1 = new PDOElement(PDOEnum.Power_Status, powersource_status, powersource_status, "", fieldtype, 8);
-                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, thrmal_shutdown, thrmal_shutdown, str_reserved, "", 0));
-                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, over_current, over_current, str_reserved, "", 0));
-                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, input_range, input_range, str_reserved, "", 0));
-                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, uncons_pwr, uncons_pwr, str_reserved, "", 0));
-                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, input_supply, input_supply, str_reserved, "", 0));
+                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, thrmal_shutdown, thrmal_shutdown, str_cable, "", 0));
+                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, over_current, over_current, str_ports, "", 0));
+                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, input_range, input_range, str_ext, "", 0));
+                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, uncons_pwr, uncons_pwr, str_event, "", 0));
+                    PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Power_Status, input_supply, input_supply, str_temp, "", 0));
                     PDOEle_1.SubElementList.Add(new PDOElement(PDOEnum.Reserved, powerlimit, powerlimit, "", "", 0));
 
                     PD_PDO_struct_obj.ElementList.Add(PDOEle_1);
@@ -464,7 +465,7 @@ namespace SelvaDex
                     Reserved_Invalid_Battery = (Battery_Type >> 1) & 0x7F;
                     string str_Invalid_Battery_ref = "";
                     string str_Reserved_Invalid_Battery = "";
-                    if (Invalid_Battery_ref == 0)
+                    if (Invalid_Battery_ref == 1)
                     {
                         str_Invalid_Battery_ref += "Invalid battery ref";
                     }
