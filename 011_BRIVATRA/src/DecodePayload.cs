@@ -163,28 +163,13 @@ namespace SelvaDex
                     strVendorDef_Max_VBUS_Voltage = UsbPDHelper.GetCableMaximumVbusVoltage((int)Max_VBUS_Voltage);
                     strpdoDesc1 = "Cable VDO: " + UsbPDHelper.GetHexString(uiPDO, 32);
                     retPDO_AD.PdoDesc = strpdoDesc1;
-
-                    if (specRev == 2)
-                        retPDO_AD.ElementList.Add(new PDOElement(PDOEnum.Max_VBUS_Voltage, Max_VBUS_Voltage, Max_VBUS_Voltage, strVendorDef_Max_VBUS_Voltage, strHex_Max_VBUS_Voltage, 0));
-                    else
-                        retPDO_AD.ElementList.Add(new PDOElement(PDOEnum.SSRX1_Directionality_Support, SSRX1_Directionality_Support, SSRX1_Directionality_Support, "", strHex_SSRX1, 0));
-
-                    retPDO_AD.ElementList.Add(new PDOElement(PDOEnum.Cable_Termination_Type, Cable_Termination_Type, Cable_Termination_Type, strVendorDef_Cable_TermType, strHex_Cable_TermType, 0));
-                    retPDO_AD.ElementList.Add(new PDOElement(PDOEnum.Cable_Latency, Cable_latency, Cable_latency, strVendorDef_Cable_Latency, strHex_Cable_latency, 0));
-
-                    if (specRev == 2)
-                        retPDO_AD.ElementList.Add(new PDOElement(PDOEnum.Reserved, Reserved1, Reserved1, "", strHex_Reserved1, 0));
-                    else
-                        retPDO_AD.ElementList.Add(new PDOElement(PDOEnum.FW_Version, FW_Version, FW_Version, "", strHex_FW_Version, 0));
-
-                    retPDO_AD.ElementList.Add(new PDOElement(PDOEnum.HW_Version, HW_Version, HW_Version, "", strHex_HW_Version, 0));
                 }
                 else
                 {
                     uint MaxOpTemp = (uiPDO >> 24) & 0xFF;
                     uint Shutdown_Temperature = (uiPDO >> 16) & 0xFF;
                     uint Reserved = (uiPDO >> 15) & 0x01;
-                    uint U3_Power = (uiPDO >> 12) & 0x03;
+                    uint U3_Power = (uiPDO >> 12) & 0x07;
                     uint U3_U0_TransitionMode = (uiPDO >> 11) & 0x01;
                     uint PhysicalConnection = (uiPDO >> 10) & 0x01;
                     uint ActiveElement = (uiPDO >> 9) & 0x01;
