@@ -650,14 +650,14 @@ namespace SelvaDex
                 string PeakCrntcap3 = "";
                 string PeakCrntcap4 = "";
                 uint OverLoad_percent = (uipeak & 0x1F);
-                double olp = (OverLoad_percent * 0.1);
+                double olp = (OverLoad_percent * 10);
                 if (OverLoad_percent > 25) olp = 250;
                 PeakCrntcap1 = "OL" + "_" + "percent" + "(" + olp.ToString("#0.##") + "%);";
                 uint OverLoad_Period = ((uipeak >> 5) & 0x3F);
                 double oltime = (OverLoad_Period * 0.02);
                 PeakCrntcap2 = "OL" + "_" + "period" + "(" + oltime.ToString("#0.###") + "s);";
                 uint duty_cycle = ((uipeak >> 11) & 0x0F);
-                double dutyperct = (duty_cycle * 0.05);
+                double dutyperct = (duty_cycle * 5);
                 PeakCrntcap3 = "DutyCycle%" + ":" + "(" + dutyperct.ToString("#0.##") + "%);";
                 uint VBusDrop = ((uipeak >> 15) & 0x01);
                 PeakCrntcap4 = "VbusDrop" + ":" + "(" + VBusDrop.ToString() + ");";
@@ -707,7 +707,7 @@ namespace SelvaDex
                 uint Flags_Reserved = (Flags >> 1) & 0x7F;
                 string bitsstr = "";
                 string FlagsStr = "";
-                if (Shutdown == 0)
+                if (Shutdown == 1)
                 {
                     bitsstr = "Thermal" + " " + "Shutdown";
                 }
