@@ -171,7 +171,7 @@ namespace SelvaDex
                 if (pkt == MsgType.Country_Info) pdo = Country_Info_msg(unChunkedByteList); else
                 if (pkt == MsgType.Sink_Cap_Extended) pdo = SnkCapExt(unChunkedByteList, byteCount.ParamValue);
                 else if (pkt == MsgType.Extended_Control) pdo = EPR_Extended_Control_Message(unChunkedByteList, msg);
-                else if (pkt == MsgType.Vendor_Defined_Extended) pdoList = Vendor_Defined_Extended_Message(unChunkedByteList, msg); else
+                else if (pkt == MsgType.Vendor_Defined_Extended) { pdoFlag = false; pdoList = Vendor_Defined_Extended_Message(unChunkedByteList, msg); retList.AddRange(pdoList); } else
                 if (pkt == MsgType.EPR_Source_Capabilities)
                 {
                     List<byte> chunkCollectedList = new List<byte>();
@@ -648,7 +648,7 @@ namespace SelvaDex
             {
                 uint _AugType = ((uiListdata >> 28) & 0x03);
 
-                if (_AugType == 0x10 && _AugType == 0x11)
+                if (_AugType == 0x02 || _AugType == 0x03)
                 {
                     data.ElementList.Add(new PDOElement(PDOEnum.Reserved, uiListdata, 0, "", "", 0));
                     data.PdoDesc = "Reserved";
