@@ -106,6 +106,22 @@ namespace BRIVATRA.Tests
         }
 
         [Fact]
+        public void StructuredVdm_DiscoverIdentityOfAnActiveCable_DecodesCableVdo2()
+        {
+            uint vdmHeader = 0xFF00u << 16 | 1u << 15 | 1u << 13 | 1u << 6 | 1u;     // PD SID, structured, v2.0, ACK, Discover Identity
+            uint idHeader = 4u << 27 | 0x05AC;                                         // active cable, VID Apple
+            uint cableVdo2 = 4u << 12;                                                 // U3 power 100b: 0.2-0.5 mW
+            uint h = Header(15, 0, 1, 0, 6);
+            List<byte> bytes = Le(vdmHeader, idHeader, 0, 0, 0, cableVdo2);
+            List<PDOData> vdos = UsbPDHelper.GetPdoDataListRev3(UsbPDHelper.GetHeaderDetails(h, SOP_TYPE.SOP1, TypeOf(h)), SOP_TYPE.SOP1, bytes, TypeOf(h), false, new PDMessage());
+
+            Assert.Equal(6, vdos.Count);
+            Assert.Single(vdos[4].ElementList, e => e.PdoType == PDOEnum.HW_Version);          // cable VDO1 lists each field once
+            Assert.Equal(4u, vdos[5].GetPDOElement(PDOEnum.U3_Power).ParamValue);
+            Assert.Equal("0.2-0.5mw", vdos[5].GetPDOElement(PDOEnum.U3_Power).Desc);
+        }
+
+        [Fact]
         public void ExtendedMessage_PpsStatus_DecodesExtendedHeaderAndValues()
         {
             uint ext = 1u << 15 | 4;                                    // chunked, chunk 0, response, 4 data bytes
@@ -118,6 +134,36 @@ namespace BRIVATRA.Tests
             Assert.Equal(4u, UsbPDHelper.GetExtendedHeaderDetails(ext).GetPDOElement(PDOEnum.DataSize).ParamValue);
             Assert.Equal(20.0, data[1].GetPDOElement(PDOEnum.Output_Voltage).DecValue, 6);
             Assert.Equal(2.0, data[1].GetPDOElement(PDOEnum.Output_Current).DecValue, 6);
+        }
+
+        [Fact]
+        public void ExtendedMessage_SourceCapExtended_PeakCurrentInTenAndFivePercentSteps()
+        {
+            uint ext = 1u << 15 | 22;                                   // chunked, chunk 0, 22 data bytes
+            var bytes = new List<byte> { (byte)ext, (byte)(ext >> 8) };
+            bytes.AddRange(new byte[22]);
+            uint peak = 15u | 10u << 5 | 4u << 11;                      // 150 % overload, 200 ms, 20 % duty cycle
+            bytes[2 + 14] = (byte)peak; bytes[2 + 15] = (byte)(peak >> 8);
+            uint h = Header(1, 0, 1, 0, 6, ext: 1);
+            Assert.Equal(MsgType.Source_Cap_Extended, TypeOf(h));
+
+            PDOElement pk = Payload(h, bytes)[1].GetPDOElement(PDOEnum.Peak_Current);
+            Assert.Equal(150.0, pk.SubElementList.Single(e => e.PdoType == PDOEnum.Overload_percent).DecValue, 6);
+            Assert.Equal(20.0, pk.SubElementList.Single(e => e.PdoType == PDOEnum.Duty_Cycle).DecValue, 6);
+        }
+
+        [Fact]
+        public void ExtendedMessage_VendorDefined_DecodesTheVdmHeader()
+        {
+            uint ext = 1u << 15 | 4;                                    // chunked, chunk 0, 4 data bytes
+            var bytes = new List<byte> { (byte)ext, (byte)(ext >> 8) };
+            bytes.AddRange(Le(0x05ACu << 16 | 0x1234));                 // unstructured VDM header: VID Apple, vendor use 0x1234
+            uint h = Header(30, 0, 1, 0, 1, ext: 1);
+            Assert.Equal(MsgType.Vendor_Defined_Extended, TypeOf(h));
+
+            List<PDOData> data = Payload(h, bytes);
+            Assert.Equal(0x05ACu, data[1].GetPDOElement(PDOEnum.Vendor_ID).ParamValue);
+            Assert.Equal(0x1234u, data[1].GetPDOElement(PDOEnum.Vendor_Use).ParamValue);
         }
 
         [Fact]

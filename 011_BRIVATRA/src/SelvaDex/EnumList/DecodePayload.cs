@@ -68,7 +68,7 @@ namespace SelvaDex
                 string vbusDropstr = "";
 
                 uint snkLdCharOverloadpct = (byte13_12 & 0x1F);
-                double percent = snkLdCharOverloadpct * 0.1;
+                double percent = snkLdCharOverloadpct * 10;
                 if (snkLdCharOverloadpct > 25)
                     percent = 250;
                 overloadcurrpct = "OL_percent(" + percent.ToString("#0.##") + "%);";
@@ -78,13 +78,13 @@ namespace SelvaDex
                 overloadtime = "OL_period(" + overtime.ToString("#0.###") + "s);";
 
                 uint snkLdCharDutyCycle = (byte13_12 >> 11) & 0x000F;
-                double dutyCycle = snkLdCharDutyCycle * 0.05;
+                double dutyCycle = snkLdCharDutyCycle * 5;
                 dutycyclestr = "DutyCycle%:(" + dutyCycle.ToString("#0.##") + "%);";
 
                 uint snkLdCharVBusDrop = (byte13_12 >> 15) & 0x0001;
                 vbusDropstr = "VbusDrop:(" + snkLdCharVBusDrop.ToString() + ");";
 
-                PDOElement SnkLdCharElement = getSnkLoadCharac(byte13_12, bits13_12);
+                PDOElement SnkLdCharElement = new PDOElement(PDOEnum.Snk_Load_Char, byte13_12, byte13_12, "", bits13_12);
 
                 SnkLdCharElement.SubElementList.Add(new PDOElement(PDOEnum.Overload_percent, snkLdCharOverloadpct, percent, overloadcurrpct));
                 SnkLdCharElement.SubElementList.Add(new PDOElement(PDOEnum.Overload_Time, snkLdCharOverloadtime, overtime, overloadtime));
@@ -408,7 +408,7 @@ namespace SelvaDex
                     {
                         PDOData eprPdoData = new PDOData("");
                         eprPdoData.PdoRawData = pdoList[i];
-                        uint ObjectPositionval = ((pdoList[i] >> 28) & 0x07);
+                        uint ObjectPositionval = ((pdoList[i] >> 28) & 0x0F);
                         var suppType = Get_Supplytype_PDOind(m_DUT_src_capList, ObjectPositionval);
                         if (m_Tester_src_capList.Count > 0)
                         {
@@ -583,11 +583,14 @@ namespace SelvaDex
             {
                 if (pdoList.Count > 0)
                 {
-                    uint VdmType = ((uint)pdoList[0] >> 15) & 0x01;
+                    uint vdmHeader = 0;
+                    for (int b = 0; b < pdoList.Count && b < 4; b++)
+                        vdmHeader |= (uint)pdoList[b] << (8 * b);
+                    uint VdmType = (vdmHeader >> 15) & 0x01;
                     if (VdmType == 0)
                     {
-                        uint VendorId = (uint)(pdoList[0] >> 16) & 0xFFFF;
-                        uint VendorUse = (uint)(pdoList[0] & 0x07FFF);
+                        uint VendorId = (vdmHeader >> 16) & 0xFFFF;
+                        uint VendorUse = (vdmHeader & 0x07FFF);
                         string bits_31_16 = "[31:16]";
                         string bit15 = "[15]";
                         string bits_14_0 = "[14:0]";
