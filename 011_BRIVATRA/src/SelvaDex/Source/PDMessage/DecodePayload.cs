@@ -19,7 +19,7 @@ namespace SelvaDex
             try
             {
                 uint PPSBit = ((uiListdata >> 28) & 0x03);
-                if (PPSBit == 0b10000 && PPSBit == 0b10001)
+                if (PPSBit == 0b10 || PPSBit == 0b11)
                 {
                     data.ElementList.Add(new PDOElement(PDOEnum.Reserved, uiListdata, 0, "", "", 0));
                     data.PdoDesc = "Reserved";
