@@ -207,7 +207,7 @@ namespace SelvaDex
     }
 
     [Serializable]
-    public enum ControllerMode { Source, Sink, DRP,Type_C_Only_SRC, Type_C_Only_SNK,UNKNOWN = 3 };
+    public enum ControllerMode { Source, Sink, DRP,Type_C_Only_SRC, Type_C_Only_SNK,UNKNOWN };
     [Serializable]
     public enum ControllerPort { ONE = 0X01, TWO = 0x02, CommPortA = ONE, PortA = ONE, CommPortB = TWO, PortB = TWO };
     public enum CertificationType
