@@ -36,7 +36,8 @@ namespace SelvaDex
             dEloadValue = dval;
             IsFW_handle = Isfwhandle;
             iPercentSnkCrnt = percentsink;
-            if (elodind==C2EloadInd.PortA_VCONN||eloadInd==C2EloadInd.PortB_VCONN)
+            vconnldg = vConnLoad;
+            if (vConnLoad == VCONNLoading.Disable_VCONN && (elodind==C2EloadInd.PortA_VCONN||eloadInd==C2EloadInd.PortB_VCONN))
             {
                 vconnldg = VCONNLoading.VCONN_TO_CC2;
             }
