@@ -100,6 +100,7 @@ namespace BeltaRex.SysData
                     CalData.SetByIndex(index, channelElement);
 
                 }
+                isreceived = true;
 
             }
             catch (Exception exd)
