@@ -318,9 +318,12 @@ namespace BeltaRex
                 FwMsgCfg fwCfg = null;
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
                 if (m_EnablePortB)
+                {
                     m_c2Gen2Tester.ConfigCClinePktStreaming_TimeStartStop(false, (int)CommunicationPORT.Port_B_Comm);
-                fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
-                listfw.msgList.Add(fwCfg); fwCfg = null;
+                    fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
+                    listfw.msgList.Add(fwCfg);
+                }
+                fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
                 m_c2Gen2Tester.ConfigCClinePktStreaming_TimeStartStop(false, (int)CommunicationPORT.Port_A_Comm);
@@ -329,9 +332,12 @@ namespace BeltaRex
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
                 if (m_EnablePortB)
+                {
                     m_c2Gen2Tester.ConfigCClinePktStreamMsg_StartStop(false, (int)CommunicationPORT.Port_B_Comm);
-                fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
-                listfw.msgList.Add(fwCfg); fwCfg = null;
+                    fwCfg.MsgHdrPld.AddRange(m_objTester.m_databuffer_PDC);
+                    listfw.msgList.Add(fwCfg);
+                }
+                fwCfg = null;
 
                 fwCfg = new FwMsgCfg(false, false, SOP_TYPE.UnKnown, true);
                 m_c2Gen2Tester.ConfigCClinePktStreamMsg_StartStop(false, (int)CommunicationPORT.Port_A_Comm);
@@ -1824,8 +1830,8 @@ namespace BeltaRex
                     int remainingsamplesDp_Dm_Channel = Dp_Dm_Channels_Count % highestsamplecount;
 
                     dummychnl.Port_Channels.RemoveRange(adconchnlcount - remainingsamplesPortAChannel, remainingsamplesPortAChannel);
-                    dummychnl.Port_Channels.RemoveRange(Port_B_Channel_Count - remainingsamplesPortBChannel, remainingsamplesPortBChannel);
-                    dummychnl.Port_Channels.RemoveRange(Dp_Dm_Channels_Count - remainingsamplesDp_Dm_Channel, remainingsamplesDp_Dm_Channel);
+                    dummychnl.PortB_Channels.RemoveRange(Port_B_Channel_Count - remainingsamplesPortBChannel, remainingsamplesPortBChannel);
+                    dummychnl.Dp_Dm_Channels.RemoveRange(Dp_Dm_Channels_Count - remainingsamplesDp_Dm_Channel, remainingsamplesDp_Dm_Channel);
                 }
             }
             return dummychnl;
@@ -2377,7 +2383,7 @@ namespace BeltaRex
 
                 if (adcConfig.Gen2_ADC0_Channels.Count > adcConfig.Gen2_ADC1_Channels.Count)
                 {
-                    if (adcConfig.PortA_Channels.Count > adcConfig.Gen2_ADC2_Channels.Count)
+                    if (adcConfig.Gen2_ADC0_Channels.Count > adcConfig.Gen2_ADC2_Channels.Count)
                         highestSubscriptionCount = adcConfig.Gen2_ADC0_Channels.Count;
                     else
                         highestSubscriptionCount = adcConfig.Gen2_ADC2_Channels.Count;
@@ -2387,7 +2393,7 @@ namespace BeltaRex
                     if (adcConfig.Gen2_ADC1_Channels.Count > adcConfig.Gen2_ADC2_Channels.Count)
                         highestSubscriptionCount = adcConfig.Gen2_ADC1_Channels.Count;
                     else
-                        highestSubscriptionCount = adcConfig.Dp_Dm_Channels.Count;
+                        highestSubscriptionCount = adcConfig.Gen2_ADC2_Channels.Count;
                 }
                 AddDummychnlsForGen2(dummyConfig, highestSubscriptionCount, adcConfig.Gen2_ADC0_Channels.Count < adcConfig.Gen2_ADC1_Channels.Count ? 0 : 1);
                 AddDummychnlsForGen2(dummyConfig, highestSubscriptionCount, adcConfig.Gen2_ADC0_Channels.Count < adcConfig.Gen2_ADC2_Channels.Count ? 0 : 2);
