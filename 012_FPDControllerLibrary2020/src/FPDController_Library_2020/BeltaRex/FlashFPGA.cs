@@ -32,6 +32,7 @@ namespace BeltaRex
         private const byte OVERHEAD_SIZE = 4;
         private const uint MAX_DATA = 0x100000;
         private FT_STATUS ftStatus;
+        private bool m_bFlashVerified = false;
         public DebugLogger m_DebugLog = null;
         private PD_Controller m_PdCtrlr = null;
         public string m_strFilename = "";
@@ -159,6 +160,8 @@ namespace BeltaRex
                     FlashWrite(m_FwVersion, 0, WRITE_CMD);
                     Thread.Sleep(100);
                     ft_status = SPI_CloseChannel(m_FwVersion);
+                    if (!m_bFlashVerified)
+                        ft_status = FT_STATUS.FT_FAILED_TO_WRITE_DEVICE;
                 }
                 else
                 {
@@ -177,6 +180,8 @@ namespace BeltaRex
                         FlashWrite(m_FwVersion, 0, WRITE_CMD);
                         Thread.Sleep(100);
                         ft_status = SPI_CloseChannel(m_FwVersion);
+                        if (!m_bFlashVerified)
+                            ft_status = FT_STATUS.FT_FAILED_TO_WRITE_DEVICE;
                     }
                     else
                     {
@@ -323,7 +328,7 @@ namespace BeltaRex
                             break;
                     }
 
-                    ft_status = SPI_Write(fthandle, ref statusWrite[0], 1, ref size, 6);
+                    ft_status = SPI_Write(fthandle, ref statusWrite[0], 2, ref size, 6);
 
                     while (true)
                     {
@@ -400,6 +405,7 @@ namespace BeltaRex
         {
             try
             {
+                m_bFlashVerified = false;
                 FT_STATUS ft_status = FT_STATUS.FT_OK;
                 byte[] data_buffer = new byte[256 + DATA_OFFSET];
                 uint n = 0;
@@ -468,6 +474,7 @@ namespace BeltaRex
                     if (LENGTH == Tempbuffer.Length)
                     {
                         Console.WriteLine("Program Varifying Success");
+                        m_bFlashVerified = true;
                     }
                     else
                     {
