@@ -92,6 +92,15 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
+        public void J20_SnifferDataDifferingInALaterWord_IsNotValidated()
+        {
+            CClineStreamerData streamer = new CClineStreamerData(0);
+
+            Assert.False(streamer.PDOValidation("0x0001912C 0x0002D12C", "0x0001912C 0x0002D0C8", out _));
+            Assert.True(streamer.PDOValidation("0x0001912C 0x0002D12C", "0x0001912C 0x0002D12C", out _));
+        }
+
+        [Fact]
         public void J20_CClineDmaOfAnotherChannel_IsNotAdded()
         {
             byte[] dma = CcLineDma(CapturedMessage(1 | 2 << 6, new uint[0], true, 10, 20));

@@ -651,7 +651,7 @@ namespace BeltaRex
                     else
                     {
                         bRetVal = true;
-                        return bRetVal;
+                        continue;
                     }
                 
                 }
@@ -764,7 +764,7 @@ namespace BeltaRex
                     sw.WriteLine("Total Count(Tester)," + (BRIVATRATesterList.Count).ToString());
                     sw.WriteLine("Total Count(Sniffer)," + (SnifferDetailsList.Count).ToString());
                     sw.WriteLine("Pass Count," + iPass.ToString());
-                    sw.WriteLine("Fail Count," + (iMinLen - iPass).ToString());
+                    sw.WriteLine("Fail Count," + (Math.Max(iMinLen - 1, 0) - iPass).ToString());
                 }
 
             }
@@ -1019,9 +1019,9 @@ namespace BeltaRex
                 m_CurrentPktIndex = startIndex;
 
             PDMessage packet = null;
-            for (int i = m_CurrentPktIndex; i >= 0; --i)
+            for (int i = Math.Min(m_CurrentPktIndex, objpdDecode.m_TotalMessageList.Count - 1); i >= 0; --i)
             {
-                if (m_FilterData.Contains(objpdDecode.m_TotalMessageList[i].m_MsgCategory))
+                if (m_FilterData != null && m_FilterData.Contains(objpdDecode.m_TotalMessageList[i].m_MsgCategory))
                 {
                     m_CurrentPktIndex = i - 1;
                     packet = objpdDecode.m_TotalMessageList[i];
