@@ -100,11 +100,11 @@ namespace FPDControllerLibrary2020.Tests
             List<byte[]> sent = SentBeforeRead();
             List<byte[]> group = messages.msgList.Select(m => m.MsgHdrPld.ToArray()).ToList();
             Assert.Equal(10, sent.Count);
-            Assert.Equal(10, group.Count);
-            // port B entries (not enabled) repeat the frame before them; the timer reset entry holds its last frame
-            Assert.Equal(new[] { sent[0], sent[0], sent[1], sent[2], sent[5], sent[6], sent[7], sent[8], sent[9] }, group.Skip(1));
+            Assert.Equal(8, group.Count);
+            // no entries for port B (not enabled); the timer reset entry holds its last frame
+            Assert.Equal(new[] { sent[0], sent[1], sent[2], sent[5], sent[6], sent[7], sent[8], sent[9] }, group);
             Assert.Equal(new byte[] { 0xFE, 0x01, 0x00, 0x03 }, sent[9]);
-            Assert.Equal("Reset DMA :DMA3_HSADC_AND_LSADC_QD", messages.msgList[9].strmsgtype);
+            Assert.Equal("Reset DMA :DMA3_HSADC_AND_LSADC_QD", messages.msgList[7].strmsgtype);
         }
 
         [Fact]
@@ -248,6 +248,19 @@ namespace FPDControllerLibrary2020.Tests
                 expected.AddRange(new[] { (byte)value, (byte)(value >> 8) });
             Assert.Equal(expected, Tester.Fram.Skip(1311).Take(34));
             Assert.Equal((byte)'V', Tester.Commands[0][2]);
+        }
+
+        [Fact]
+        public void J30_IrDropCableNameLongerThanItsField_IsCutAndTheValuesStayInPlace()
+        {
+            FWAppObj.FWHost.ApplicationType = AppType.C2;
+
+            Assert.True(new IRDropUpdate().UpdateIrDropValues(CableType.TYPE_C_CABLE, IrDropCableLocation.RC_CABLE, "Cable 7 of the long-run bench", 114, 90, 95));
+            SentBeforeRead();
+
+            // name cut to its 20 bytes at 1312, then verification 1 and VBUS/CC2 (LE16) at their places
+            Assert.Equal(System.Text.Encoding.UTF8.GetBytes("Cable 7 of the long-"), Tester.Fram.Skip(1312).Take(20));
+            Assert.Equal(new byte[] { 1, 114, 0, 95, 0 }, Tester.Fram.Skip(1332).Take(5));
         }
 
         #endregion

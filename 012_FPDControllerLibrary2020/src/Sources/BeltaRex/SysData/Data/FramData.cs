@@ -198,7 +198,7 @@ namespace BeltaRex.SysData.Data
                             Wait(delayTime);
                             packetLength -= dataLen;
                             uioffset += (uint)dataLen;//update the offset
-                        } while (packetLength > chunkMaxLen);
+                        } while (packetLength > dataLen);
 
                         if (packetLength > 0)
                         {
@@ -281,7 +281,7 @@ namespace BeltaRex.SysData.Data
                             Wait(delayTime);
                             packetLength -= dataLen;
                             uioffset += (uint)dataLen;//update the offset
-                        } while (packetLength > chunkMaxLen);
+                        } while (packetLength > dataLen);
 
                         if (packetLength > 0)
                         {
@@ -440,7 +440,11 @@ namespace BeltaRex.SysData.Data
             {
                 Byte[] readByteArray = System.Text.Encoding.UTF8.GetBytes(value);
                 if (readByteArray.Length > length)
-                    return;
+                {
+                    FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.RELIABLE_LOGEVENT, "C2SystemData : SetString() value longer than field, truncated",
+                        DebLogIdentifierHost.Host_Logger);
+                    Array.Resize(ref readByteArray, length);
+                }
                 byte[] resultBytes = new byte[(readByteArray.Length) + (length - readByteArray.Length)];
                 for (int i = 0; i < readByteArray.Length; i++)
                     resultBytes[i] = readByteArray[i];
@@ -590,6 +594,7 @@ namespace BeltaRex.SysData.Data
             catch (Exception e)
             {
                 FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.LOGEVENT, $"{e}", (DebLogIdentifierHost)8);
+                returnvalueres.Clear();
             }
             return returnvalueres;
         }
@@ -600,6 +605,8 @@ namespace BeltaRex.SysData.Data
             List<byte> buffer = new List<byte>();
             List<RowData> writeData = Decodethesheet(fileName, framInput);
             bool result;
+            if (writeData.Count == 0)
+                return false;
             for (int counter = 0; counter < writeData.Count; counter++)
             {
                 var sheetRowData = writeData[counter];
