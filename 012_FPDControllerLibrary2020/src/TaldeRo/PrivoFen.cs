@@ -109,7 +109,7 @@ namespace BeltaRex.SysData
                 enct = DecodeSideBandFRAMBlock(mFramData.ReadOffset, ref blockEnd);
             }while (enct || mFramData.ReadOffset < mFramData.RawData.Count - 1);
 
-            return enct;
+            return true;
         }
 
         #endregion PublicMethod
@@ -324,6 +324,8 @@ namespace BeltaRex.SysData
                 bool enct = false;
                 do
                 {
+                    if (start + 2 >= mFramData.RawData.Count)
+                        break;
                     if (mFramData.RawData[start + 1] == 0x0A &&
                         mFramData.RawData[start + 2] == 0x0A)
                     {
@@ -335,6 +337,11 @@ namespace BeltaRex.SysData
                         start++;
                     }
                 } while (!enct && start < mFramData.RawData.Count - 1);
+                if (!enct)
+                {
+                    mFramData.ReadOffset = mFramData.RawData.Count;
+                    return false;
+                }
 
                 var data = mFramData.Get2ByteInt();
                 if (data != 0x0A0A) return false;
