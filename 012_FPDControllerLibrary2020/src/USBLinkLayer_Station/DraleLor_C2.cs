@@ -33,6 +33,7 @@ namespace BeltaRex
             try
             {
                 m_DebugLog = new DebugLogger();
+                GC.SuppressFinalize(this);
             }
             catch (Exception ex)
             {
@@ -91,7 +92,8 @@ namespace BeltaRex
                     }
                 }
 
-                InitilizePort();
+                if (success)
+                    success = InitilizePort();
                 lstRootHubKLst.Free();
 
             }
@@ -200,6 +202,7 @@ namespace BeltaRex
         {
             try
             {
+                IsPortOpen = false;
             }
             catch (Exception ex)
             {
@@ -212,7 +215,16 @@ namespace BeltaRex
         {
             try
             {
-                InitilizePort();
+                if (!IsPortOpen)
+                {
+                    stmWrite?.Stop(5);
+                    stmRead?.Stop(5);
+                    stmWriteStreamer?.Stop(5);
+                    stmReadStreamer?.Stop(5);
+                    objUsbK?.Free();
+                    objUsbKStreamer?.Free();
+                    InitilizePort();
+                }
 
             }
             catch (Exception ex)
@@ -461,7 +473,7 @@ namespace BeltaRex
                     buffer = new byte[513];
                     if (IsPortOpen)
                     {
-                        stmRead.Read(buffer, 0, buffer.Length);
+                        success = stmRead.Read(buffer, 0, buffer.Length) > 0;
                     }
                 }
 
@@ -550,7 +562,7 @@ namespace BeltaRex
                     buffer = new byte[513];
                     if (IsPortOpen)
                     {
-                        stmReadStreamer.Read(buffer, 0, buffer.Length);
+                        success = stmReadStreamer.Read(buffer, 0, buffer.Length) > 0;
 
                         Thread.Sleep(5);
                     }
