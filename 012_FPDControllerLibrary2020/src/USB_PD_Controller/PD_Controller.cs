@@ -60,12 +60,14 @@ namespace BeltaRex
 
         public static void DisposeBRIVATRAControllerLink(int ControllerInd)
         {
-           EthernetCommunication.Dispose();
+           if (m_ControllerLst.ContainsKey(ControllerInd))
+               m_ControllerLst[ControllerInd].Dispose();
         }
 
         public static void initiateBRIVATRAControllerLink(int ControllerInd)
         {
-            EthernetCommunication.InitilizePort();
+            if (m_ControllerLst.ContainsKey(ControllerInd))
+                m_ControllerLst[ControllerInd].InitilizePort();
         }
 
         public static bool ClearBRIVATRAControllerEthernetConfig()
@@ -718,8 +720,8 @@ namespace BeltaRex
                     if (objpacketlog == null)
                     {
                         objpacketlog = new PacketLogBulkLP(null, ControllerIndex);
-                        bStatus = true;
                     }
+                    bStatus = true;
                 }
                 else
                     bStatus = true;
