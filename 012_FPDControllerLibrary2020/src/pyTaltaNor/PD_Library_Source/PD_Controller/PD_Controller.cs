@@ -114,13 +114,21 @@ namespace BeltaRex
                 else if (tMode == ControllerConfigEnum.GEN2_PHY_12V_CAP_VAL)
                 {
                     wBuffer = new byte[] { 0x1D, 0x03 };
+                    WriteReg(i2c_wAddress, i2c_RegAddr, wBuffer, wBuffer.Length, "Setting Controller Configuaton :" + tMode.ToString());
+                    for (int k = 0; k < 10; k++) { Thread.Sleep(1); } //Wait Command Completion
                     wBuffer = new byte[] { 0x1E, 0x0E };
+                    WriteReg(i2c_wAddress, i2c_RegAddr, wBuffer, wBuffer.Length, "Setting Controller Configuaton :" + tMode.ToString());
+                    for (int k = 0; k < 10; k++) { Thread.Sleep(1); } //Wait Command Completion
                     wBuffer = new byte[] { 0x1F, 0x01 };
                 }
                 else if (tMode == ControllerConfigEnum.GEN2_PHY_9V_CAP_VAL)
                 {
                     wBuffer = new byte[] { 0x1D, 0x04 };
+                    WriteReg(i2c_wAddress, i2c_RegAddr, wBuffer, wBuffer.Length, "Setting Controller Configuaton :" + tMode.ToString());
+                    for (int k = 0; k < 10; k++) { Thread.Sleep(1); } //Wait Command Completion
                     wBuffer = new byte[] { 0x1E, 0x0E };
+                    WriteReg(i2c_wAddress, i2c_RegAddr, wBuffer, wBuffer.Length, "Setting Controller Configuaton :" + tMode.ToString());
+                    for (int k = 0; k < 10; k++) { Thread.Sleep(1); } //Wait Command Completion
                     wBuffer = new byte[] { 0x1F, 0x01 };
                 }
                 else if (tMode == ControllerConfigEnum.TX_INV_POLARITY_HIGH)
@@ -551,7 +559,7 @@ namespace BeltaRex
                     wBuffer[4] = (byte)((u24MsgReq >> 24) & 0xFF);
                 }
 
-                WriteReg(i2c_wAddress, i2c_RegAddr, wBuffer, wBuffer.Length, "Disable tester packet");
+                ret_val = WriteReg(i2c_wAddress, i2c_RegAddr, wBuffer, wBuffer.Length, "Disable tester packet");
 
             }
             catch (Exception ex)
