@@ -258,7 +258,7 @@ namespace HDMIExerciser
                                         ComboBoxEntries = null,
                                         CheckBoxEntries = null
                                     });
-                                    StartIndex = StartIndex + 1;
+                                    StartIndex = StartIndex + (EdidRawData[StartIndex] & LenMask) + 1;
                                     break;
                             }
                             break;
@@ -472,6 +472,7 @@ namespace HDMIExerciser
                     GenerateHDMI_2_1_VSDB(ref StartIndex, VendorBlockEndIndex);
                 }
             }
+            StartIndex = VendorBlockEndIndex + 1;
         }
     }
 }
