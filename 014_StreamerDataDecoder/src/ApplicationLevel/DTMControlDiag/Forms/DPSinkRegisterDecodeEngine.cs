@@ -257,7 +257,7 @@ namespace HDMIProtocolDecode
                                 continue;
                             }
                             else
-                                RawDat.RawDataSCDCS[(uint)mainElement.Addr] = (byte)(regVal >> mainElement.PldSubElements[0].StBit);
+                                RawDat.RawDataSCDCS[(uint)mainElement.Addr] = (byte)(mainElement.PldSubElements[0].PldData[0] << mainElement.PldSubElements[0].StBit);
                                 continue;
 
                         }
@@ -338,7 +338,7 @@ namespace HDMIProtocolDecode
                                 continue;
                             }
                             else
-                                RawDat.RawDataEDID[(uint)mainElement.Addr] = (byte)(regVal >> mainElement.PldSubElements[0].StBit);
+                                RawDat.RawDataEDID[(uint)mainElement.Addr] = (byte)(mainElement.PldSubElements[0].PldData[0] << mainElement.PldSubElements[0].StBit);
                             continue;
 
                         }
