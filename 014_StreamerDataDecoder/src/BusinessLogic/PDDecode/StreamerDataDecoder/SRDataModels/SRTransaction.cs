@@ -76,7 +76,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder.SRDataModels
                             pattStInd_Incormpt + preBytesCount + 9, 2);
                         digFromStart = patStInd + 7;
                     }
-                    if (rawByteList.Count >= (headerCount + ValidByteCount))     //Transaction contains all the bytes as in header
+                    if (rawByteList.Count >= (digFromStart + ValidByteCount))     //Transaction contains all the bytes as in header
                     {
                         FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Debug, $"Actual and expected byte count is proper" +
                             $" . RawByteList count: {rawByteList.Count} and header count: {headerCount}, Header Byte count: {ValidByteCount}");
@@ -258,7 +258,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder.SRDataModels
         }
         public List<byte> GetMessage(List<byte> transactionBytes, int startIndex = 16, int noOfBytes = 20)
         {
-            try { TransactionPayload = SRDataModelHelper.GetIntValue(transactionBytes, startIndex, noOfBytes); }
+            try { TransactionPayload = SRDataModelHelper.GetByteList(transactionBytes, startIndex, noOfBytes); }
             catch (Exception) { }
 
             return TransactionPayload;
