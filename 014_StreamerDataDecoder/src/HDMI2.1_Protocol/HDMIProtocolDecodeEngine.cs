@@ -118,7 +118,7 @@ namespace HDMIProtocolDecode
                                         int extHeaderLength = 7;   // Assuming extended header is 7 bits
                                         int moduleLength = 64;    // Assuming module length is 64 bits
 
-                                        if ((binaryValueString.Length - flagIndex) >= (extHeaderLength + moduleLength))
+                                        if (flagIndex >= headerLengthStart && (binaryValueString.Length - flagIndex) >= (flagSeq1.Length + extHeaderLength + 2 * moduleLength))
                                         {
                                             string HeaderBit = binaryValueString.Substring(flagIndex - headerLengthStart, headerLengthStart);
                                             string ExtendedHeaderBit = binaryValueString.Substring(flagIndex + flagSeq1.Length, extHeaderLength);
@@ -335,14 +335,15 @@ namespace HDMIProtocolDecode
             try
             {
                 List<HDMIMsg> currMessage = new List<HDMIMsg>();
-                var indexresives = GetIndexDetails(Pktmsg, false);
+                var indexresives = Enumerable.Range(0, Pktmsg.Count).Where(p => Pktmsg[p].txnType == TxnType.STOP).ToList();
+                MsgStop = Pktmsg.Count - MsgStart;
                 if (indexresives.Count > 0 && msgs[indexresives.Last()].txnType == TxnType.STOP)
                 {
                     MsgStop =  Pktmsg.Count - MsgStart;
                 }
 
                 List<HDMIMsg> TempRawBufferRange = msgs.GetRange(MsgStart, MsgStop);
-                var indexresives1 = GetIndexDetails(TempRawBufferRange, true);
+                var indexresives1 = Enumerable.Range(MsgStart, MsgStop).Where(p => msgs[p].txnType == TxnType.START).ToList();
                 for (int i = 0; i < indexresives1.Count; i++)
                 {
                     int StartIndex = indexresives1[i];
