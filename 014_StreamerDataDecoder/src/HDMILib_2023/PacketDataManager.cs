@@ -159,7 +159,7 @@ namespace HDMIProtocolDecode
                 {
                     decodedviaticpdoele += "Field-Type; Decoded-Value; Description $";
                     var paramterName = pkt.PdoList[k].ElementList[m].PdoType.ToString();
-                    var decodedValue = pkt.PdoList[k].ElementList[m].ParamValue.ToString();
+                    var decodedValue = pkt.PdoList[k].ElementList[m].ParamValue;
                     decodedviaticpdoele += $"0x{decodedValue:X};{paramterName}$";
                 }
                 decodedval.Add(decodedviaticpdoele);
@@ -248,7 +248,8 @@ namespace HDMIProtocolDecode
         {
             List<PacketInfo> PktDataList = new List<PacketInfo>();
             var index = PktList.FindIndex(item => item.PktInd.GlobalIndex == startIndex);
-            PktDataList = PktList.GetRange(index, count);
+            if (index < 0) return PktDataList;
+            PktDataList = PktList.GetRange(index, Math.Min(count, PktList.Count - index));
             return PktDataList;
         }
 
@@ -256,7 +257,8 @@ namespace HDMIProtocolDecode
         {
             List<PDMessage> PktDataList = new List<PDMessage>();
             var index = PktList_CC.FindIndex(item => item.PktInd.GlobalIndex == startIndex);
-            PktDataList = PktList_CC.GetRange(index, count);
+            if (index < 0) return PktDataList;
+            PktDataList = PktList_CC.GetRange(index, Math.Min(count, PktList_CC.Count - index));
             return PktDataList;
         }
 
