@@ -244,7 +244,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
                     {
                         startIndex = nextIndex;
                         nextIndex = SRDecoderHelper.PktDataMang.PktList_SB.Count;
-                        objAmsGenSB.Construct_AMS_SB(startIndex, count);
+                        objAmsGenSB.Construct_AMS_SB(startIndex, nextIndex - startIndex);
                     }
                 }
             }
