@@ -41,7 +41,7 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
 
         public bool IsBytesAvailable(int numberOfBytes)
         {
-            if (numberOfBytes < srData.Count)
+            if (numberOfBytes <= srData.Count)
                 return true;
             else
                 return false;
@@ -49,7 +49,10 @@ namespace HDMIProtocolDecode.StreamerDataDecoder
 
         public byte[] GetBytes(int numberOfBytes)
         {
-            return srData?.ToArray();
+            byte[] bytes = new byte[numberOfBytes > 0 ? Math.Min(numberOfBytes, srData.Count) : srData.Count];   // 0: all the bytes
+            for (int j = 0; j < bytes.Length; j++)
+                bytes[j] = srData.Dequeue();
+            return bytes;
         }
     }
 }
