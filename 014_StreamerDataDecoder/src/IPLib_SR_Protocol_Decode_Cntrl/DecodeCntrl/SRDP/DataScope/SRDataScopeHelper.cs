@@ -171,7 +171,7 @@ namespace HDMIProtocolDecode
                 double seconds = (int)timeInSec;
                 double decimalPart = timeInSec - seconds;
 
-                string decimalString = (decimalPart * 1000000000.0).ToString();
+                string decimalString = ((long)(decimalPart * 1000000000.0)).ToString("D9");
 
                 if (decimalString.Length > 3)
                     decimalString = decimalString.Insert(3, ":");
