@@ -98,6 +98,28 @@ namespace StreamerDataDecoder.Tests
         }
 
         [Fact]
+        public void StreamerFile_StartingWithASinglePacketAms_ClosesItAtThatPacket()
+        {
+            // Broadcast RT, then AT read of register 12
+            var sb = new List<byte>();
+            sb.AddRange(Packet(1000, 80, 0xFE, 0x61, 0x03, 0x07, 0x9A, 0xBC, 0xFE, 0x40));
+            sb.AddRange(Packet(2000, 80, 0xFE, 0x01, 0x0C, 0x04, 0x12, 0x34, 0xFE, 0x40));
+            SRDecoder decoder = DecodeFile(Transaction(9, (byte)USB4PacketType.SBU, 2, sb));
+
+            Assert.True(decoder.DecodeCompleted);
+            List<SB_AMSInfo> ams = SRDecoderHelper.PktDataMang.TransList_SB;
+            Assert.Equal(new[] { SB_AMSNameEnum.BroadcastRT, SB_AMSNameEnum.AT }, ams.Select(a => a.AmsType).ToArray());
+            Assert.Equal((1000UL, 1000UL, 0, 1), (ams[0].StartTime, ams[0].StopTime, ams[0].StartIndex, ams[0].StopIndex));
+        }
+
+        [Fact]
+        public void Timestamp_IsShownAsSecondsMsUsNs()
+        {
+            Assert.Equal("1:500:000:000", SRDecoderHelper.GetTimeFormattedText_ms_us_ns(1.5));
+            Assert.Equal("1:050:000:000", SRDecoderHelper.GetTimeFormattedText_ms_us_ns(1.05));
+        }
+
+        [Fact]
         public void StreamerFile_EndingInAShortTransaction_ReportsItWithTheByteCountError()
         {
             var stream = Transaction(9, (byte)USB4PacketType.SBU, 1, Packet(1000, 80, 0xFE, 0x01, 0x0C, 0x04, 0x12, 0x34, 0xFE, 0x40));

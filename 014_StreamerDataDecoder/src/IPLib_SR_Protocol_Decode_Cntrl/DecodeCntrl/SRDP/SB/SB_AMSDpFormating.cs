@@ -111,6 +111,8 @@ namespace HDMIProtocolDecode
                     SB_AMSInfo objAmsSb = new SB_AMSInfo();
                     objAmsSb.StartTime = SbPackets[0].TimeStamp;
                     objAmsSb.StartIndex = transPktndex;
+                    objAmsSb.StopIndex = transPktndex + 1;
+                    objAmsSb.StopTime = SbPackets[0].TimeStamp;
                     objAmsSb.AmsType = (SB_AMSNameEnum)(prevSBTransType);
                     objAmsSb.AmsName = "AMS" + amsNum.ToString();
                     SRDecoderHelper.PktDataMang.TransList_SB.Add(objAmsSb);
