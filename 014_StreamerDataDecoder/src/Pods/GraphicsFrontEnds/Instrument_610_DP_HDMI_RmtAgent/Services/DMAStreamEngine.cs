@@ -119,6 +119,7 @@ namespace HDMIProtocolDecode
             }
             catch (Exception e)
             {
+                FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Error, "DMAStreamEngine : StopStreamer() -> ", e);
             }
         }
         
