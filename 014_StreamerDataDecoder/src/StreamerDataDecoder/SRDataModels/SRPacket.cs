@@ -74,7 +74,10 @@ namespace HDMIProtocolDecode.StreamerDataDecoder.SRDataModels
 
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                Message = new byte[0];
+            }
         }
     }
 
