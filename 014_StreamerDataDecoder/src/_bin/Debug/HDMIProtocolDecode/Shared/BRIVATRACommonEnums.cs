@@ -97,7 +97,7 @@ namespace TelviNor
         DRP = 2,
         Type_C_Only_SRC = 3,
         Type_C_Only_SNK = 4,
-        UNKNOWN = Type_C_Only_SRC,
+        UNKNOWN,
     }
 
     public enum FRSwap
