@@ -43,7 +43,7 @@ namespace SBAPIScripts
             string msg = string.Empty;
             bool res = true;
 
-            if (arguments.Length > 2 && argtype == "---")
+            if (arguments.Length >= 1)
             {
                 DPCDProcessingInfo DPCD_Msg1 = new DPCDProcessingInfo();
                 var retVal = objController.ReadRegisterData(res, TypeOfRegisterData.Common, out DPCD_Msg1);
