@@ -568,12 +568,12 @@ namespace SideBandApp.Components
                 if (tempVideoFormat.Format.Contains('i'))
                     flags_7_6 = 0x01;
 
-                if (tempVideoFormat.VS_POLARITY == POLARITY.Negetive)
+                if (tempVideoFormat.VS_POLARITY != POLARITY.Negetive)
                 {
                     flags_2_1 |= 0x02; //Vsync Value Update
                 }
 
-                if (tempVideoFormat.HS_POLARITY == POLARITY.Negetive)
+                if (tempVideoFormat.HS_POLARITY != POLARITY.Negetive)
                 {
                     flags_2_1 |= 0x01; //Hsync Value Update
                 }
