@@ -87,6 +87,10 @@ namespace SideBandApp.Components
                 {
                     MacthingSubFld = match;
                 }
+                else
+                {
+                    MacthingSubFld = null;
+                }
             }
             catch(Exception e)
             {
@@ -101,6 +105,10 @@ namespace SideBandApp.Components
                 if (match != null)
                 {
                     MacthingSubFld = match;
+                }
+                else
+                {
+                    MacthingSubFld = null;
                 }
             }
             catch(Exception e)
@@ -170,6 +178,7 @@ namespace SideBandApp.Components
 
                     builder.OpenElement(26, "td");
                     builder.AddAttribute(27, "class", "col-6");
+                    GetSubFieldsData(eachPayload);
                     builder.OpenComponent<EDIDTextBox>(28);
                     builder.AddAttribute(29, "isdisabled", isdisabled);
                     builder.AddAttribute(30, "MacthingSubFld", MacthingSubFld);
