@@ -60,6 +60,7 @@ namespace SideBandApp.Components
             }
             catch (Exception e)
             {
+                toastService.ShowError("Invalid payload value: " + e.Message);
             }
         }
 
