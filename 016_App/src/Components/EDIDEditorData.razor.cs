@@ -86,8 +86,8 @@ namespace SideBandApp.Components
         {
             try
             {
-                string? addr = decData.Addr.ToString();
-                CurrDecData = registerMetaData.Find(x => x.Address.Equals("00h:07h"));
+                string? addr = decData.StAddr.ToString("X2") + "h:" + decData.EndAddr.ToString("X2") + "h";
+                CurrDecData = registerMetaData.Find(x => x.Address.Equals(addr));
                 if (CurrDecData != null)
                 {
                     SubFieldsCount = CurrDecData.SubFields.Count();
