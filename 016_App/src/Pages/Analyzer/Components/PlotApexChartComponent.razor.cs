@@ -170,7 +170,8 @@ namespace SideBandApp.Components
             }
             catch (Exception ex)
             {
-                
+                Console.WriteLine(ex);
+                try { aTimer.Enabled = true; } catch (ObjectDisposedException) { }
             }
         }
 
@@ -214,6 +215,7 @@ namespace SideBandApp.Components
                 {
                     if (AppFrameWork.FWAppObj.FWHost.HostState == AppFrameWork.HostState.Capture)
                     {
+                        aTimer?.Start();
                         if (chart != null)
                         {
                             chart.UpdateOptionsAsync(false);
