@@ -182,6 +182,7 @@ namespace SideBandApp.Components
         {
             try
             {
+                MacthingSubFld = null;
                 var ChildFld = JsonSubFields.Find(x => x.SubFieldName == decSubEle.SubFldDispName.ToString());
                 if (ChildFld != null)
                 {
