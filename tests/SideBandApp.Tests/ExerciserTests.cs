@@ -121,6 +121,20 @@ namespace SideBandApp.Tests
             Assert.Equal(2, minorRevision.Value);
             Assert.Equal(new List<int> { 0 }, exerciser.DpcdAddressLoc);
         }
+
+        [Fact]
+        public void DpcdField_ShowsItsValueInHex_SoTheShownValueTypedBackKeepsIt()
+        {
+            DPCDPldSubEle maxLinkRate = new DPCDPldSubEle(default, "Max Link Rate", 0x14, "", 1, 0, 7, 0, 255);
+            IRenderedComponent<DPCDTextBox> box = ctx.Render<DPCDTextBox>(p => p
+                .Add(c => c.MacthingSubFld, new SubField { BitDescription = "B1-b7:0" })
+                .Add(c => c.DPCDSubField, maxLinkRate)
+                .Add(c => c.DPCDPldMainEle, new DPCDPldMainEle(default, 0x14, "", 1)));
+
+            Assert.Equal("14", box.Find("input").GetAttribute("value"));
+            box.Find("input").Input(box.Find("input").GetAttribute("value"));
+            Assert.Equal(0x14, maxLinkRate.Value);
+        }
     
         [Fact]
         public void DpAuxConfig_ShowsEachAltModeField_AndKeepsAnEditedValue()

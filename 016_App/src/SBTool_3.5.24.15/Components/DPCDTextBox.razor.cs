@@ -71,10 +71,10 @@ namespace SideBandApp.Components
         }
         private string DpcdSubfieldValue
         {
-            get => _dpcdSubfieldValue.ToString();
+            get => ((object)_dpcdSubfieldValue) is int intValue ? intValue.ToString("X") : _dpcdSubfieldValue.ToString();
             set
             {
-                string regex = @"[^a-fA-F0-9]$";
+                string regex = @"[^a-fA-F0-9]";
                 _dpcdSubfieldValue = System.Text.RegularExpressions.Regex.Replace(value, regex, "");
 
                 if (_dpcdSubfieldValue != "")
@@ -112,7 +112,7 @@ namespace SideBandApp.Components
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            int maxLength = getMaxSize();
+            int maxLength = (DPCDSubField.EndBit - DPCDSubField.StBit + 4) / 4;
 
             builder.OpenElement(0, "label");
             builder.AddAttribute(1, "style", "height:2px");
