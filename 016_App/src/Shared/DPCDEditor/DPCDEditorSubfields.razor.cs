@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DPAuxDecoder;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
@@ -103,7 +104,7 @@ namespace SideBandApp.Components
                 {
                     if (item.Value == selectedValue)
                     {
-                        if (item.Key.Contains('b'))
+                        if (item.Key.Contains('b') && item.Key.Trim('b').All(c => c == '0' || c == '1'))
                         {
                             //Adding a value to the subfield's eachSubfield.Value property.
                             string hexKey = item.Key.Trim('b');
