@@ -348,7 +348,13 @@ namespace SideBandApp.Components
                             string CCPacket = string.Empty;
                             string ChannelDataPath = String.Empty;
                             string FilePath = String.Empty;
-                            GetFileNamePD(e, ref CCPacket, ref ChannelDataPath, ref FilePath);
+                            string TracePath = "TestingFile.grltrace";
+                            using (Stream stream = e.File.OpenReadStream(e.File.Size))
+                            using (FileStream fs = File.Create(TracePath))
+                            {
+                                await stream.CopyToAsync(fs);
+                            }
+                            GetFileNamePD(e, ref CCPacket, ref ChannelDataPath, ref FilePath, TracePath);
 
                             if (CCPacket != String.Empty)
                             {
