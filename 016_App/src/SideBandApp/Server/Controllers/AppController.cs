@@ -55,7 +55,7 @@ namespace SideBandApp.Controller
                     FWAppObj.FWHost.UIMessage.IsAppModeAPI = FWAppObj.FWHost.Host_APIState;
                     FWAppObj.FWHost.UIMessage.AppState = FWAppObj.FWHost.HostState;
                 }
-                if (FWAppObj.FWHost.UIMessage.IsValid)
+                if (FWAppObj.FWHost.UIMessage != null && FWAppObj.FWHost.UIMessage.IsValid)
                 {
                     return FWAppObj.FWHost.UIMessage;
                 }
