@@ -25,7 +25,7 @@ namespace SideBandApp.Controller
         }
 
         [HttpPut("PutWaveformFile")]
-        public async void WaveformFilePut(IFormFile WaveformFile)
+        public void WaveformFilePut(IFormFile WaveformFile)
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
             using (FileStream stream = new FileStream(Path.Combine(FWAppObj.FWHost.PD_TraceFiles, Path.GetFileName(WaveformFile.FileName)), FileMode.Create))
