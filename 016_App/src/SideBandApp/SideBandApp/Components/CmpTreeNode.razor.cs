@@ -125,7 +125,7 @@ namespace SideBandApp.Components
                 {
                     foreach (int item in DecodeValue)
                     {
-                        strReturn = " 0x" + Helpers.hexConversionValue(item, null, false);
+                        strReturn += " 0x" + Helpers.hexConversionValue(item, null, false);
                     }
                 }
                 else
