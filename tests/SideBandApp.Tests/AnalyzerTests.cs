@@ -67,5 +67,23 @@ namespace SideBandApp.Tests
             page.Find("button.btn-img-custom").Click();                       // stop
             page.WaitForAssertion(() => Assert.False(packets.LiveModeRunningStatus), TimeSpan.FromSeconds(10));
         }
+
+        [Fact]
+        public void HdmiCapture_PageLeftAndOpenedAgain_KeepsListingTheDdcTransactions()
+        {
+            TesterFixture.ConnectHdmi(OperationModeSelection.Source);
+            CCPacket packets = ctx.Services.GetRequiredService<CCPacket>();
+            IRenderedComponent<Analyzer> page = ctx.Render<Analyzer>();
+            page.Find("button.btn-img-custom").Click();                       // start
+            page.WaitForAssertion(() => Assert.True(tester.Capturing && packets.LiveModeRunningStatus), TimeSpan.FromSeconds(10));
+
+            ctx.DisposeComponentsAsync().Wait();                               // the user goes to another page and comes back
+            page = ctx.Render<Analyzer>();
+            AppController.RegisterRead(true, true);
+            page.WaitForAssertion(() => Assert.Contains(packets.tableData.ToArray(), p => p.txnType == TelviNor.TxnType.DATA && p.Address == 0x54), TimeSpan.FromSeconds(20));
+
+            page.Find("button.btn-img-custom").Click();                       // stop
+            page.WaitForAssertion(() => Assert.False(packets.LiveModeRunningStatus), TimeSpan.FromSeconds(10));
+        }
     }
 }

@@ -30,7 +30,7 @@ namespace SideBandApp.Pages
 {
 
     [Route("/Analyzer")]
-    public class Analyzer : ComponentBase
+    public class Analyzer : ComponentBase, IDisposable
     {
         private const string CssScope = "b-f16bhwr43j";
 
@@ -249,6 +249,15 @@ namespace SideBandApp.Pages
                 BaseModal.selectedTableView = CONSTANTS.PACKET;
 
                 CCPacket.subTreeDataExapnded.Clear();
+
+                // a capture still running from before the page was left or reloaded: poll it again here (Dispose took the old handler off)
+                if (CCPacket.LiveModeRunningStatus)
+                {
+                    if (FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSHDTX)
+                        CCPacket.LiveModePollingTimer.Elapsed += StartHDMIPolling1;
+                    else if (FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSUSB4HOST || FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSUSB4HOSTBRIDGE || FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSUSB3HOST)
+                        CCPacket.LiveModePollingTimer.Elapsed += StartPDPolling;
+                }
             }
             catch (Exception ex)
             {
@@ -271,6 +280,8 @@ namespace SideBandApp.Pages
             try
             {
                 ExerciserModal.OnRead -= CallAnalyzer;
+                CCPacket.LiveModePollingTimer.Elapsed -= StartHDMIPolling1;
+                CCPacket.LiveModePollingTimer.Elapsed -= StartPDPolling;
             }
             catch (Exception ex)
             {
@@ -283,6 +294,7 @@ namespace SideBandApp.Pages
             {
                 if (FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSHDTX)
                 {
+                    CCPacket.LiveModePollingTimer.Elapsed -= StartHDMIPolling1;
                     CCPacket.LiveModePollingTimer.Elapsed += StartHDMIPolling1;
                     CCPacket.LiveModePollingTimer.Start();
                     CCPacket.LiveModePollingTimer.Enabled = true;
@@ -290,6 +302,7 @@ namespace SideBandApp.Pages
                 }
                 else if (FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSUSB4HOST || FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSUSB4HOSTBRIDGE || FWAppObj.FWHost.ProtocolName == ProtocolName.E_LSUSB3HOST)
                 {
+                    CCPacket.LiveModePollingTimer.Elapsed -= StartPDPolling;
                     CCPacket.LiveModePollingTimer.Elapsed += StartPDPolling;
                     CCPacket.LiveModePollingTimer.Start();
                     CCPacket.LiveModePollingTimer.Enabled = true;
@@ -328,15 +341,18 @@ namespace SideBandApp.Pages
                 }
                 int hdmiPktsDataCount = 20;
                 List<PktIMsg> tempTableData = AppController.GetHDMIPackets_LiveMode(hdmiPktsDataCount);
-                if (tempTableData.Count > 0)
+                InvokeAsync(() =>
                 {
-                    if (CCPacket.tableData.Count > 50000)
+                    if (tempTableData.Count > 0)
                     {
-                        CCPacket.tableData.Clear();
+                        if (CCPacket.tableData.Count > 50000)
+                        {
+                            CCPacket.tableData.Clear();
+                        }
+                        CCPacket.tableData.AddRange(tempTableData);
                     }
-                    CCPacket.tableData.AddRange(tempTableData);
-                }
-                InvokeAsync(() => { StateHasChanged(); });
+                    StateHasChanged();
+                });
 
 
                 if (CCPacket.LiveModePollingTimer != null)
@@ -359,15 +375,18 @@ namespace SideBandApp.Pages
                 }
                 int tableDataCount = 20;
                 var tempTableData = AppController.GetUSB4Packets_LiveMode(tableDataCount);
-                if (tempTableData.Count > 0)
+                InvokeAsync(() =>
                 {
-                    if (CCPacket.tableDataPD.Count > 50000)
+                    if (tempTableData.Count > 0)
                     {
-                        CCPacket.tableDataPD.Clear();
+                        if (CCPacket.tableDataPD.Count > 50000)
+                        {
+                            CCPacket.tableDataPD.Clear();
+                        }
+                        CCPacket.tableDataPD.AddRange(tempTableData);
                     }
-                    CCPacket.tableDataPD.AddRange(tempTableData);
-                }
-                InvokeAsync(() => { StateHasChanged(); });
+                    StateHasChanged();
+                });
                 if (CCPacket.LiveModePollingTimer != null)
                 {
                     CCPacket.LiveModePollingTimer.Enabled = true;
