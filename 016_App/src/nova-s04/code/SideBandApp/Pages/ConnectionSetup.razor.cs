@@ -137,6 +137,15 @@ namespace SideBandApp.Pages
             }
             catch (Exception ex)
             {
+                _spinnerService.Hide();
+                FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Error, MethodBase.GetCurrentMethod().Name + ex);
+                BaseModal.displayPopup = !BaseModal.displayPopup;
+                if (BaseModal.displayPopup)
+                {
+                    PopupValues = PopUpModal.GetPopUpValues("Connection Info", "Could not connect to the tester.", PopUpIcon.Error, "", PopUpButtons.OK, false);
+                    BaseModal.setPageDisable("page-disable");
+                    await disablePage.InvokeAsync();
+                }
             }
         }
 
