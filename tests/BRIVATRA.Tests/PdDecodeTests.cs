@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BRIVATRA.Tests
 {
-    /// <summary>J16 for SelvaDex: PD header and payload field decode, on messages built from the USB PD 3.x layouts.</summary>
+    /// <summary>SelvaDex: PD header and payload field decode, on messages built from the USB PD 3.x layouts.</summary>
     public class PdDecodeTests
     {
         public PdDecodeTests() { TestHost.Create(); }

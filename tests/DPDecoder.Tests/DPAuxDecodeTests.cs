@@ -8,7 +8,7 @@ using static DPDecoder.Tests.AuxCapture;
 
 namespace DPDecoder.Tests
 {
-    /// <summary>J12: DP AUX captures -> DPAuxPacket (header, DPCD/EDID field tree), FW-assert records, session CSV.</summary>
+    /// <summary>DP AUX captures -> DPAuxPacket (header, DPCD/EDID field tree), FW-assert records, session CSV.</summary>
     public class DPAuxDecodeTests
     {
         static DPAuxDecodeEngine NewSession()

@@ -37,8 +37,8 @@ public class DataStoreTests
 
     static string CcLineFile(string name) => FWAppObj.FWHost.AppDataFolder + "SignalFiles\\" + name; // as 010 writes them
 
-    [Fact] // J24: store, thin for display, save a .grltrace, load it back with equal content
-    public void J24_StoreThinSaveLoad()
+    [Fact] // store, thin for display, save a .grltrace, load it back with equal content
+    public void StoreThinSaveLoad()
     {
         var samples = Samples();
         DataStore store = Store(samples);

@@ -53,10 +53,10 @@ namespace FPDControllerLibrary2020.Tests
             return Tester.Commands.Take(Tester.Commands.Count - 1).ToList();
         }
 
-        #region J29 tester commands over the C2 links
+        #region tester commands over the C2 links
 
         [Fact]
-        public void J29_Ethernet_CommandsReachTheTester()
+        public void Ethernet_CommandsReachTheTester()
         {
             FWAppObj.FWHost.ApplicationType = AppType.GEN2;
             PD_Controller pd = new PD_Controller();
@@ -76,7 +76,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J29_Usb_CommandsReachTheTester()
+        public void Usb_CommandsReachTheTester()
         {
             PD_Controller.ControllerComm = ControllerCommSelect.C2_USBlink_bulkLoop;
             PD_Controller pd = new PD_Controller();
@@ -91,7 +91,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J29_ResetBoardGroup_HoldsTheFramesSentToTheTester()
+        public void ResetBoardGroup_HoldsTheFramesSentToTheTester()
         {
             DataStreamService service = new DataStreamService();
 
@@ -108,7 +108,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J29_LsadcRegisterRead_DecodesTheVbusSet()
+        public void LsadcRegisterRead_DecodesTheVbusSet()
         {
             using TesterServer server = new TesterServer(new Tester() { C2 = Tester });
             server.Start(announce: false);
@@ -139,7 +139,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J29_NoTester_CommandFailsAndStaysDisconnected()
+        public void NoTester_CommandFailsAndStaysDisconnected()
         {
             link.Dispose();
             PD_Controller pd = new PD_Controller();
@@ -150,7 +150,7 @@ namespace FPDControllerLibrary2020.Tests
 
         #endregion
 
-        #region J30 system data in FRAM
+        #region system data in FRAM
 
         /// <summary>
         /// FRAM image as C2SystemData reads it: "0A0A" + LE16 length; blocks "0A 0A id" with their fields, each block
@@ -188,7 +188,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J30_LoadSysDataFromFRAM_ReadsTheTestersFram()
+        public void LoadSysDataFromFRAM_ReadsTheTestersFram()
         {
             DateTime calibrated = DateTime.Today.AddDays(-100);
             FramImage(calibrated, DateTime.Today.AddDays(265)).CopyTo(Tester.Fram, 0);
@@ -211,7 +211,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J30_CalibrationDuePassed_IsExpired()
+        public void CalibrationDuePassed_IsExpired()
         {
             FramImage(DateTime.Today.AddYears(-1), DateTime.Today.AddDays(-1)).CopyTo(Tester.Fram, 0);
             C2SystemData sysData = new C2SystemData();
@@ -222,7 +222,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J30_TemporaryLicenceWithPastDate_IsRefusedAndNotWritten()
+        public void TemporaryLicenceWithPastDate_IsRefusedAndNotWritten()
         {
             FWAppObj.FWHost.ApplicationType = AppType.C2;
 
@@ -233,7 +233,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J30_IrDropValues_AreWrittenToThePortBBlock()
+        public void IrDropValues_AreWrittenToThePortBBlock()
         {
             FWAppObj.FWHost.ApplicationType = AppType.C2;
 
@@ -251,7 +251,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J30_IrDropCableNameLongerThanItsField_IsCutAndTheValuesStayInPlace()
+        public void IrDropCableNameLongerThanItsField_IsCutAndTheValuesStayInPlace()
         {
             FWAppObj.FWHost.ApplicationType = AppType.C2;
 
@@ -265,10 +265,10 @@ namespace FPDControllerLibrary2020.Tests
 
         #endregion
 
-        #region J22 streaming into GRLRTDataManager and files
+        #region streaming into GRLRTDataManager and files
 
         [Fact]
-        public void J22_StartStopStreamer_StreamsLsadcIntoDataManagerAndFile()
+        public void StartStopStreamer_StreamsLsadcIntoDataManagerAndFile()
         {
             FWAppObj.FWHost.SnifferMode = SnifferState.Incough;
             PD_Controller pd = new PD_Controller();

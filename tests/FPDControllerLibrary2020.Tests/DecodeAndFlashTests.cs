@@ -5,8 +5,8 @@ using Xunit;
 
 namespace FPDControllerLibrary2020.Tests
 {
-    /// <summary>012 jobs that need no tester link: CC-line DMA decoding (J20), firmware message dumps (J21),
-    /// flashing the PHY/FPGA SPI flash through the LibMPSSE stand-in (J31).</summary>
+    /// <summary>012 jobs that need no tester link: CC-line DMA decoding, firmware message dumps,
+    /// flashing the PHY/FPGA SPI flash through the LibMPSSE stand-in.</summary>
     public class DecodeAndFlashTests
     {
         private static readonly string Root = Path.Combine(Path.GetTempPath(), "FPDControllerLibrary2020.Tests." + Environment.ProcessId);
@@ -18,7 +18,7 @@ namespace FPDControllerLibrary2020.Tests
             Directory.CreateDirectory(Root);
         }
 
-        #region J20 CC-line DMA bytes -> PD messages
+        #region CC-line DMA bytes -> PD messages
 
         /// <summary>One captured PD message as the CC-line DMA holds it (NorveVo.Tests PdBits: USB PD 5.3-5.6 bits, capture trailer).</summary>
         private static List<byte> CapturedMessage(ushort header, uint[] dataObjects, bool tester, ulong start, ulong stop)
@@ -34,7 +34,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J20_CClineDma_DecodesPDMessagesAndWritesCsv()
+        public void CClineDma_DecodesPDMessagesAndWritesCsv()
         {
             // Source_Capabilities (DFP, source, rev 3.0, 1 object: fixed 5 V 3 A) from the DUT, GoodCRC (UFP, sink) from the tester
             ushort srcCapHeader = 1 | 1 << 5 | 2 << 6 | 1 << 8 | 1 << 12;
@@ -46,8 +46,8 @@ namespace FPDControllerLibrary2020.Tests
 
             Assert.True(streamer.AddCClineRawData(CcLineDma(captured)));
             streamer.DecodeCClineData();
-            streamer.m_strFileName = Path.Combine(Root, "J20_" + Guid.NewGuid().ToString("N") + ".csv");
-            streamer.LogPDMessagesIntoCSV("J20");
+            streamer.m_strFileName = Path.Combine(Root, "CCline_" + Guid.NewGuid().ToString("N") + ".csv");
+            streamer.LogPDMessagesIntoCSV("CCline");
 
             List<PDMessage> messages = streamer.objpdDecode.m_MsgList;
             Assert.Equal(2, messages.Count);
@@ -62,7 +62,7 @@ namespace FPDControllerLibrary2020.Tests
         [Theory]
         [InlineData("0x0001912C", 2)]
         [InlineData("0x0001912D", 1)]
-        public void J20_SnifferVsTester_CountsMatchingMessages(string snifferSourceCapData, int passCount)
+        public void SnifferVsTester_CountsMatchingMessages(string snifferSourceCapData, int passCount)
         {
             ushort srcCapHeader = 1 | 1 << 5 | 2 << 6 | 1 << 8 | 1 << 12;
             List<byte> captured = CapturedMessage(srcCapHeader, new[] { 100u << 10 | 300u }, false, 1000, 1600);
@@ -70,8 +70,8 @@ namespace FPDControllerLibrary2020.Tests
             CClineStreamerData streamer = new CClineStreamerData(0);
             streamer.AddCClineRawData(CcLineDma(captured));
             streamer.DecodeCClineData();
-            streamer.m_strFileName = Path.Combine(Root, "J20_" + Guid.NewGuid().ToString("N") + ".csv");
-            streamer.LogPDMessagesIntoCSV("J20");
+            streamer.m_strFileName = Path.Combine(Root, "CCline_" + Guid.NewGuid().ToString("N") + ".csv");
+            streamer.LogPDMessagesIntoCSV("CCline");
             // tester rows: the CSV just written (column header first); sniffer rows: a sniffer export with Data/Duration/Delta columns
             streamer.BRIVATRATesterList = File.ReadAllLines(streamer.m_strFileName).Skip(1).Select(line => line.Split(',')).ToList();
             streamer.SnifferDetailsList = new List<string[]>()
@@ -92,7 +92,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J20_SnifferDataDifferingInALaterWord_IsNotValidated()
+        public void SnifferDataDifferingInALaterWord_IsNotValidated()
         {
             CClineStreamerData streamer = new CClineStreamerData(0);
 
@@ -101,7 +101,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J20_CClineDmaOfAnotherChannel_IsNotAdded()
+        public void CClineDmaOfAnotherChannel_IsNotAdded()
         {
             byte[] dma = CcLineDma(CapturedMessage(1 | 2 << 6, new uint[0], true, 10, 20));
             dma[0] = 0xD2;
@@ -114,7 +114,7 @@ namespace FPDControllerLibrary2020.Tests
 
         #endregion
 
-        #region J21 firmware message dump
+        #region firmware message dump
 
         /// <summary>Dump record: (length &lt;&lt; 1 | tester), SOP (bits 0-2) + status (bits 3-5), LE16 header, LE32 data
         /// objects, start and stop timestamp (LE32, 2.005 us ticks); length counts the bytes after the first, minus one.</summary>
@@ -130,7 +130,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J21_UpdateMsgs_ParsesTheDump()
+        public void UpdateMsgs_ParsesTheDump()
         {
             List<byte> dump = Record(false, 0, 0, 0x1161, new[] { 0x0001912Cu }, 1000, 1200);
             dump.AddRange(Record(true, 4, 0, 0x0201, new uint[0], 1300, 1350)); // tester's SOP' record: SOP code + 3
@@ -149,7 +149,7 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
-        public void J21_TruncatedRecord_IsReported()
+        public void TruncatedRecord_IsReported()
         {
             List<byte> dump = Record(false, 0, 0, 0x1161, new[] { 0x0001912Cu }, 1000, 1200);
             dump.RemoveRange(dump.Count - 3, 3);
@@ -162,16 +162,16 @@ namespace FPDControllerLibrary2020.Tests
 
         #endregion
 
-        #region J31 flash the PHY/FPGA SPI flash
+        #region flash the PHY/FPGA SPI flash
 
         [Fact]
-        public void J31_FlashPHY_WritesTheFileAndVerifiesIt()
+        public void FlashPHY_WritesTheFileAndVerifiesIt()
         {
             // the flash file of the LibMPSSE stand-in: $LIBMPSSE_FLASH_FILE, else LibMPSSE_flash.bin in the working directory
             string flash = Environment.GetEnvironmentVariable("LIBMPSSE_FLASH_FILE") ?? "LibMPSSE_flash.bin";
             byte[] image = new byte[3000];
             new Random(31).NextBytes(image);
-            string imageFile = Path.Combine(Root, "J31_phy_image.bin");
+            string imageFile = Path.Combine(Root, "phy_image.bin");
             File.WriteAllBytes(imageFile, image);
             FlashFPGA flasher = new FlashFPGA(null) { m_strFilename = imageFile };
             TextWriter console = Console.Out;

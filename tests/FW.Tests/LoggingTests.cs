@@ -3,7 +3,7 @@ using Xunit;
 
 namespace FW.Tests
 {
-    /// <summary>J28: the host's debug log and its message box for the web UI (UIMessage).</summary>
+    /// <summary>The host's debug log and its message box for the web UI (UIMessage).</summary>
     public class LoggingTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace FW.Tests
 {
-    /// <summary>J27: plug-in modules found in the host's Libraries folder, enabled only behind their licence check.</summary>
+    /// <summary>Plug-in modules found in the host's Libraries folder, enabled only behind their licence check.</summary>
     public class ModuleManagerTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace FW.Tests
 {
-    /// <summary>J26: settings in AppRoot/AppProperty.json through the host's PropertyBag.</summary>
+    /// <summary>Settings in AppRoot/AppProperty.json through the host's PropertyBag.</summary>
     public class PropertyBagTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace FW.Tests
 {
-    /// <summary>J22: raw C2Gen2 LSADC DMA buffers -> timestamped samples -> calibrated queries.</summary>
+    /// <summary>Raw C2Gen2 LSADC DMA buffers -> timestamped samples -> calibrated queries.</summary>
     public class RealTimeDataTests
     {
         const long T0 = 100000;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FW.Tests
 {
-    /// <summary>J25: chunked on-disk results tables kept by the host's ResultsKeeper.</summary>
+    /// <summary>Chunked on-disk results tables kept by the host's ResultsKeeper.</summary>
     public class ResultsTableTests
     {
         static ResultsTable Fill(Host host, string name, int rows, int chunkLength)

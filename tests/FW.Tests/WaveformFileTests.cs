@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FW.Tests
 {
-    /// <summary>J23: BRIVATRA .wfm write/read; Agilent .bin, scope CSV and .gpd reading with edge and statistics queries.</summary>
+    /// <summary>BRIVATRA .wfm write/read; Agilent .bin, scope CSV and .gpd reading with edge and statistics queries.</summary>
     public class WaveformFileTests
     {
         // a 0 V / 3.3 V square wave, 10 samples per level: rising edges at 10, 30, falling at 20, 40

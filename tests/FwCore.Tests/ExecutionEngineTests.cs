@@ -75,7 +75,7 @@ namespace FwCore.Tests
         [Theory]
         [InlineData(FirmwareAdapterType.EthernetAdapter)]
         [InlineData(FirmwareAdapterType.DMA)]
-        public void J2_ConnectDMA_ReadsIdentityAndSetsBufferSize(FirmwareAdapterType adapterType)
+        public void ConnectDMA_ReadsIdentityAndSetsBufferSize(FirmwareAdapterType adapterType)
         {
             tester.FirmwareVersion = "4.5.6-test";
             tester.SerialNumber = "SB-2026-0042";
@@ -100,7 +100,7 @@ namespace FwCore.Tests
         }
 
         [Fact]
-        public void J3_SrcsinkChangeSelectModeControlState_SetTesterRoleModeAndAttach()
+        public void SrcsinkChangeSelectModeControlState_SetTesterRoleModeAndAttach()
         {
             ExecutionEngine engine = SetRole(Connect(), ProtocolName.HDMI, OperationModeSelection.Source);
             engine.SelectMode(OperationMode.Exerciser);

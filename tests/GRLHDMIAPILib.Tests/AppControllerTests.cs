@@ -11,7 +11,7 @@ namespace GRLHDMIAPILib.Tests
     public class AppControllerTests : TesterFixture
     {
         [Fact]
-        public void J2_AppController_SetConnectionTypeDMA_ConnectsOverLibcomm()
+        public void AppController_SetConnectionTypeDMA_ConnectsOverLibcomm()
         {
             tester.SerialNumber = "SB-J2-0003";
             server = new standin::TesterStandIn.TesterServer(tester);

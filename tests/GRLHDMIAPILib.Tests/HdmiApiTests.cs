@@ -14,7 +14,7 @@ namespace GRLHDMIAPILib.Tests
     public class HdmiApiTests : TesterFixture
     {
         [Fact]
-        public void J1_DiscoverIP_ReturnsAddressTheTesterAnnounces()
+        public void DiscoverIP_ReturnsAddressTheTesterAnnounces()
         {
             server = new standin::TesterStandIn.TesterServer(tester);
             server.Start(announce: true);
@@ -31,7 +31,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J2_ConnectStatusChanged_ReadsIdentityAndSetsBufferSize()
+        public void ConnectStatusChanged_ReadsIdentityAndSetsBufferSize()
         {
             tester.FirmwareVersion = "7.1.0-j2";
 
@@ -49,7 +49,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J3_SetHDMIMode_SetsTesterRoleAndTheModeRegisterReadsUse()
+        public void SetHDMIMode_SetsTesterRoleAndTheModeRegisterReadsUse()
         {
             GRLEMAPI api = Connect();
 
@@ -63,7 +63,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J4_EDID_ReadEditWriteBackReread_SaveAndLoadFiles()
+        public void EDID_ReadEditWriteBackReread_SaveAndLoadFiles()
         {
             List<byte> edid = BuildEdid(VideoBlock(16, 4), Hdmi14Vsdb, new byte[] { 0x23, 0x09, 0x07, 0x07 });   // audio: L-PCM 2 ch
             edid[24] = 0x06;                                                     // feature support: sRGB, preferred timing
@@ -111,7 +111,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J5_SCDCS_ReadCountersSetFlagsWriteBack()
+        public void SCDCS_ReadCountersSetFlagsWriteBack()
         {
             tester.Write(Bank.Tester, Memory.SCDCS, 0x50, new byte[] { 0x34, 0x92, 0x07, 0x00 });   // Ch0: 0x1234 valid, Ch1: 7 not valid
             GRLEMAPI api = Connect();
@@ -139,7 +139,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J6_HotPlug_OffAndOnReachTheTester()
+        public void HotPlug_OffAndOnReachTheTester()
         {
             GRLEMAPI api = Connect();
 
@@ -151,7 +151,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J7_Capture_DecodesTheDDCReadsTheTesterServed()
+        public void Capture_DecodesTheDDCReadsTheTesterServed()
         {
             List<byte> scdcs = Enumerable.Range(0, 128).Select(i => (byte)(i * 3)).ToList();
             tester.Write(Bank.Dut, Memory.SCDCS, 0, scdcs);
@@ -172,7 +172,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J4_SetVIC_ReplacesTheVICsAndWritesTheFirstVICsDTD()
+        public void SetVIC_ReplacesTheVICsAndWritesTheFirstVICsDTD()
         {
             tester.Write(Bank.Tester, Memory.EDID, 0, BuildEdid(VideoBlock(16, 4), Hdmi14Vsdb));
             GRLEMAPI api = Connect();
@@ -192,7 +192,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J4_Write_ColorimetryAnd420CapabilityDataBlocks_ReplaceTheBlocksInTheEDID()
+        public void Write_ColorimetryAnd420CapabilityDataBlocks_ReplaceTheBlocksInTheEDID()
         {
             byte[] colorimetry = { 0xE3, 0x05, 0x03, 0x00 };                             // extended tag 5: xvYCC601/709
             string file = Path.Combine(Directory.CreateTempSubdirectory("colorimetry").FullName, "edid.bin");
@@ -213,7 +213,7 @@ namespace GRLHDMIAPILib.Tests
         [Theory]
         [InlineData(new byte[] { 16, 97 }, HDMIHelperMethds.DeepColor.DC_24Bits, 118, 118)]   // 594 MHz (VIC 97) > 340: both VSDBs, 594/5
         [InlineData(new byte[] { 16, 4 }, HDMIHelperMethds.DeepColor.DC_36Bits, 44, 0)]       // 148.5 MHz x 1.5 = 222.75 > 165: H14b only
-        public void J4_SetMaxTMDSClockRate_FromTheVICTimings(byte[] vics, HDMIHelperMethds.DeepColor deepColor, int vsdb14, int hfVsdb)
+        public void SetMaxTMDSClockRate_FromTheVICTimings(byte[] vics, HDMIHelperMethds.DeepColor deepColor, int vsdb14, int hfVsdb)
         {
             byte[] h14b = { 0x67, 0x03, 0x0C, 0x00, 0x10, 0x00, 0x00, 0x00 };             // byte 7: Max_TMDS_Clock
             string file = Path.Combine(Directory.CreateTempSubdirectory("tmds").FullName, "edid.bin");
@@ -230,7 +230,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J11_HDMI20SinkEDID_HFVSDBRequirement_PassesAndFails()
+        public void HDMI20SinkEDID_HFVSDBRequirement_PassesAndFails()
         {
             Action<bool> scdc = value => HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = value;
             List<TestReturnValue> pass = RunSinkEdidCheck(scdc, api => api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test(), VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x80));
@@ -243,7 +243,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J11_HDMI20SinkEDID_HFVSDBRequirement_NoH14bVSDBBeforeItFails()
+        public void HDMI20SinkEDID_HFVSDBRequirement_NoH14bVSDBBeforeItFails()
         {
             List<TestReturnValue> results = RunSinkEdidCheck(value => HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_SCDC = value,
                 api => api.HDMI20_Sink_EDID_HF_VSDB_Requirement_Test(), VideoBlock(16, 97), HfVsdb(0x80));
@@ -252,7 +252,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J11_HDMI20SinkEDID_3DAudio_ACATZeroFails()
+        public void HDMI20SinkEDID_3DAudio_ACATZeroFails()
         {
             // HDMI Audio Data Block (extended tag 18): one 3D audio descriptor (L-PCM) and the 3D speaker allocation, ACAT = 0
             byte[] hdmiAudio = { 0xEB, 0x12, 0x00, 0x01, 0x01, 0x07, 0x07, 0x07, 0x03, 0x00, 0x00, 0x00 };
@@ -263,7 +263,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J11_HDMI20SinkEDID_VideoFormatDeclaration_VSDBBeforeVideoBlockPasses()
+        public void HDMI20SinkEDID_VideoFormatDeclaration_VSDBBeforeVideoBlockPasses()
         {
             // H14b VSDB with HDMI_Video_Present and HDMI_VIC 1 (4K30), before the video data block that lists its VIC 95
             byte[] h14bHdmiVic = { 0x6B, 0x03, 0x0C, 0x00, 0x10, 0x00, 0x00, 0x00, 0x20, 0x00, 0x20, 0x01 };

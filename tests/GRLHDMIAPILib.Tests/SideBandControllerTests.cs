@@ -28,7 +28,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J3_PDAndDPRoles_AndDPAltModeReachTheTester()
+        public void PDAndDPRoles_AndDPAltModeReachTheTester()
         {
             BrivatraSBController controller = ConnectController(ProtocolName.PD, OperationRole.Source);
             Assert.Equal((int)SC_Type.PD, (int)tester.Protocol);
@@ -45,7 +45,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J6_DPHotPlug_OffOnPulseAndIrq()
+        public void DPHotPlug_OffOnPulseAndIrq()
         {
             BrivatraSBController controller = ConnectController(ProtocolName.DP_alt_mode, OperationRole.Sink);
 
@@ -60,7 +60,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J8_DPCD_ReadWholeByNameFromAddress_WriteField_DefaultSet()
+        public void DPCD_ReadWholeByNameFromAddress_WriteField_DefaultSet()
         {
             tester.Write(Bank.Tester, Memory.DPCD, 0, new byte[] { 0x14, 0x0A, 0x84 });
             BrivatraSBController controller = ConnectController(ProtocolName.DisplayPort, OperationRole.Sink);
@@ -82,7 +82,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J9_LinkTraining_LaneLevelsEnable14And20SwingDisable()
+        public void LinkTraining_LaneLevelsEnable14And20SwingDisable()
         {
             BrivatraSBController controller = ConnectController(ProtocolName.DP_leg_mode, OperationRole.Source);
 
@@ -102,7 +102,7 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
-        public void J10_VDMConfigureSendAttach_EnterDPAltMode()
+        public void VDMConfigureSendAttach_EnterDPAltMode()
         {
             BrivatraSBController controller = ConnectController(ProtocolName.PD, OperationRole.Sink);
 

@@ -10,7 +10,7 @@ namespace HDMIExerciser.Tests
 {
     using SubField = DPAuxDecoder.Models.SubField;
 
-    /// <summary>J14 (013 part): CEA-861 extension metadata generated from a sink EDID and read back by 002's GetDPCDMetaDetails.</summary>
+    /// <summary>CEA-861 extension metadata generated from a sink EDID and read back by 002's GetDPCDMetaDetails.</summary>
     public class CeaMetaDataTests
     {
         /// <summary>256-byte EDID: E-EDID 1.4 base block with one extension, then a CEA-861 rev 3 block with video, audio

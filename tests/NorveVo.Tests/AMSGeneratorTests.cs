@@ -4,7 +4,7 @@ using Xunit;
 
 namespace NorveVo.Tests
 {
-    /// <summary>J17: PD message lists grouped into Atomic Message Sequences (USB PD 3.x, 8.3.2) and checked.</summary>
+    /// <summary>PD message lists grouped into Atomic Message Sequences (USB PD 3.x, 8.3.2) and checked.</summary>
     public class AMSGeneratorTests
     {
         // (type, tester?, data objects, spec revision field) -> PDMessage as the decoder leaves it

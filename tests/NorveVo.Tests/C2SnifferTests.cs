@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NorveVo.Tests
 {
-    /// <summary>J24 (010 part): the C2 live sniffer copies the host's real-time data into a DataStore, saves and reloads it.</summary>
+    /// <summary>The C2 live sniffer copies the host's real-time data into a DataStore, saves and reloads it.</summary>
     public class C2SnifferTests
     {
         [Fact]

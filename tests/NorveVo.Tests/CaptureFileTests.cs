@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NorveVo.Tests
 {
-    /// <summary>J19: CC-line packets written to mdata.gdat/pktdata.gpkt and read back decoded.</summary>
+    /// <summary>CC-line packets written to mdata.gdat/pktdata.gpkt and read back decoded.</summary>
     public class CaptureFileTests
     {
         static PDMessageStSpCwInd Packet(List<int> bits, bool tester, ulong start, ulong stop, byte port)

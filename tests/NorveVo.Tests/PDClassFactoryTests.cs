@@ -3,7 +3,7 @@ using Xunit;
 
 namespace NorveVo.Tests
 {
-    /// <summary>J15 (010 part): BMC bit lists built from the USB-PD spec decoded by PDClassFactory.DecodePD_Message.</summary>
+    /// <summary>BMC bit lists built from the USB-PD spec decoded by PDClassFactory.DecodePD_Message.</summary>
     public class PDClassFactoryTests
     {
         // Fixed supply PDO: 5 V (100 x 50 mV, bits 19:10), 3 A (300 x 10 mA, bits 9:0)

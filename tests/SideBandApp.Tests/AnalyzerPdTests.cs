@@ -14,7 +14,7 @@ using standin::TesterStandIn;
 
 namespace SideBandApp.Tests
 {
-    /// <summary>J33 in USB-PD: the Analyzer's start streams the tester's LSADC samples and CC-line messages (C2 link) into the live plot and PD table; the test summary.</summary>
+    /// <summary>USB-PD: the Analyzer's start streams the tester's LSADC samples and CC-line messages (C2 link) into the live plot and PD table; the test summary.</summary>
     [Collection("Tester")]
     public class AnalyzerPdTests : IDisposable
     {

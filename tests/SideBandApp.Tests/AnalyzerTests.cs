@@ -15,7 +15,7 @@ using standin::TesterStandIn;
 
 namespace SideBandApp.Tests
 {
-    /// <summary>J33: the Analyzer page's start/stop capture and live HDMI packet table, against the stand-in on TESTER_IP.</summary>
+    /// <summary>The Analyzer page's start/stop capture and live HDMI packet table, against the stand-in on TESTER_IP.</summary>
     [Collection("Tester")]
     public class AnalyzerTests : IDisposable
     {

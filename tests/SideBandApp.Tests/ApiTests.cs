@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SideBandApp.Tests
 {
-    /// <summary>J35: the app's REST API answers from the running app's state (the host's property bag).</summary>
+    /// <summary>The app's REST API answers from the running app's state (the host's property bag).</summary>
     [Collection("Tester")]
     public class ApiTests : IClassFixture<WebApplicationFactory<Program>>
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SideBandApp.Tests
 {
-    /// <summary>J32: the ConnectionSetup page (route "/") against the tester stand-in on TESTER_IP (SideBandApp.runsettings: 127.0.0.8).</summary>
+    /// <summary>The ConnectionSetup page (route "/") against the tester stand-in on TESTER_IP (SideBandApp.runsettings: 127.0.0.8).</summary>
     [Collection("Tester")]
     public class ConnectionSetupTests : IDisposable
     {

@@ -20,7 +20,7 @@ using StandInMemory = standin::Brivatra.Core.APIController.FirmwareMemory;
 
 namespace SideBandApp.Tests
 {
-    /// <summary>J34: the /Exerciser page's EDID editor (read, edit, write, re-read) against the stand-in on TESTER_IP, and the DPCD editor's range check.</summary>
+    /// <summary>The /Exerciser page's EDID editor (read, edit, write, re-read) against the stand-in on TESTER_IP, and the DPCD editor's range check.</summary>
     [Collection("Tester")]
     public class ExerciserTests : IDisposable
     {

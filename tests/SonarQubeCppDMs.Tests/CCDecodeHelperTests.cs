@@ -8,8 +8,8 @@ public class CCDecodeHelperTests
 {
     public CCDecodeHelperTests() => TestHost.Ensure();
 
-    [Fact] // J16: header fields, data objects, vendor name, CRC-32
-    public void J16_HeaderPayloadVendorAndCrc()
+    [Fact] // header fields, data objects, vendor name, CRC-32
+    public void HeaderPayloadVendorAndCrc()
     {
         ushort hdr = PdBits.Header(0x01, true, true, 5, 1); // Source_Capabilities, Rev 3.0, Source/DFP, MessageID 5
         PDOData h = CCDecodeHelper.GetHeaderDetails(hdr, SOP_TYPE.SOP, MsgType.SourceCap);

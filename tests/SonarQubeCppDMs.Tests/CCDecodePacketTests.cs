@@ -39,8 +39,8 @@ public class CCDecodePacketTests
         return b;
     }
 
-    [Fact] // J15: Source_Capabilities, Request, GoodCRC as on the CC line
-    public void J15_DecodesSourceCapRequestGoodCrc()
+    [Fact] // Source_Capabilities, Request, GoodCRC as on the CC line
+    public void DecodesSourceCapRequestGoodCrc()
     {
         uint pdo5V3A = (1u << 26) | (100u << 10) | 300, pdo9V3A = (180u << 10) | 300;
         ushort capHdr = PdBits.Header(0x01, true, true, 3, 2);

@@ -6,7 +6,7 @@ using Xunit;
 namespace StreamerDataDecoder.Tests
 {
     /// <summary>
-    /// J7: HDMI DDC/HPD sniffer DMA records (32 bytes each) -> I2C transactions, HPD events, DDC CSV.
+    /// HDMI DDC/HPD sniffer DMA records (32 bytes each) -> I2C transactions, HPD events, DDC CSV.
     /// </summary>
     public class HdmiDdcDecodeTests
     {

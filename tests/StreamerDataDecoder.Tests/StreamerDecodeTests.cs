@@ -6,7 +6,7 @@ using Xunit;
 namespace StreamerDataDecoder.Tests
 {
     /// <summary>
-    /// J18: streamer (SR/USB4) capture file -> transactions, packets, decoded sideband transactions and their AMS.
+    /// Streamer (SR/USB4) capture file -> transactions, packets, decoded sideband transactions and their AMS.
     /// </summary>
     public class StreamerDecodeTests
     {
