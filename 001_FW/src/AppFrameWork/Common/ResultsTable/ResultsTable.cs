@@ -250,7 +250,7 @@ namespace AppFrameWork
                 {
                     if (!s_ResolveHooked)
                     {
-                        AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(ResolveLoadedAssembly);
+                        AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
                         s_ResolveHooked = true;
                     }
                 }
@@ -261,7 +261,7 @@ namespace AppFrameWork
             }
         }
 
-        public System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
+        public static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
             Assembly assemblyRequired = null;
             try
@@ -279,22 +279,9 @@ namespace AppFrameWork
             }
             catch (Exception ex)
             {
-                m_Host.WriteToDebugLogger(DebugModeType.DEBUG, "ResultsTable : CurrentDomain_AssemblyResolve() : ", ex);
+                FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.DEBUG, "ResultsTable : CurrentDomain_AssemblyResolve() : ", ex);
             }
             return assemblyRequired;
-        }
-
-        private static Assembly ResolveLoadedAssembly(object sender, ResolveEventArgs args)
-        {
-            string strAssemblyName = args.Name.Split(',')[0];
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                if (strAssemblyName == assembly.FullName.Split(',')[0])
-                {
-                    return assembly;
-                }
-            }
-            return null;
         }
 
         public bool CreateFile()
