@@ -93,6 +93,7 @@ public class DataStoreTests
         fresh.AddRawData(Channel, Enumerable.Repeat((ushort)2500, 10000).ToList(), Start, Interval);
         Assert.NotEmpty(display);
         Assert.Equal(fresh.GetDisplayPoints(Channel).DisplayDataChunk[0], display.Last());
+        fresh.ClearFileStreamer(); // its ch_1.bin is closed now, not by a finalizer in the middle of the next test
     }
 
     [Fact] // a trace written by an older trace-file version is refused (PlotHelper.BRIVATRATraceFileVersion gate)
