@@ -51,5 +51,17 @@ namespace FW.Tests
             ResultsTable read = new ResultsTable(host.AppDataFolder + "AppData\\Chunked.bin", "Chunked", host, true, 7) { ChunkLength = 3 };
             Assert.Equal(new ArrayList { 4L, "pkt4", 2.0 }, read.GetTableRow(4));
         }
+
+        [Fact]
+        public void TableFile_WithARowOfAnotherType_IsNotReadBack()
+        {
+            Host host = TestHost.Create();
+            ResultsTable table = new ResultsTable("Odd", "Odd results", host);
+            table.AddRowData(new ArrayList { "pkt0", new Version(1, 2) });
+            table.SaveLastChunk();
+
+            ResultsTable read = new ResultsTable(host.AppDataFolder + "AppData\\Odd.bin", "Odd", host, true, 1);
+            Assert.Null(read.GetTableRow(0));
+        }
     }
 }

@@ -578,7 +578,7 @@ namespace AppFrameWork
                         fsRead = new FileStream(m_FileName, FileMode.Open, FileAccess.Read);
                         fsRead.Position = dataPos;
 
-                        binRed = new BinaryFormatter();
+                        binRed = new BinaryFormatter { Binder = new KnownTypesBinder(typeof(List<ArrayList>), typeof(ArrayList)) };
                         m_RowData = (List<ArrayList>)binRed.Deserialize(fsRead);
                         fsRead.Close();
                     }
