@@ -524,7 +524,7 @@ namespace PelvoTec
 
                     }
                     string strFilePath = Path.Combine(folderName, "CClineData.bin");
-                    IFormatter formatter = new BinaryFormatter();
+                    IFormatter formatter = new BinaryFormatter { Binder = new KnownTypesBinder(typeof(List<CClinePktData>), typeof(CClinePktData), typeof(List<string>)) };
                     if (File.Exists(strFilePath))
                     {
                         IsCClinebin = true;
