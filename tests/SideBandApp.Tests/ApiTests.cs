@@ -53,7 +53,7 @@ namespace SideBandApp.Tests
         }
 
         [Fact]
-        public async Task SavedTrace_UploadedAndLoadedThroughThePlotApi_IsReady_AndATextFileIsRefused()
+        public async Task SavedTrace_UploadedAndLoadedThroughThePlotApi_IsReady_AndATextFileOrAPathOutsideTheTraceFolderIsRefused()
         {
             HttpClient client = factory.CreateClient();
             string signalFiles = FWAppObj.FWHost.AppDataFolder + "SignalFiles\\";    // the app's host; the CC-line files a trace carries, as 010 writes them
@@ -69,6 +69,10 @@ namespace SideBandApp.Tests
             Assert.Equal(HostState.Ready, JsonConvert.DeserializeObject<HostState>(await client.GetStringAsync("api/Plot/GetFileReadStatus")));
 
             (await client.PutAsJsonAsync("api/Plot/PutLoadWaveformFile", new { FilePath = Path.ChangeExtension(stored, ".txt") })).EnsureSuccessStatusCode();
+            Assert.Equal(HostState.Error, JsonConvert.DeserializeObject<HostState>(await client.GetStringAsync("api/Plot/GetFileReadStatus")));
+
+            Assert.True(new PelvoTec.DataStore().SaveTrace(folder, "outside"));   // named by a path outside the trace folder: not loaded
+            (await client.PutAsJsonAsync("api/Plot/PutLoadWaveformFile", new { FilePath = Path.Combine(folder, "outside.grltrace") })).EnsureSuccessStatusCode();
             Assert.Equal(HostState.Error, JsonConvert.DeserializeObject<HostState>(await client.GetStringAsync("api/Plot/GetFileReadStatus")));
         }
     }

@@ -38,7 +38,7 @@ namespace SideBandApp.Controller
         public void PutLoadWaveformFile([FromBody] WaveformFile WaveformFile)
         {
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Start", DebLogIdentifierHost.UI);
-            Brivatra.AppController.AppController.c2SnifferNew.ReloadSavedTrace(WaveformFile.FilePath);
+            Brivatra.AppController.AppController.c2SnifferNew.ReloadSavedTrace(Path.Combine(FWAppObj.FWHost.PD_TraceFiles, Path.GetFileName(WaveformFile.FilePath)));
 
             FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Informational, System.Reflection.MethodBase.GetCurrentMethod().Name + " - Stop", DebLogIdentifierHost.UI);
         }
