@@ -91,6 +91,20 @@ namespace FPDControllerLibrary2020.Tests
         }
 
         [Fact]
+        public void QuantizerEnable_KeepsTheSubSamplerChannels()
+        {
+            PD_Controller_C2Gen2 c2Gen2 = new PD_Controller_C2Gen2(new PD_Controller());
+
+            c2Gen2.EnableSubSamplerForLSADCs(new List<C2Gen2_LSADC_Channel>() { C2Gen2_LSADC_Channel.LSADC_0_Layout_2_PortA });
+            c2Gen2.EnableQuantizerForLSADCs(true, false, false);
+            SentBeforeRead();
+
+            // sub-sampler enable at 0x1C (rates 0x20 ... 0x4C), quantizer enable at 0x50 (values 0x54 ... 0x80)
+            Assert.Equal(1u << (int)C2Gen2_LSADC_Channel.LSADC_0_Layout_2_PortA, Tester.FpgaRegisters[0x1C]);
+            Assert.Equal(0x10000u, Tester.FpgaRegisters[0x50]);
+        }
+
+        [Fact]
         public void ResetBoardGroup_HoldsTheFramesSentToTheTester()
         {
             DataStreamService service = new DataStreamService();
