@@ -69,7 +69,8 @@ namespace FPDControllerLibrary2020.Tests
 
             Assert.True(pd.GetConnectionStatus);
             Assert.Equal((12000, 1000), (Tester.VbusMilliVolts, Tester.VbusMilliAmps));
-            Assert.Equal(0xF00000FBu, Tester.FpgaRegisters[0x10]);
+            // time stamp register: the interval (100) in its low byte
+            Assert.Equal(0xF0000064u, Tester.FpgaRegisters[0x10]);
             // sub-sampling: each channel pair's register (0x20 ... 0x3C) holds its own rate, for both channels (channel 14 alone)
             Assert.Equal(new uint[] { 0x50005, 0x60006, 0x70007, 0x80008, 0x90009, 0xA000A, 0xB000B, 0xC }, Enumerable.Range(0, 8).Select(i => Tester.FpgaRegisters[(byte)(0x20 + 4 * i)]));
             Assert.Equal(Tester.PPSFirmwareVersion, ppsVersion);

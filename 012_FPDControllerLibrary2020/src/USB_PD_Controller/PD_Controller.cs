@@ -111,6 +111,7 @@ namespace BeltaRex
                 }
 
                 byte[] ConfigureLsadcOnlyRegister = new byte[] { 0xFE, 0x81, 0x02, 0x10, 0x02, 0x00, 0x00, 0xFB, 0x00, 0x00, 0xF0 };
+                ConfigureLsadcOnlyRegister[7] = (byte)TimestampInterval;
                 ConfigureLsadcOnlyRegister[10] = (byte)(ConfigureLsadcOnlyRegister[10] | 0xF0);
                 WriteReg((byte)LSPDT_Platform_Register_Addr.INTR_REG_ADDR, 0, ConfigureLsadcOnlyRegister, ConfigureLsadcOnlyRegister.Length, "Time stamp configuration");
             }
