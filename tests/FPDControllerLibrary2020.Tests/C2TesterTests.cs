@@ -317,6 +317,26 @@ namespace FPDControllerLibrary2020.Tests
             Assert.Contains(",T->," + MsgType.Get_Source_Cap + ",", csv[1]);
         }
 
+        [Fact]
+        public void StreamerStartedAgain_StopsTheReadersOfTheFirstStart()
+        {
+            FWAppObj.FWHost.SnifferMode = SnifferState.Incough;
+            FilePathConfig.Lsadc_Streamer_Data = Path.Combine(Path.GetTempPath(), $"FPDControllerLibrary2020.Tests.{Environment.ProcessId}.Lsadc_Streamer_Data.bin");
+            DataStreamService service = new DataStreamService();
+            service.StartStreamerSB("", new List<LSADCChannel>() { LSADCChannel.VBUS }, 1000, false, false, false, false, true, true);
+            Thread.Sleep(500);
+            Thread[] first = { service.m_LSADCthread, service.m_CClinethread };
+
+            service.StartStreamerSB("", new List<LSADCChannel>() { LSADCChannel.VBUS }, 1000, false, false, false, false, true, true);
+            bool firstStillRead = first.Any(t => t.IsAlive);
+            Thread.Sleep(500);
+            bool secondReads = service.m_LSADCthread.IsAlive && service.m_CClinethread.IsAlive;
+            service.StopStreamer(1000, true);
+
+            Assert.False(firstStillRead);
+            Assert.True(secondReads);
+        }
+
         #endregion
     }
 }

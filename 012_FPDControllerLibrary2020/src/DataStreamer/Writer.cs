@@ -968,14 +968,17 @@ namespace BeltaRex
         }
         public void SafeAbortAllThreads()
         {
+            bool stopStreamer = m_StopStreamer, isLSADCStreamEmpty = m_IsLSADCStreamEmpty;
             try
             {
                 IsstreamerStopEnabled = true;
+                m_StopStreamer = m_IsLSADCStreamEmpty = true;
 
                 if (m_CClinethread != null)
                 {
                     if (m_CClinethread.IsAlive || CCLineADCState == StreamerThreadState.BUSY)
                     {
+                        m_CClinethread.Join();
                         m_CClinethread = null;
                     }
                 }
@@ -984,6 +987,7 @@ namespace BeltaRex
                 {
                     if (m_LSADCthread.IsAlive || LSADCState == StreamerThreadState.BUSY)
                     {
+                        m_LSADCthread.Join();
                         m_LSADCthread = null;
                     }
                 }
@@ -1010,6 +1014,8 @@ namespace BeltaRex
                 FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.Error, $"DataStreamServive : {System.Reflection.MethodInfo.GetCurrentMethod().Name} -> {e}");
             }
 
+            m_StopStreamer = stopStreamer; m_IsLSADCStreamEmpty = isLSADCStreamEmpty;
+            m_ADCDataReadingStopped = m_CClineDataReadStopped = false;
             IsstreamerStopEnabled = false;
         }
         private void WriteDataIntoFile(LSADCChannel chToSave = LSADCChannel.Channel_14)
