@@ -122,6 +122,19 @@ namespace BRIVATRA.Tests
         }
 
         [Fact]
+        public void StructuredVdm_DiscoverIdentityOfAVconnPoweredDevice_DecodesTheVpdVdo()
+        {
+            uint vdmHeader = 0xFF00u << 16 | 1u << 15 | 1u << 13 | 1u << 6 | 1u;     // PD SID, structured, v2.0, ACK, Discover Identity
+            uint idHeader = 6u << 27 | 0x05AC;                                         // VCONN-powered device, VID Apple
+            uint vpdVdo = 10u << 7 | 1u;                                               // VBUS impedance 10, charge through supported
+            List<PDOData> vdos = Payload(Header(15, 0, 1, 0, 5), Le(vdmHeader, idHeader, 0, 0, vpdVdo));
+
+            Assert.Equal(5, vdos.Count);
+            Assert.Equal("VPD support charge through", vdos[4].GetPDOElement(PDOEnum.Charge_Through_Supp).Desc);
+            Assert.Equal(10u, vdos[4].GetPDOElement(PDOEnum.VBus_Imp).ParamValue);
+        }
+
+        [Fact]
         public void ExtendedMessage_PpsStatus_DecodesExtendedHeaderAndValues()
         {
             uint ext = 1u << 15 | 4;                                    // chunked, chunk 0, response, 4 data bytes

@@ -159,7 +159,7 @@ namespace SelvaDex
                                         if (specRev == 2)
                                         {
                                             if (productUFP == VDM_PRODUCT_Type_UFP.VPD)
-                                                element.Add(GetVDM_DISCOV_ID_RES_AMA(pdoList[n], specRev));
+                                                element.Add(GetVDM_DISCOV_ID_RES_VPD(pdoList[n], specRev));
                                             else if (productUFP == VDM_PRODUCT_Type_UFP.Hub || productUFP == VDM_PRODUCT_Type_UFP.Peripheral)
                                                 element.Add(GetVDM_DISCOV_ID_RES_UFP_VDO(pdoList[n], specRev));
                                         }
