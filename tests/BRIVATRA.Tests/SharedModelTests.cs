@@ -1,4 +1,5 @@
 using AppFrameWork;
+using DPAuxDecoder.Enums;
 using SelvaDex;
 using Xunit;
 
@@ -24,6 +25,16 @@ namespace BRIVATRA.Tests
             Assert.Equal(chunk1, decode.GetExtendedChunk_Unchunk_PDOList(ExtHeader(0, false), true, chunk1, new List<byte>()));
             // unchunked: the bytes as they are
             Assert.Equal(chunk1, decode.GetExtendedChunk_Unchunk_PDOList(UsbPDHelper.GetExtendedHeaderDetails(14), false, chunk1, new List<byte>()));
+        }
+
+        [Fact]
+        public void DpcdFieldNames_TheMonitorMarkersTakeNoRegistersName()
+        {
+            // decoded registers are shown by their field name; the UI monitor's marker members (RESERVED, ..._MSB) must not take a register's name
+            Assert.Equal("RESERVED", DPCDFieldName.RESERVED.ToString());
+            Assert.Equal("LANE2_3_STATUS_ESI", DPCDFieldName.LANE2_3_STATUS_ESI.ToString());
+            Assert.Equal("SUPPORTED_LINK_RATES", DPCDFieldName.SUPPORTED_LINK_RATES.ToString());
+            Assert.Equal("EDP_COMPRESSION_ALGORITHM_REVISION", DPCDFieldName.EDP_COMPRESSION_ALGORITHM_REVISION.ToString());
         }
 
         [Fact]

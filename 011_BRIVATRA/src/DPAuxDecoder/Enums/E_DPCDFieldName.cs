@@ -365,7 +365,7 @@ namespace DPAuxDecoder.Enums
         RES_FOR_MY_DP_SPECIFIC = 0xFFFF0,
         MYDP_POWER_CAP = 0xFFF01,
         //non-dpcd enum needed to implement ui dpcd monitor
-        RESERVED = 0xE8,
+        RESERVED = 0x100004,
         INVALID,
         NONE,
         SYMBOL_ERROR_COUNT_LANE0_MSB,
