@@ -113,6 +113,21 @@ namespace StreamerDataDecoder.Tests
         }
 
         [Fact]
+        public void AuxPackets_FetchedFromAGlobalIndex_StartThere_AndTheLastPageIsShort()
+        {
+            TestHost.Ensure();
+            var mgr = new PacketDataManager();
+            for (int i = 10; i < 15; i++)
+            {
+                var pkt = new DPAuxDecoder.Models.DPAuxPacket();
+                pkt.PktInd.GlobalIndex = i;
+                mgr.PktList_AUX.Add(pkt);
+            }
+            Assert.Equal(new[] { 12, 13 }, mgr.fetchAuxPacketInfoFromList(12, 2).Select(p => p.PktInd.GlobalIndex));
+            Assert.Equal(new[] { 13, 14 }, mgr.fetchAuxPacketInfoFromList(13, 100).Select(p => p.PktInd.GlobalIndex));
+        }
+
+        [Fact]
         public void Timestamp_IsShownAsSecondsMsUsNs()
         {
             Assert.Equal("1:500:000:000", SRDecoderHelper.GetTimeFormattedText_ms_us_ns(1.5));

@@ -267,10 +267,10 @@ namespace HDMIProtocolDecode
             List<DPAuxDecoder.Models.DPAuxPacket> PktDataList = new List<DPAuxDecoder.Models.DPAuxPacket>();
             try
             {
-                var index = 0;
+                var index = PktList_AUX.FindIndex(item => item.PktInd.GlobalIndex == startIndex);
                 if (index > -1)
                 {
-                    PktDataList = PktList_AUX.GetRange(index, count);
+                    PktDataList = PktList_AUX.GetRange(index, Math.Min(count, PktList_AUX.Count - index));
                 }
             }
             catch (Exception ex)
