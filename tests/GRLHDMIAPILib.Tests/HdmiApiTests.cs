@@ -252,6 +252,15 @@ namespace GRLHDMIAPILib.Tests
         }
 
         [Fact]
+        public void HDMI20SinkEDID_YCbCr420DeepColor_AnotherVendorsVSDBLeavesTheCDFCheckAlone()
+        {
+            byte[] amdVsdb = { 0x65, 0x1A, 0x00, 0x00, 0x01, 0x01 };     // a VSDB of another vendor (OUI 00-00-1A) after the HF-VSDB
+            List<TestReturnValue> results = RunSinkEdidCheck(value => HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_HDMI_YCBCR_420_DC10 = HDMI20_CDF_FIELDS.HDMI_20_CDF_SINK_HDMI_YCBCR_420 = value,
+                api => api.HDMI20_Sink_EDID_YCbCr420_Deep_Color_HF_VSDB(), VideoBlock(16, 97), Hdmi14Vsdb, HfVsdb(0x80), amdVsdb);
+            Assert.Equal(("Check CDF fields Sink_HDMI_YCBCR_420", HDMIHelperMethds.TestResult.PASS), (results[2].TestStepName, results[2].Result));
+        }
+
+        [Fact]
         public void HDMI20SinkEDID_3DAudio_ACATZeroFails()
         {
             // HDMI Audio Data Block (extended tag 18): one 3D audio descriptor (L-PCM) and the 3D speaker allocation, ACAT = 0

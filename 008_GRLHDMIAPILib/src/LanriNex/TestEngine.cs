@@ -1424,7 +1424,7 @@ namespace LanriNex
                                     }
                                     else
                                     {
-                                        result[2] = new TestReturnValue(TestString, TestResult.FAIL, "VSDB block has illegal IEEE tags", "First CEA Timing Extension in the EDID Test");
+                                        result.Add(new TestReturnValue(TestString, TestResult.FAIL, "VSDB block has illegal IEEE tags", "First CEA Timing Extension in the EDID Test"));
                                     }
                                 }
 
