@@ -585,12 +585,12 @@ namespace AppFrameWork
             {
                 if (m_LastParity == -1)
                 {
-                    result = (int)m_RDP[i8Bit];
+                    result = (int)m_RDN[i8Bit];
                     m_LastParity = 1;
                 }
                 else
                 {
-                    result = (int)m_RDN[i8Bit];
+                    result = (int)m_RDP[i8Bit];
                     m_LastParity = -1;
                 }
             }
