@@ -30,5 +30,22 @@ namespace FW.Tests
                 Assert.False(isControl);
             }
         }
+
+        [Fact]
+        public void ControlCharacters_BetweenDataBytes_KeepTheRunningDisparity()
+        {
+            SerDes serDes = new SerDes();
+            SerDes.m_LastParity = -1;
+            int rd = -1;
+            foreach (int control in new[] { 28, 60, 92, 124, 156, 188, 220, 252, 247, 251, 253, 254, 188, 188 })
+            {
+                int code = serDes.Get10BitKVal(control);
+                rd = Next(rd, code);
+                Assert.Equal(rd, SerDes.m_LastParity);
+                Assert.Equal(control, serDes.Get8BitData(code, out bool isControl));
+                Assert.True(isControl);
+                rd = Next(rd, serDes.Get10BitDVal(0x21));       // D1.1, which changes the disparity
+            }
+        }
     }
 }

@@ -522,12 +522,12 @@ namespace AppFrameWork
             {
                 if (m_LastParity == -1)
                 {
-                    result = (int)m_KRDP[i8Bit];
+                    result = (int)m_KRDN[i8Bit];
                     m_LastParity = 1;
                 }
                 else
                 {
-                    result = (int)m_KRDN[i8Bit];
+                    result = (int)m_KRDP[i8Bit];
                     m_LastParity = -1;
                 }
             }
