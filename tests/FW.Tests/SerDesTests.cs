@@ -20,7 +20,7 @@ namespace FW.Tests
         {
             SerDes serDes = new SerDes();
             SerDes.m_LastParity = -1;
-            int rd = -1;
+            int rd = Next(Next(-1, serDes.Get10BitDVal(0x21, -1)), serDes.Get10BitData(0x21, RD.RDP));   // D1.1 in the columns given
             foreach (int data in Enumerable.Range(0, 256).Concat(Enumerable.Range(0, 256).Reverse()))
             {
                 int code = serDes.Get10BitDVal(data);

@@ -489,12 +489,12 @@ namespace AppFrameWork
             if (disparity == RD.RDP)
             {
                 result = (int)m_RDP[i8BitVal];
-                m_LastParity = 1;
+                m_LastParity = m_RDVal[i8BitVal] == 0 ? 1 : -1;
             }
             else
             {
                 result = (int)m_RDN[i8BitVal];
-                m_LastParity = -1;
+                m_LastParity = m_RDVal[i8BitVal] == 0 ? -1 : 1;
             }
             return result;
         }
@@ -552,12 +552,12 @@ namespace AppFrameWork
             if (parity == -1)
             {
                 result = (int)m_RDN[i8Bit];
-                m_LastParity = -1;
+                m_LastParity = m_RDVal[i8Bit] == 0 ? -1 : 1;
             }
             else if (parity == 1)
             {
                 result = (int)m_RDP[i8Bit];
-                m_LastParity = 1;
+                m_LastParity = m_RDVal[i8Bit] == 0 ? 1 : -1;
             }
             return result;
         }
