@@ -67,6 +67,25 @@ namespace FW.Tests
         }
 
         [Fact]
+        public void BrivatraWfm_Channel40ValueAtTime_IsItsWeightedSample()
+        {
+            Host host = TestHost.Create();
+            string file = Path.Combine(host.AppDataFolder, "HSADC.gwfm");
+            BRIVATRAWfm writer = new BRIVATRAWfm(file, true, BRIVATRAWfmType.AdcWaveForm);
+            writer.SetStreamProperties(-1, 1e6, 1, 0, 12, 0, 0, false, false, 40);
+            writer.ADCSampleRateTicks = 100;
+            writer.m_WfmHeader.AddCalibrationData(40, 0, 1000, 0);       // volts = code / 1000, weighted over 9 samples
+            for (int i = 0; i < 100; i++)
+                writer.AddPoints(1000 + 10 * i, -1);
+            writer.CloseWriteFile();
+
+            BRIVATRAWfm reader = new BRIVATRAWfm(file, false, BRIVATRAWfmType.AdcWaveForm);
+            Assert.True(reader.ReadWaveform());
+            Assert.Equal(1.54, reader.GetSafeData(50), 9);                // samples 50..58 of the ramp
+            Assert.Equal(1.54, reader.GetValueAtTime(reader.getSampleTimestamp(50)), 9);
+        }
+
+        [Fact]
         public void AgilentBin_ReadsSamplesAndEdges()
         {
             TestHost.Create();
