@@ -67,7 +67,7 @@ namespace FW.Tests
         }
 
         [Fact]
-        public void BrivatraWfm_Channel40ValueAtTime_IsItsWeightedSample()
+        public void BrivatraWfm_Channel40Values_AreItsWeightedSamples()
         {
             Host host = TestHost.Create();
             string file = Path.Combine(host.AppDataFolder, "HSADC.gwfm");
@@ -83,6 +83,8 @@ namespace FW.Tests
             Assert.True(reader.ReadWaveform());
             Assert.Equal(1.54, reader.GetSafeData(50), 9);                // samples 50..58 of the ramp
             Assert.Equal(1.54, reader.GetValueAtTime(reader.getSampleTimestamp(50)), 9);
+            Assert.True(reader.ReadWaveform(0, 50));
+            Assert.Equal(1.49, reader.GetSafeData(45), 9);                // the chunk's last samples, weighted with the next ones
         }
 
         [Fact]
