@@ -382,6 +382,7 @@ namespace AppFrameWork
             {
                 double stepValue = (m_MaxValue - m_MinValue) / (NUMBER_OF_HISTOGRAM_BINS);
                 double[] dataPointer = m_DataChunkBuffer;
+                Array.Clear(m_HistogramData, 0, m_HistogramData.Length);
 
                 for (long i = 0; i < m_ChunkLength; i++)
                 {
