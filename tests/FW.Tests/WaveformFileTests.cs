@@ -102,6 +102,19 @@ namespace FW.Tests
         }
 
         [Fact]
+        public void ScopeSignal_HighLowOfASecondChunk_AreThatChunks()
+        {
+            TestHost.Create();
+            BaseSignal signal = new BaseSignal { ChunkLength = Square.Length, MinValue = -0.5, MaxValue = 3.8 };
+            Square.CopyTo(signal.DataChunkBuffer, 0);
+            signal.CalculateVHighVLow();
+            Square.Select(v => v / 3.3 + 1).ToArray().CopyTo(signal.DataChunkBuffer, 0);   // a 1 V / 2 V square wave, as CsvWfmFormat reads the next chunk
+            (signal.MinValue, signal.MaxValue) = (0.5, 2.5);
+            signal.CalculateVHighVLow();
+            Assert.Equal((2.0, 1.0), (Math.Round(signal.HighValue, 1), Math.Round(signal.LowValue, 1)));
+        }
+
+        [Fact]
         public void AgilentBin_ReadsSamplesAndEdges()
         {
             TestHost.Create();

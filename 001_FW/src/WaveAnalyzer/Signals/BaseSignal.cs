@@ -170,6 +170,7 @@ namespace AppFrameWork
             {
                 double binInterval = (m_MaxValue - m_MinValue) / NUMBER_OF_HISTOGRAM_BINS;
                 double[] data = m_DataChunkBuffer;
+                Array.Clear(m_HistogramData, 0, m_HistogramData.Length);
                 long ind;
                 int iTempBinNum;
                 for (ind = 0; ind < m_ChunkLength; ind++)
