@@ -152,6 +152,15 @@ namespace FW.Tests
         }
 
         [Fact]
+        public void BrivatraWfm_MissingFile_IsRefused()
+        {
+            Host host = TestHost.Create();
+            string file = Path.Combine(host.AppDataFolder, "Missing.gwfm");
+
+            Assert.Throws<FileNotFoundException>(() => new BRIVATRAWfm(file, true));
+        }
+
+        [Fact]
         public void ScopeCsv_ReadsSamplesStatisticsAndEdges()
         {
             TestHost.Create();

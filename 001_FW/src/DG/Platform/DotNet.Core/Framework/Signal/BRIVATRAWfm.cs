@@ -163,7 +163,8 @@ namespace AppFrameWork
             catch (Exception expWfmCTOR)
             {
                 FWAppObj.FWHost.WriteToDebugLogger(DebugModeType.ERROR, "BRIVATRAWfm->BRIVATRAWfm()" + expWfmCTOR, DebLogIdentifierHost.NONE);
-
+                CloseReadFile();
+                throw;
             }
             CloseReadFile();
 
