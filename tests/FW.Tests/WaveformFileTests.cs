@@ -91,7 +91,7 @@ namespace FW.Tests
         public void StreamSignal_HighLowOfASecondChunk_AreThatChunks()
         {
             TestHost.Create();
-            StreamBaseSignal signal = new StreamBaseSignal { ChunkLength = Square.Length, MinValue = -0.5, MaxValue = 3.8 };
+            StreamBaseSignal signal = new StreamBaseSignal { ChunkLength = Square.Length, MinValue = 0, MaxValue = 3.3 };
             Square.CopyTo(signal.DataChunkBuffer, 0);
             signal.CalculateVHighVLow();
             Assert.Equal((3.3, 0.0), (Math.Round(signal.HighValue, 1), Math.Round(signal.LowValue, 1)));
@@ -177,6 +177,7 @@ namespace FW.Tests
             Assert.True(signal.ReadWaveform());
             Assert.Equal(0.0, signal.MinValue);
             Assert.Equal(3.3, signal.MaxValue);
+            Assert.Equal((3.3, 0.0), (Math.Round(signal.HighValue, 1), Math.Round(signal.LowValue, 1)));
             Assert.Equal(3.3, signal.GetSafeData(12));
             Assert.Equal(new[] { 9.5, 19.5, 29.5, 39.5 }, Edges(signal, 0, Square.Length).Select(e => Math.Round(e.EdgeValue, 3)));
         }

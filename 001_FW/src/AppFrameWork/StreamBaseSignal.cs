@@ -386,7 +386,7 @@ namespace AppFrameWork
 
                 for (long i = 0; i < m_ChunkLength; i++)
                 {
-                    int value = (int)((dataPointer[i] - m_MinValue) / stepValue);
+                    int value = Math.Min((int)((dataPointer[i] - m_MinValue) / stepValue), NUMBER_OF_HISTOGRAM_BINS - 1);
 
                     if (value >= 0 && value < NUMBER_OF_HISTOGRAM_BINS)
                     {

@@ -175,7 +175,7 @@ namespace AppFrameWork
                 int iTempBinNum;
                 for (ind = 0; ind < m_ChunkLength; ind++)
                 {
-                    iTempBinNum = (int)((data[ind] - m_MinValue) / (binInterval));
+                    iTempBinNum = Math.Min((int)((data[ind] - m_MinValue) / (binInterval)), NUMBER_OF_HISTOGRAM_BINS - 1);
                     if (iTempBinNum >= 0 && iTempBinNum < NUMBER_OF_HISTOGRAM_BINS)
                     {
                         m_HistogramData[iTempBinNum]++;
