@@ -101,6 +101,18 @@ public class CCDecodePacketTests
         Assert.Equal(VDM_PRODUCT_Type_Cable.Passive_Cable.ToString(), msg.PdoList[1].GetPDOElement(PDOEnum.Product_Type_UFP_Cable).Desc);
     }
 
+    [Fact] // Discover Identity ACK (PD 3.0) of a VCONN-powered device: its product-type VDO has the VPD layout
+    public void StructuredVdmDiscoverIdentityOfAVconnPoweredDeviceDecodesTheVpdVdo()
+    {
+        uint vdmHdr = (0xFF00u << 16) | (1u << 15) | (1u << 13) | (1u << 6) | 0x01;
+        uint idHdr = (6u << 27) | 0x05AC, vpd = (10u << 7) | 1;   // VCONN-powered device; VBUS impedance 10, charge through supported
+        ushort hdr = PdBits.Header(0x0F, false, false, 1, 5);
+        var msg = Decode(Packed(PdBits.Message(hdr, new[] { vdmHdr, idHdr, 0u, 0u, vpd })), out _);
+
+        Assert.Equal(10u, msg.PdoList[4].GetPDOElement(PDOEnum.VBus_Imp).ParamValue);
+        Assert.Equal(1u, msg.PdoList[4].GetPDOElement(PDOEnum.Charge_Through_Supp).ParamValue);
+    }
+
     [Fact] // a CRC that does not match header+data must be flagged
     public void CorruptedCrcIsFlagged()
     {

@@ -420,7 +420,7 @@ namespace Brivatra.Core.CC.Decode
                                             if (prodTypeUFP == VDM_PRODUCT_Type_UFP.AMA)
                                                 pdoDatalist.Add(GetVDM_DISCOV_ID_RES_AMA(pdoList[i], specRev));
                                             else if (prodTypeUFP == VDM_PRODUCT_Type_UFP.VPD)
-                                                pdoDatalist.Add(GetVDM_DISCOV_ID_RES_AMA(pdoList[i], specRev));
+                                                pdoDatalist.Add(GetVDM_DISCOV_ID_RES_VPD(pdoList[i], specRev));
                                             else if ((prodTypeUFP == VDM_PRODUCT_Type_UFP.Hub) || (prodTypeUFP == VDM_PRODUCT_Type_UFP.Peripheral))
                                                 pdoDatalist.Add(GetVDM_DISCOV_ID_RES_UFP_VDO(pdoList[i], specRev));
                                         }
