@@ -397,8 +397,9 @@ namespace AppFrameWork
                 }
                 m_FileReader.BaseStream.Seek(offset, SeekOrigin.Begin);
                 List<ushort> data = new List<ushort>();
+                long weightedSamples = m_WfmHeader.ChannelNumber == 40 ? Math.Clamp((m_FileReader.BaseStream.Length - offset) / 2 - length, 0, 9) : 0;    // channel 40 weighs the 9 samples from each one
 
-                for (int i = 0; i < length + (m_WfmHeader.ChannelNumber == 40 ? Math.Clamp((m_FileReader.BaseStream.Length - offset) / 2 - length, 0, 9) : 0); i++)    // channel 40 weighs the 9 samples from each one
+                for (int i = 0; i < length + weightedSamples; i++)
                 {
                     data.Add(m_FileReader.ReadUInt16());
                 }
@@ -493,8 +494,9 @@ namespace AppFrameWork
                 }
                 m_FileReader.BaseStream.Seek(offset, SeekOrigin.Begin);
                 List<ushort> data = new List<ushort>();
+                long weightedSamples = m_WfmHeader.ChannelNumber == 40 ? Math.Clamp((m_FileReader.BaseStream.Length - offset) / 2 - length, 0, 9) : 0;    // channel 40 weighs the 9 samples from each one
 
-                for (int i = 0; i < length + (m_WfmHeader.ChannelNumber == 40 ? Math.Clamp((m_FileReader.BaseStream.Length - offset) / 2 - length, 0, 9) : 0); i++)    // channel 40 weighs the 9 samples from each one
+                for (int i = 0; i < length + weightedSamples; i++)
                 {
                     data.Add(m_FileReader.ReadUInt16());
                 }
