@@ -397,7 +397,7 @@ namespace AppFrameWork
                 }
                 m_FileReader.BaseStream.Seek(offset, SeekOrigin.Begin);
                 List<ushort> data = new List<ushort>();
-                long weightedSamples = m_WfmHeader.ChannelNumber == 40 ? Math.Clamp((m_FileReader.BaseStream.Length - offset) / 2 - length, 0, 9) : 0;    // channel 40 weighs the 9 samples from each one
+                long weightedSamples = WeightedAvgExtraSamples(offset, length);
 
                 for (int i = 0; i < length + weightedSamples; i++)
                 {
@@ -494,7 +494,7 @@ namespace AppFrameWork
                 }
                 m_FileReader.BaseStream.Seek(offset, SeekOrigin.Begin);
                 List<ushort> data = new List<ushort>();
-                long weightedSamples = m_WfmHeader.ChannelNumber == 40 ? Math.Clamp((m_FileReader.BaseStream.Length - offset) / 2 - length, 0, 9) : 0;    // channel 40 weighs the 9 samples from each one
+                long weightedSamples = WeightedAvgExtraSamples(offset, length);
 
                 for (int i = 0; i < length + weightedSamples; i++)
                 {
@@ -523,6 +523,14 @@ namespace AppFrameWork
                 return false;
             }
             return true;
+        }
+        /// <summary>
+        /// How many raw samples past the asked ones Decode12BitSampleData_HsadcAvgWeightedAvg takes:
+        /// channel 40 weighs the 9 samples from each one, as far as the file holds them.
+        /// </summary>
+        private long WeightedAvgExtraSamples(long offset, int length)
+        {
+            return m_WfmHeader.ChannelNumber == 40 ? Math.Clamp((m_FileReader.BaseStream.Length - offset) / 2 - length, 0, 9) : 0;
         }
         private List<double> Decode12BitSampleData_HsadcAvgWeightedAvg(ushort[] rawData)
         {
